@@ -1,0 +1,82 @@
+// Stand-in for the managed device itself (the firmware behind ports 16992/16993), which is not rebuilt:
+// each device of AmtDevices.xml (or of the file that AMT_DEVICES names) keeps its state in memory, in this process.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+namespace ManageabilityStack
+{
+    /// <summary>
+    /// One managed device of the device file and the state that calls to it change.
+    /// </summary>
+    public class AmtDevice
+    {
+        private static List<AmtDevice> devices;
+
+        public string Address;
+        public string Hostname;
+        public int Port;
+        public string Username;
+        public string Password;
+
+        /// <summary>
+        /// Last heartbeat of each local watchdog agent.
+        /// </summary>
+        public Dictionary<Guid, DateTime> WatchdogHeartbeats = new Dictionary<Guid, DateTime>();
+
+        /// <summary>
+        /// The devices of the device file, read once per process.
+        /// </summary>
+        public static List<AmtDevice> Devices
+        {
+            get
+            {
+                lock (typeof(AmtDevice))
+                {
+                    if (devices == null) devices = Load(Environment.GetEnvironmentVariable("AMT_DEVICES") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AmtDevices.xml"));
+                    return devices;
+                }
+            }
+        }
+
+        private static List<AmtDevice> Load(string file)
+        {
+            List<AmtDevice> list = new List<AmtDevice>();
+            if (!File.Exists(file)) return list;
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            foreach (XmlElement e in doc.DocumentElement.GetElementsByTagName("Device"))
+            {
+                AmtDevice d = new AmtDevice();
+                d.Address = e.GetAttribute("address");
+                d.Hostname = e.GetAttribute("hostname");
+                d.Port = int.Parse(e.GetAttribute("port"));
+                d.Username = e.GetAttribute("username");
+                d.Password = e.GetAttribute("password");
+                list.Add(d);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The device that answers at host (address or name) and port, or null.
+        /// </summary>
+        public static AmtDevice Find(string host, int port)
+        {
+            foreach (AmtDevice d in Devices)
+            {
+                if (d.Port == port && (string.Equals(d.Address, host, StringComparison.OrdinalIgnoreCase) || string.Equals(d.Hostname, host, StringComparison.OrdinalIgnoreCase))) return d;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// True when the account is the device's.
+        /// </summary>
+        public bool Authenticate(string username, string password)
+        {
+            return Username == username && Password == password;
+        }
+    }
+}
