@@ -56,6 +56,8 @@ public class OutpostPanelTests : IDisposable
         Assert.Equal(ServiceCtlClass.ServiceCtlStatus.Stopped, ServiceCtlClass.GetServiceStatus());
 
         panel.Check("autoLaunchServiceCheckBox", false);
+        panel.Reopen();
+        Assert.False(panel.Get<CheckBox>("autoLaunchServiceCheckBox").Checked);
         Assert.Equal(3, RegistryCtlClass.GetServiceKey().GetValue("Start"));
         panel.Check("autoLaunchServiceCheckBox", true);
         Assert.Equal(2, RegistryCtlClass.GetServiceKey().GetValue("Start"));

@@ -60,6 +60,9 @@ namespace ManageabilityOutpostServiceControlPanelTool
             versionLabel.Text = Utils.FilterStrEx(versionLabel.Text);
             this.Text = Utils.FilterStrEx(this.Text);
 
+            // Auto Start is set within the Service path; read before ChangeUIStatus(Installed) checks the box.
+            int rk = ((int)RegistryCtlClass.GetServiceKey().GetValue("Start", 3 /* MANUAL */)).CompareTo(2 /* AUTOMATIC */);
+
             // Get the current service install status and update the UI accordingly.
             ServiceCtlClass.ServiceCtlStatus status = ServiceCtlClass.GetServiceStatus();
 
@@ -85,8 +88,6 @@ namespace ManageabilityOutpostServiceControlPanelTool
             // Loads the watchdog list before the checkboxes and permissions are restored.
             SyncWdFromRegistry();
 
-            // Auto Start is set within the Service path. 
-            int rk = ((int)RegistryCtlClass.GetServiceKey().GetValue("Start", 3 /* MANUAL */)).CompareTo(2 /* AUTOMATIC */);
             // Only a Start value of 2 checks the box. A missing value defaults to 3 and leaves it
             // unchecked.
             autoLaunchServiceCheckBox.Checked = (0 == rk) ? true : false;
