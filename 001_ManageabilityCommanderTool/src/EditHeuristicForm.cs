@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ManageabilityController.NodeData;
 using ManageabilityStack;
 
-using ManageabilityStack.Utils;
+using static ManageabilityStack.Utils;
 
 namespace ManageabilityCommanderTool
 {

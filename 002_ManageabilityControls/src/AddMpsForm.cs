@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ManageabilityStack;
-using ManageabilityUtils;
 
 namespace ManageabilityControls
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ManageabilityStack;
-using ManageabilityStack.Utils;
+using static ManageabilityStack.Utils;
 
 namespace ManageabilityControls
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Intel.Manageability.Cim.Typed;
 using ManageabilityStack;
-using ManageabilityUtils;
 
 namespace ManageabilityControls
 {

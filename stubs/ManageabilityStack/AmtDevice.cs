@@ -10,7 +10,7 @@ namespace ManageabilityStack
     /// <summary>
     /// One managed device of the device file and the state that calls to it change.
     /// </summary>
-    public class AmtDevice
+    public partial class AmtDevice
     {
         private static List<AmtDevice> devices;
 
@@ -19,6 +19,11 @@ namespace ManageabilityStack
         public int Port;
         public string Username;
         public string Password;
+
+        /// <summary>
+        /// The device's element of the device file, for the state that the other parts of this class read.
+        /// </summary>
+        public XmlElement Element;
 
         /// <summary>
         /// Last heartbeat of each local watchdog agent.
@@ -54,6 +59,7 @@ namespace ManageabilityStack
                 d.Port = int.Parse(e.GetAttribute("port"));
                 d.Username = e.GetAttribute("username");
                 d.Password = e.GetAttribute("password");
+                d.Element = e;
                 list.Add(d);
             }
             return list;

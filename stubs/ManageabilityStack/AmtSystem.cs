@@ -39,7 +39,7 @@ namespace ManageabilityStack
     /// <summary>
     /// A managed system: where it is, the account to use and the connection to it.
     /// </summary>
-    public class AmtSystem
+    public partial class AmtSystem
     {
         public delegate void ObjectStateHandler(AmtSystem computer);
 
