@@ -310,7 +310,6 @@ namespace ManageabilityControls
             global::ManageabilityControls.Properties.Settings.Default.MpsHttpPort = HttpPort;
             global::ManageabilityControls.Properties.Settings.Default.MpsSocksPort = SocksPort;
             global::ManageabilityControls.Properties.Settings.Default.Save();
-            DialogResult = DialogResult.OK;
 
             // Inputs stay disabled while the lookup runs; ReenableButtons restores them when it
             // fails.
@@ -408,6 +407,7 @@ namespace ManageabilityControls
 
         private void GetHostAddressesCallback(System.IAsyncResult ar)
         {
+            if (InvokeRequired) { BeginInvoke(new System.AsyncCallback(GetHostAddressesCallback), ar); return; }
             if (ar.IsCompleted)
             {
                 _ResolveForm.Hide();

@@ -25,5 +25,50 @@ namespace ManageabilityStack
             }
             return text;
         }
+
+        /// <summary>
+        /// An entry of a drop-down list: the text shown, a handle and a tag for the caller.
+        /// </summary>
+        public class DropDownItem
+        {
+            public string Text;
+            public int Handle;
+            public object Tag;
+
+            public DropDownItem(string text, int handle, object tag)
+            {
+                Text = text;
+                Handle = handle;
+                Tag = tag;
+            }
+
+            public override string ToString()
+            {
+                return Text;
+            }
+        }
+
+        /// <summary>
+        /// The fully qualified name of this computer, or null when it cannot be found.
+        /// </summary>
+        public static string GetLocalFqdn()
+        {
+            try
+            {
+                return System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName()).HostName;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Tells the user that a file could not be read or written.
+        /// </summary>
+        public static void FileErrorMessageBox(IWin32Window owner, Exception ex)
+        {
+            MessageBox.Show(owner, ex.Message, "File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 }

@@ -1,0 +1,35 @@
+// Stand-in for the stack library's management proxy server (MPS): its address, ports and the systems reached
+// through it.
+using System.Collections.Generic;
+using System.Net;
+
+namespace ManageabilityStack
+{
+    /// <summary>
+    /// A management proxy server and the systems added behind it.
+    /// </summary>
+    public class AmtMpsServer
+    {
+        private AmtNetworkIdentity networkNameIdentity;
+        private ushort httpPort;
+        private ushort socksPort;
+        private List<AmtSystem> computers = new List<AmtSystem>();
+
+        public AmtMpsServer(string host, ushort httpPort, ushort socksPort, ForceIPOption forceIPOption, IPAddress ipAddress)
+        {
+            networkNameIdentity = new AmtNetworkIdentity(host, forceIPOption, ipAddress);
+            this.httpPort = httpPort;
+            this.socksPort = socksPort;
+        }
+
+        public AmtNetworkIdentity NetworkNameIdentity { get { return networkNameIdentity; } }
+
+        /// <summary>
+        /// Adds a system reached through this server.
+        /// </summary>
+        public void AddComputer(AmtSystem computer)
+        {
+            lock (computers) computers.Add(computer);
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for the stack library's remote control of a managed system: the boot capabilities come from the
+// device's <BootCapabilities X="true|false" .../> element of the device file (an absent X is not reported).
+using System;
+using System.Reflection;
+using System.Xml;
+using Intel.Manageability.Cim.Typed;
+
+namespace ManageabilityStack
+{
+    public partial class AmtSystem
+    {
+        private AmtRemoteControl remote;
+
+        /// <summary>
+        /// The system's remote control (power and boot).
+        /// </summary>
+        public AmtRemoteControl Remote
+        {
+            get
+            {
+                if (remote == null) remote = new AmtRemoteControl(this);
+                return remote;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Remote control of a managed system.
+    /// </summary>
+    public class AmtRemoteControl
+    {
+        private AmtSystem system;
+
+        public AmtRemoteControl(AmtSystem system)
+        {
+            this.system = system;
+        }
+
+        /// <summary>
+        /// Asks the connected device which boot options it supports.
+        /// </summary>
+        public AMT_BootCapabilities GetBootCapabilities()
+        {
+            AmtDevice d = system.Device;
+            if (d == null) throw new InvalidOperationException("The system is not connected.");
+            AMT_BootCapabilities bc = new AMT_BootCapabilities();
+            XmlElement e = d.Element == null ? null : d.Element["BootCapabilities"];
+            if (e == null) return bc;
+            foreach (XmlAttribute a in e.Attributes)
+            {
+                FieldInfo value = typeof(AMT_BootCapabilities).GetField(a.Name);
+                if (value == null) continue;
+                value.SetValue(bc, bool.Parse(a.Value));
+                typeof(AMT_BootCapabilities).GetField(a.Name + "Exist").SetValue(bc, true);
+            }
+            return bc;
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using ManageabilityControls;
+using ManageabilityStack;
+using Xunit;
+
+/// <summary>
+/// The jobs of the diagnostics and terminal controls: boot capabilities, terminal properties, the diagnostic viewer
+/// and the terminal screen.
+/// </summary>
+public class ControlsDiagnosticsTests
+{
+    private static AmtSystem ConnectedSystem()
+    {
+        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
+        system.Connect();
+        Assert.True(PanelDriver.WaitFor(() => system.State == AmtSystemObjState.Connected, 10));
+        return system;
+    }
+
+    /// <summary>
+    /// Types the path into the next file dialog and presses its button (Open or Save).
+    /// </summary>
+    private static void AnswerFileDialog(string path, string button)
+    {
+        PanelDriver.WhenShown<Form>(f => f.Controls.OfType<Button>().Any(b => b.Text == button), f =>
+        {
+            f.Controls.OfType<ComboBox>().First(c => !c.Text.Contains("(*.")).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+        });
+    }
+
+    private static string[] Rows(ListView list) =>
+        list.Items.Cast<ListViewItem>().Select(i => string.Join(";", list.Columns.Cast<ColumnHeader>().Select(c => c.Text + "=" + i.SubItems[c.Index].Text).OrderBy(s => s))).OrderBy(s => s).ToArray();
+
+    [Fact]
+    public void D1_BootCapabilitiesListsTheDeviceFileValues()
+    {
+        AmtSystem system = ConnectedSystem();
+        XmlElement file = AmtDevice.Find("127.0.0.1", 16992).Element["BootCapabilities"];
+        using (TerminalBootCapabilities form = new TerminalBootCapabilities(system))
+        {
+            form.Show();
+            ListView list = PanelDriver.Get<ListView>(form, "BootCapabilitesListView");
+            Assert.Equal(20, list.Items.Count);
+            foreach (ListViewItem item in list.Items)
+            {
+                string name = item.Text.Replace(" ", "");
+                string expected = file.HasAttribute(name) ? bool.Parse(file.GetAttribute(name)).ToString() : "false";
+                Assert.Equal(expected, item.SubItems[1].Text);
+            }
+        }
+        system.Disconnect();
+    }
+
+    [Fact]
+    public void D2_TerminalPropertiesAreKeptForTheNextOpening()
+    {
+        bool lockKeyboard;
+        using (TerminalPropertiesForm form = new TerminalPropertiesForm(null))
+        {
+            form.Show();
+            Application.DoEvents();
+            CheckBox box = PanelDriver.Get<CheckBox>(form, "lockKeyboardCheckBox");
+            lockKeyboard = box.Checked = !box.Checked;
+            ComboBox combo = PanelDriver.Get<ComboBox>(form, "returnKeyComboBox");
+            combo.SelectedIndex = lockKeyboard ? 0 : 1;
+            PanelDriver.Click(PanelDriver.Get<Button>(form, "okButton"));
+        }
+        using (TerminalPropertiesForm form = new TerminalPropertiesForm(null))
+        {
+            form.Show();
+            Application.DoEvents();
+            Assert.Equal(lockKeyboard, PanelDriver.Get<CheckBox>(form, "lockKeyboardCheckBox").Checked);
+            Assert.Equal(lockKeyboard ? 0 : 1, PanelDriver.Get<ComboBox>(form, "returnKeyComboBox").SelectedIndex);
+        }
+    }
+
+    [Fact]
+    public void D3_DiagnosticViewerSavesASnapshotAsXmlAndOpensIt()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "diag-" + Guid.NewGuid().ToString("N") + ".xml");
+        ManagementData services = ManagementData.GetWmiQuery("SELECT Name, State, StartMode FROM Win32_Service");
+        string[] rows;
+        using (DiagnosticViewerForm form = new DiagnosticViewerForm(ManagementData.ToBinary(new[] { services })))
+        {
+            form.Show();
+            ComboBox combo = PanelDriver.Get<ComboBox>(form, "customRequestComboBox");
+            ListView list = PanelDriver.Get<ListView>(form, "customListView");
+            combo.SelectedIndex = 0;
+            Assert.True(PanelDriver.WaitFor(() => list.Items.Count == services.Data.Length, 10));
+            Assert.Equal(3, list.Columns.Count);
+            rows = Rows(list);
+
+            AnswerFileDialog(file, "Save");
+            PanelDriver.Get<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
+        }
+        using (DiagnosticViewerForm form = new DiagnosticViewerForm())
+        {
+            form.Show();
+            AnswerFileDialog(file, "Open");
+            PanelDriver.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
+            PanelDriver.Get<ComboBox>(form, "customRequestComboBox").SelectedIndex = 0;
+            Assert.Equal(rows, Rows(PanelDriver.Get<ListView>(form, "customListView")));
+        }
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void D4_TerminalShowsTextAndObeysEscapeCodes()
+    {
+        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
+        SerialHighDriver serial = new SerialHighDriver(new MemoryStream());
+        TerminalForm form = new TerminalForm(system, serial);
+        form.Show();
+        Application.DoEvents();
+        TerminalControl terminal = PanelDriver.Get<TerminalControl>(form, "terminalControl");
+
+        byte[] data = Encoding.ASCII.GetBytes("old text\x1b[2J\x1b[5;10HHello");
+        serial.ProcessData(data, 0, data.Length);
+        Application.DoEvents();
+
+        Assert.Equal("Hello", new string(terminal.screen, 4 * 80 + 9, 5));
+        Assert.Equal(new char[8], terminal.screen.Take(8).ToArray());
+        TerminalForm.DisposeRemotingForm(system);
+        Assert.True(form.IsDisposed);
+    }
+}
