@@ -16,7 +16,9 @@ namespace ManageabilityStack
         ForceIPv4 = 1,
         v4 = 1,
         ForceIPv6 = 2,
-        v6 = 2
+        v6 = 2,
+        /// <summary>Connect to the given address only.</summary>
+        ForceIP = 3
     }
 
     /// <summary>
