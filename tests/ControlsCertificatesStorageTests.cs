@@ -68,9 +68,7 @@ public class ControlsCertificatesStorageTests
     [Fact]
     public void MemberFormReturnsChosenApplication()
     {
-        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
-        system.Connect();
-        Assert.True(PanelDriver.WaitFor(() => system.State == AmtSystemObjState.Connected, 5));
+        AmtSystem system = PanelDriver.ConnectedSystem();
         StorageAddGroupMemberForm form = new StorageAddGroupMemberForm(new LocalStorageInfo(system), null);
         Assert.Equal(DialogResult.OK, Run(form, f =>
         {

@@ -13,9 +13,7 @@ public class ControlsConsentTests
     /// </summary>
     private static string RequestAndSubmit(System.Func<string, string> codeToType, bool expectRefusal)
     {
-        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
-        system.Connect();
-        Assert.True(PanelDriver.WaitFor(() => system.State == AmtSystemObjState.Connected, 5));
+        AmtSystem system = PanelDriver.ConnectedSystem();
         AmtDevice device = AmtDevice.Find("127.0.0.1", 16992);
         device.Reboot();
         UserConsentRequestForm form = new UserConsentRequestForm(system);

@@ -14,14 +14,6 @@ using Xunit;
 /// </summary>
 public class ControlsDiagnosticsTests
 {
-    private static AmtSystem ConnectedSystem()
-    {
-        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
-        system.Connect();
-        Assert.True(PanelDriver.WaitFor(() => system.State == AmtSystemObjState.Connected, 10));
-        return system;
-    }
-
     /// <summary>
     /// Types the path into the next file dialog and presses its button (Open or Save).
     /// </summary>
@@ -40,7 +32,7 @@ public class ControlsDiagnosticsTests
     [Fact]
     public void D1_BootCapabilitiesListsTheDeviceFileValues()
     {
-        AmtSystem system = ConnectedSystem();
+        AmtSystem system = PanelDriver.ConnectedSystem();
         XmlElement file = AmtDevice.Find("127.0.0.1", 16992).Element["BootCapabilities"];
         using (TerminalBootCapabilities form = new TerminalBootCapabilities(system))
         {

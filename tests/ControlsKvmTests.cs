@@ -8,14 +8,6 @@ using Xunit;
 /// </summary>
 public class ControlsKvmTests
 {
-    private static AmtSystem Connect()
-    {
-        AmtSystem system = new AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
-        system.Connect();
-        Assert.True(PanelDriver.WaitFor(() => system.State == AmtSystemObjState.Connected, 5));
-        return system;
-    }
-
     private static EditKVMForm OpenSettings(AmtSystem system)
     {
         EditKVMForm form = new EditKVMForm(system);
@@ -27,7 +19,7 @@ public class ControlsKvmTests
     [Fact]
     public void EditKvmFormChangesTheSettings()
     {
-        AmtSystem system = Connect();
+        AmtSystem system = PanelDriver.ConnectedSystem();
         EditKVMForm form = OpenSettings(system);
         try
         {
@@ -67,7 +59,7 @@ public class ControlsKvmTests
     [Fact]
     public void KvmViewerConnectsSendsCtrlAltDelAndStops()
     {
-        AmtSystem system = Connect();
+        AmtSystem system = PanelDriver.ConnectedSystem();
         AmtDevice device = AmtDevice.Find("127.0.0.1", 16992);
         system.UserConsent.StartOptIn();
         Assert.True(system.UserConsent.SendUserCode(uint.Parse(device.Consent.Code)));

@@ -132,6 +132,17 @@ public class PanelDriver : IDisposable
     }
 
     /// <summary>
+    /// A system connected to the device of the device file.
+    /// </summary>
+    public static ManageabilityStack.AmtSystem ConnectedSystem()
+    {
+        ManageabilityStack.AmtSystem system = new ManageabilityStack.AmtSystem("127.0.0.1", 16992, "admin", "P@ssw0rd", false, false);
+        system.Connect();
+        Assert.True(WaitFor(() => system.State == ManageabilityStack.AmtSystemObjState.Connected, 5));
+        return system;
+    }
+
+    /// <summary>
     /// Lets the message loop run until the condition holds or the time is up.
     /// </summary>
     public static bool WaitFor(Func<bool> condition, int seconds)
