@@ -21,15 +21,20 @@ namespace ManageabilityStack
             this.system = system;
         }
 
-        private AmtDevice.KvmSettings Settings
+        /// <summary>
+        /// The connected device; throws while the system is not connected.
+        /// </summary>
+        private AmtDevice Device
         {
             get
             {
                 AmtDevice d = system.Device;
                 if (d == null) throw new InvalidOperationException("The system is not connected.");
-                return d.Kvm;
+                return d;
             }
         }
+
+        private AmtDevice.KvmSettings Settings { get { return Device.Kvm; } }
 
         /// <summary>
         /// Whether KVM is on and on which ports; MEBxDisabled when the firmware setup turned it off.
@@ -61,8 +66,7 @@ namespace ManageabilityStack
             }
             set
             {
-                if (system.Device == null) throw new InvalidOperationException("The system is not connected.");
-                AmtDevice.ConsentState c = system.Device.Consent;
+                AmtDevice.ConsentState c = Device.Consent;
                 lock (c) if (!value.Value) c.Required = AmtUserConsent.OptInRequiredValues.NoneNecessary; else if (c.Required == AmtUserConsent.OptInRequiredValues.NoneNecessary) c.Required = AmtUserConsent.OptInRequiredValues.KVM;
                 system.UserConsent.ClearCache();
             }
