@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
 using System.ServiceProcess;
 using ManageabilityOutpostTool;
 using ManageabilityStack;
+using Permissions = ManageabilityOutpostTool.SerialAgentPermissionCtl.Permissions;
 
 namespace ManageabilityOutpostToolService
 {
@@ -33,13 +37,38 @@ namespace ManageabilityOutpostToolService
         /// </summary>
         public const int HeartbeatPeriod = 10000;
 
+        /// <summary>
+        /// A failure HRESULT: the permission is denied.
+        /// </summary>
+        public const int E_ACCESSDENIED = unchecked((int)0x80070005);
+
+        /// <summary>
+        /// A failure HRESULT: no such provider or query.
+        /// </summary>
+        public const int E_INVALIDARG = unchecked((int)0x80070057);
+
+        /// <summary>
+        /// The diagnostic providers of the serial agent: provider, the permission that its queries need, and
+        /// each query with the WMI query that answers it.
+        /// </summary>
+        private static readonly object[][] providers =
+        {
+            new object[] { "IntelDP.Win32ServiceInfo", Permissions.ServiceInformation, "Get All Win32 Service Information", "SELECT * FROM Win32_Service" },
+            new object[] { "Win32ProcessInfo", Permissions.ProcessInformation, "Get All Processes", "SELECT * FROM Win32_Process" },
+            new object[] { "Win32HardwareInventory", Permissions.HardwareInventory, "Get Operating System", "SELECT * FROM Win32_OperatingSystem", "Get Processors", "SELECT * FROM Win32_Processor", "Get BIOS", "SELECT * FROM Win32_BIOS", "Get Logical Disks", "SELECT * FROM Win32_LogicalDisk" },
+            new object[] { "Win32EventLogs", Permissions.EventLogs, "Get System Events", "SELECT * FROM Win32_NTLogEvent" }
+        };
+
         private AmtSystem amtSystem = null;
         private AmtWatchdogLocal watchdogs = new AmtWatchdogLocal();
-        private bool serialAgent = false;
         /// <summary>
         /// The serial-over-LAN port the serial agent uses; null when none is found.
         /// </summary>
         private string serialPort = null;
+        /// <summary>
+        /// The serial agent's driver on that port, while the agent is on.
+        /// </summary>
+        private SerialHighDriver serialAgent = null;
         private int[] permissions = new int[8];
 
         public OutpostService()
@@ -70,7 +99,7 @@ namespace ManageabilityOutpostToolService
         protected override void OnStop()
         {
             watchdogs.Stop();
-            serialAgent = false;
+            CloseSerialAgent();
             Disconnect();
         }
 
@@ -183,24 +212,99 @@ namespace ManageabilityOutpostToolService
         }
 
         /// <summary>
-        /// Turns the serial agent on or off and reports it in SerialAgent.
+        /// Turns the serial agent on or off and reports it in SerialAgent. On, it opens the serial-over-LAN port
+        /// and answers what comes on it.
         /// </summary>
         private void SetSerialAgent(bool enable)
         {
+            CloseSerialAgent();
             serialPort = null;
             if (enable)
             {
+                Stream port = null;
                 try
                 {
                     serialPort = DevDriCtlClass.GetSOLPortName();
+                    if (serialPort != null)
+                    {
+                        SerialPort sp = new SerialPort(serialPort);
+                        sp.Open();
+                        port = sp.BaseStream;
+                    }
                 }
                 catch (DllNotFoundException)
                 {
-                    // No Windows setup API (Mono): the agent has no port.
+                    // No Windows setup API (Mono): the host end of the local device stand-in's link.
+                    AmtDevice local = AmtDevice.Find("localhost", 16992);
+                    if (local != null) port = local.OpenSerialHost();
+                }
+                if (port != null)
+                {
+                    serialAgent = new SerialHighDriver(port);
+                    serialAgent.ProcessDataBlockEvent += serialAgent_ProcessDataBlock;
+                    serialAgent.Start();
                 }
             }
-            serialAgent = enable;
             RegistryCtlClass.OutpostDataRegistry.SetValue("SerialAgent", enable.ToString());
+        }
+
+        private void CloseSerialAgent()
+        {
+            if (serialAgent != null) serialAgent.Close();
+            serialAgent = null;
+        }
+
+        private bool Allowed(Permissions p)
+        {
+            return 0 != permissions[(int)p];
+        }
+
+        /// <summary>
+        /// Answers a data block of the serial link: "WMIQ|" and a WMI query in the name (answered in a "WMIQ"
+        /// block), or a SOLQuery in a "DIAG" block (answered with a SOLResponse). A denied query gets a
+        /// failure HRESULT.
+        /// </summary>
+        private void serialAgent_ProcessDataBlock(SerialHighDriver sender, string name, byte[] data)
+        {
+            if (name.StartsWith("WMIQ|"))
+            {
+                if (Allowed(Permissions.RunWmiQueries))
+                    sender.WriteDataBlock("WMIQ", ManagementData.ToBinary(new ManagementData[] { ManagementData.GetWmiQuery(name.Substring(5)) }));
+                else
+                    sender.WriteDataBlock("DIAG", new SOLResponse(0, E_ACCESSDENIED, null, null).Serialize());
+            }
+            else if (name == "DIAG")
+            {
+                sender.WriteDataBlock("DIAG", Answer(new SOLQuery(data)).Serialize());
+            }
+        }
+
+        private SOLResponse Answer(SOLQuery q)
+        {
+            List<string> names = new List<string>();
+            if (q.Method == "GetNames")
+            {
+                if (!Allowed(Permissions.ListProviders)) return new SOLResponse(q.Sequence, E_ACCESSDENIED, null, null);
+                foreach (object[] p in providers) names.Add((string)p[0]);
+                return new SOLResponse(q.Sequence, 0, names.ToArray(), null);
+            }
+            foreach (object[] p in providers)
+            {
+                if ((string)p[0] != q.Target) continue;
+                if (q.Method == "GetQueries")
+                {
+                    if (!Allowed(Permissions.ListProviderQueries)) return new SOLResponse(q.Sequence, E_ACCESSDENIED, null, null);
+                    for (int i = 2; i < p.Length; i += 2) names.Add((string)p[i]);
+                    return new SOLResponse(q.Sequence, 0, names.ToArray(), null);
+                }
+                for (int i = 2; i < p.Length; i += 2)
+                {
+                    if ((string)p[i] != q.Method) continue;
+                    if (!Allowed(Permissions.RunProviderQueries) || !Allowed((Permissions)p[1])) return new SOLResponse(q.Sequence, E_ACCESSDENIED, null, null);
+                    return new SOLResponse(q.Sequence, 0, null, new ManagementData[] { ManagementData.GetWmiQuery("WMI||" + p[i + 1]) });
+                }
+            }
+            return new SOLResponse(q.Sequence, E_INVALIDARG, null, null);
         }
 
         /// <summary>
@@ -209,7 +313,7 @@ namespace ManageabilityOutpostToolService
         private void LoadPermissions()
         {
             for (int p = 0; p < permissions.Length; p++)
-                permissions[p] = SerialAgentPermissionCtl.GetPermission((SerialAgentPermissionCtl.Permissions)p);
+                permissions[p] = SerialAgentPermissionCtl.GetPermission((Permissions)p);
         }
     }
 }

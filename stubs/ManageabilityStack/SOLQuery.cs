@@ -21,11 +21,28 @@ namespace ManageabilityStack
         /// </summary>
         public ushort Sequence { get; set; }
 
+        /// <summary>
+        /// The provider asked, and what it is asked.
+        /// </summary>
+        public string Target { get { return target; } }
+        public string Method { get { return method; } }
+
         public SOLQuery(string target, string method, string[] args)
         {
             this.target = target;
             this.method = method;
             this.args = args;
+        }
+
+        /// <summary>
+        /// Reads the sequence, target and method of a query's bytes, as the agent receives them.
+        /// </summary>
+        public SOLQuery(byte[] buf)
+        {
+            BinaryReader r = new BinaryReader(new MemoryStream(buf), Encoding.UTF8);
+            Sequence = r.ReadUInt16();
+            target = r.ReadString();
+            method = r.ReadString();
         }
 
         /// <summary>
@@ -57,6 +74,14 @@ namespace ManageabilityStack
         public string[] StringData;
         public ManagementData[] XmlData;
 
+        public SOLResponse(ushort sequence, int hresult, string[] stringData, ManagementData[] xmlData)
+        {
+            Sequence = sequence;
+            HRESULT = hresult;
+            StringData = stringData;
+            XmlData = xmlData;
+        }
+
         public SOLResponse(byte[] buf)
         {
             BinaryReader r = new BinaryReader(new MemoryStream(buf), Encoding.UTF8);
@@ -70,6 +95,22 @@ namespace ManageabilityStack
             }
             string xml = r.ReadString();
             if (xml.Length > 0) XmlData = ManagementData.GetFromXml(xml);
+        }
+
+        /// <summary>
+        /// The response's bytes, as the agent sends them in a "DIAG" data block.
+        /// </summary>
+        public byte[] Serialize()
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8);
+            w.Write(Sequence);
+            w.Write(HRESULT);
+            w.Write(StringData == null ? -1 : StringData.Length);
+            if (StringData != null) foreach (string s in StringData) w.Write(s);
+            w.Write(XmlData == null ? "" : ManagementData.ToXml(XmlData));
+            w.Flush();
+            return ms.ToArray();
         }
     }
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Threading;
 
 namespace ManageabilityStack
 {
@@ -49,6 +50,31 @@ namespace ManageabilityStack
         public SerialHighDriver(Stream link)
         {
             this.link = link;
+        }
+
+        /// <summary>
+        /// Reads the link on a worker thread, parsing what comes, until the link ends or is closed.
+        /// </summary>
+        public void Start()
+        {
+            Thread reader = new Thread(delegate()
+            {
+                byte[] buf = new byte[4096];
+                int n;
+                try { while ((n = link.Read(buf, 0, buf.Length)) > 0) ProcessData(buf, 0, n); }
+                catch (IOException) { }
+                catch (ObjectDisposedException) { }
+            });
+            reader.IsBackground = true;
+            reader.Start();
+        }
+
+        /// <summary>
+        /// Closes the link.
+        /// </summary>
+        public void Close()
+        {
+            link.Close();
         }
 
         /// <summary>
