@@ -21,6 +21,20 @@ namespace ManageabilityStack
         public string Password;
 
         /// <summary>
+        /// Firmware version, "major.minor.build", and its first two numbers.
+        /// </summary>
+        public string Version;
+        public int AmtRev, AmtRevMin;
+
+        /// <summary>
+        /// Provisioning state: Pre, In (setup) or Post; and mode: Enterprise or SmallBusiness.
+        /// </summary>
+        public string ProvisioningState;
+        public string ProvisioningMode;
+
+        public bool Mobile;
+
+        /// <summary>
         /// The device's element of the device file, for the state that the other parts of this class read.
         /// </summary>
         public XmlElement Element;
@@ -59,6 +73,16 @@ namespace ManageabilityStack
                 d.Port = int.Parse(e.GetAttribute("port"));
                 d.Username = e.GetAttribute("username");
                 d.Password = e.GetAttribute("password");
+                d.Version = e.GetAttribute("version");
+                string[] v = d.Version.Split('.');
+                if (v.Length > 1)
+                {
+                    d.AmtRev = int.Parse(v[0]);
+                    d.AmtRevMin = int.Parse(v[1]);
+                }
+                d.ProvisioningState = e.GetAttribute("provisioningState");
+                d.ProvisioningMode = e.GetAttribute("provisioningMode");
+                d.Mobile = e.GetAttribute("mobile") == "true";
                 d.Element = e;
                 list.Add(d);
             }

@@ -24,6 +24,15 @@ namespace ManageabilityStack
 
         public AmtNetworkIdentity NetworkNameIdentity { get { return networkNameIdentity; } }
 
+        public ushort HttpPort { get { return httpPort; } }
+
+        public ushort SocksPort { get { return socksPort; } }
+
+        /// <summary>
+        /// The systems added behind this server.
+        /// </summary>
+        public AmtSystem[] Computers { get { lock (computers) return computers.ToArray(); } }
+
         /// <summary>
         /// Adds a system reached through this server.
         /// </summary>

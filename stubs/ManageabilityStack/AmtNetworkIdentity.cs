@@ -21,6 +21,8 @@ namespace ManageabilityStack
 
         public ForceIPOption ForceIPOption { get { return forceIPOption; } }
 
+        public IPAddress IPAddress { get { return ipAddress; } }
+
         /// <summary>
         /// The name as it was given.
         /// </summary>

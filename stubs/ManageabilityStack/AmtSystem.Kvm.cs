@@ -34,10 +34,13 @@ namespace ManageabilityStack
         }
 
         /// <summary>
-        /// The certificate chain that the device showed on the TLS connection; empty without one.
+        /// The certificate chain that the device showed on the TLS connection (as cached by AddTlsCertificateCache,
+        /// else the device's); empty without one.
         /// </summary>
         public X509Certificate2[] GetTlsCertificates()
         {
+            X509Certificate2[] chain;
+            lock (tlsCertificateCache) if (tlsCertificateCache.TryGetValue(ConnectionGroupName, out chain)) return chain;
             AmtDevice d = device;
             return d != null && UseTls && d.Tls ? new X509Certificate2[] { d.TlsCertificate } : new X509Certificate2[0];
         }

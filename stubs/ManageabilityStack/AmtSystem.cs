@@ -1,8 +1,11 @@
 // Stand-in for the stack library's managed system: its state and events are real; the calls that would go to
 // the device over the network read or change the in-process device of AmtDevice.cs.
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using System.Xml.Serialization;
 
 namespace ManageabilityStack
 {
@@ -39,16 +42,52 @@ namespace ManageabilityStack
     }
 
     /// <summary>
+    /// Result of a call to a device. The parts name success differently.
+    /// </summary>
+    public enum AmtCallStatus : uint
+    {
+        Ok = 0,
+        AMT_SUCCESS = 0,
+        Success = 0
+    }
+
+    /// <summary>
     /// A managed system: where it is, the account to use and the connection to it.
     /// </summary>
-    public partial class AmtSystem
+    public partial class AmtSystem : IDisposable
     {
         public delegate void ObjectStateHandler(AmtSystem computer);
+
+        /// <summary>
+        /// fetch is the part of the system (Info, ...) whose data was read into its cache.
+        /// </summary>
+        public delegate void FetchHandler(AmtSystem computer, object fetch);
+
+        [Flags]
+        public enum AmtConnectWarnings
+        {
+            None = 0,
+            NoWarnings = 0,
+            /// <summary>The name used to reach the system is not the device's own name.</summary>
+            NameMismatch = 1,
+            Expired = 2,
+            Invalid = 4,
+            Untrusted = 8,
+            AuthCertificatePrivateKeyNoExport = 16,
+            OpenSslNotAvail = 32
+        }
 
         /// <summary>
         /// Raised on a worker thread at each change of State.
         /// </summary>
         public event ObjectStateHandler OnStateChanged;
+
+        /// <summary>
+        /// Raised by FetchCache, on its thread, for each part read.
+        /// </summary>
+        public event FetchHandler OnFetchCompleted;
+
+        private static Dictionary<string, X509Certificate2[]> tlsCertificateCache = new Dictionary<string, X509Certificate2[]>();
 
         private string host;
         private int port;
@@ -77,9 +116,61 @@ namespace ManageabilityStack
             this.forceIPOption = forceIPOption;
             this.ipAddress = ipAddress;
             Watchdog = new AmtWatchdogManager(this);
+            Info = new AmtGeneralInfo(this);
         }
 
         public AmtSystemObjState State { get { return state; } }
+
+        public string Username { get { return username; } set { username = value; } }
+
+        public string Password { get { return password; } set { password = value; } }
+
+        public bool RememberPassword { get { return rememberPassword; } set { rememberPassword = value; } }
+
+        /// <summary>
+        /// When true, the caches are filled as soon as the system connects.
+        /// </summary>
+        public bool AutoFetchCache { get { return autoFetchCache; } set { autoFetchCache = value; } }
+
+        public IPAddress IPAddress { get { return ipAddress; } }
+
+        internal int Port { get { return port; } }
+
+        /// <summary>
+        /// Firmware version (major, minor): known from discovery, and read from the device on connecting.
+        /// </summary>
+        public int AmtRev { get; set; }
+
+        public int AmtRevMin { get; set; }
+
+        /// <summary>
+        /// What the last connection found doubtful.
+        /// </summary>
+        public AmtConnectWarnings Warnings { get; private set; }
+
+        /// <summary>
+        /// True for a mobile platform, as the device told on the last connection.
+        /// </summary>
+        public bool IsMobile { get; private set; }
+
+        /// <summary>
+        /// Free for the caller.
+        /// </summary>
+        public object Tag { get; set; }
+
+        public AmtGeneralInfo Info { get; private set; }
+
+        /// <summary>
+        /// The port connected to: the TLS port, 16993, when TLS is used.
+        /// </summary>
+        private int ConnectPort { get { return UseTls ? 16993 : port; } }
+
+        private string ConnectionGroupName { get { return HostNameIdentity.DisplayName + ":" + ConnectPort; } }
+
+        /// <summary>
+        /// The address of the device's web interface.
+        /// </summary>
+        public string WebURL { get { return (UseTls ? "https://" : "http://") + HostNameIdentity.DisplayName + ":" + ConnectPort + "/"; } }
 
         public AmtWatchdogManager Watchdog { get; private set; }
 
@@ -101,13 +192,23 @@ namespace ManageabilityStack
             }
             ThreadPool.QueueUserWorkItem(delegate
             {
-                AmtDevice d = AmtDevice.Find(ipAddress != null ? ipAddress.ToString() : host, port);
+                IPAddress parsed;
+                AmtDevice d = AmtDevice.Find(ipAddress != null ? ipAddress.ToString() : host, ConnectPort);
                 lock (this)
                 {
                     if (state != AmtSystemObjState.Connecting) return;
-                    if (d != null && d.Authenticate(username, password)) device = d;
+                    if (d != null && d.Authenticate(username, password))
+                    {
+                        device = d;
+                        IsMobile = d.Mobile;
+                        AmtRev = d.AmtRev;
+                        AmtRevMin = d.AmtRevMin;
+                        bool byName = !IPAddress.TryParse(host, out parsed);
+                        Warnings = byName && !string.Equals(host, d.Hostname, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
+                    }
                 }
                 ChangeState(device != null ? AmtSystemObjState.Connected : AmtSystemObjState.Disconnected);
+                if (device != null && autoFetchCache) FetchCache();
             });
         }
 
@@ -119,6 +220,54 @@ namespace ManageabilityStack
                 if (state == AmtSystemObjState.Disconnected) return;
             }
             ChangeState(AmtSystemObjState.Disconnected);
+        }
+
+        /// <summary>
+        /// Disconnects and lets go of the listeners.
+        /// </summary>
+        public void Dispose()
+        {
+            Disconnect();
+            OnStateChanged = null;
+            OnFetchCompleted = null;
+        }
+
+        /// <summary>
+        /// Forgets what was read from the device, so the next read asks it again.
+        /// </summary>
+        public void ClearCache()
+        {
+            Info.ClearCache();
+            if (userConsent != null) userConsent.ClearCache();
+        }
+
+        /// <summary>
+        /// Reads the device's data into the caches, raising OnFetchCompleted for each part; nothing while disconnected.
+        /// </summary>
+        public void FetchCache()
+        {
+            if (device == null) return;
+            Info.Fetch();
+            FetchHandler handler = OnFetchCompleted;
+            if (handler != null) handler(this, Info);
+        }
+
+        /// <summary>
+        /// Keeps the certificate chain that a TLS connection of the connection group showed.
+        /// </summary>
+        public static void AddTlsCertificateCache(string connectionGroupName, X509Certificate2[] chain)
+        {
+            lock (tlsCertificateCache) tlsCertificateCache[connectionGroupName] = chain;
+        }
+
+        /// <summary>
+        /// Loads ahead of the first connection what connecting and saving need: the device file and the serializer
+        /// of the saved systems.
+        /// </summary>
+        public static void PreLoadModules()
+        {
+            AmtDevice.Find("", 0);
+            new XmlSerializer(typeof(AmtSerialSystemSettings[]));
         }
 
         private void ChangeState(AmtSystemObjState newState)

@@ -1,0 +1,62 @@
+// Stand-in for the stack library's general information of a managed system: its provisioning, read from the
+// connected device stand-in (AmtDevice.cs) and kept in a cache until ClearCache.
+using System;
+
+namespace ManageabilityStack
+{
+    public enum ProvisioningStateType
+    {
+        PreSetupMode,
+        InSetupMode,
+        PostSetupMode
+    }
+
+    /// <summary>
+    /// General information of a managed system.
+    /// </summary>
+    public class AmtGeneralInfo
+    {
+        public enum ProvisioningMode { Enterprise, SmallBusiness }
+
+        private AmtSystem system;
+        private AmtDevice cache;
+        private ProvisioningStateType state;
+        private ProvisioningMode mode;
+
+        public AmtGeneralInfo(AmtSystem system)
+        {
+            this.system = system;
+        }
+
+        public ProvisioningStateType GetProvisioningState()
+        {
+            lock (this) { Fetch(); return state; }
+        }
+
+        public ProvisioningMode GetProvisioningMode()
+        {
+            lock (this) { Fetch(); return mode; }
+        }
+
+        public void ClearCache()
+        {
+            lock (this) cache = null;
+        }
+
+        /// <summary>
+        /// Reads the connected device's values unless they are cached.
+        /// </summary>
+        internal void Fetch()
+        {
+            lock (this)
+            {
+                if (cache != null) return;
+                AmtDevice d = system.Device;
+                if (d == null) throw new InvalidOperationException("The system is not connected.");
+                state = (ProvisioningStateType)Enum.Parse(typeof(ProvisioningStateType), d.ProvisioningState + "SetupMode");
+                mode = (ProvisioningMode)Enum.Parse(typeof(ProvisioningMode), d.ProvisioningMode);
+                cache = d;
+            }
+        }
+    }
+}
