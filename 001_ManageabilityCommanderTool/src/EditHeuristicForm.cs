@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ManageabilityController.NodeData;
 using ManageabilityStack;
 
 using static ManageabilityStack.Utils;

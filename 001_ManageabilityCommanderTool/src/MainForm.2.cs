@@ -368,12 +368,12 @@ namespace ManageabilityCommanderTool
             }
 
             // Network Filter
-            if (node.Tag != null && node.Tag.GetType() == typeof(Intel.Manageability.CircuitBreakerFilterInfoType)) {
+            if (node.Tag != null && node.Tag.GetType() == typeof(ManageabilityStack.CircuitBreakerFilterInfoType)) {
                 //Get AmtSystem
                 ManageabilityStack.AmtSystem system = (ManageabilityStack.AmtSystem)node.Parent.Parent.Parent.Tag;
                 // A single network filter node sits three levels below the device node, the same
                 // depth as a watchdog agent.
-                Intel.Manageability.CircuitBreakerFilterInfoType filter = (Intel.Manageability.CircuitBreakerFilterInfoType)node.Tag;
+                ManageabilityStack.CircuitBreakerFilterInfoType filter = (ManageabilityStack.CircuitBreakerFilterInfoType)node.Tag;
 
                 RightViewEx(typeof(ManageabilityCommanderTool.Panels.NetworkFilterPanel));
                 CurrentPanelControl.Setup(this, system, filter);
@@ -386,7 +386,7 @@ namespace ManageabilityCommanderTool
                 ManageabilityStack.AmtSystem system = (ManageabilityStack.AmtSystem)node.Parent.Parent.Tag;
 
                 //Get Filters
-                Intel.Manageability.CircuitBreakerFilterInfoType[] filters = system.CircuitBreaker.GetCircuitBreakerFilters();
+                ManageabilityStack.CircuitBreakerFilterInfoType[] filters = system.CircuitBreaker.GetCircuitBreakerFilters();
 
                 // The filter list is read from the system at the moment of selection and handed to
                 // the panel as an array, so the panel shows what was returned at that point.
@@ -399,7 +399,7 @@ namespace ManageabilityCommanderTool
             if (node.Tag == null && node.Text.CompareTo(Properties.Resources.TreeNode_Heuristics) == 0) {
                 //Get AmtSystem
                 ManageabilityStack.AmtSystem system = (ManageabilityStack.AmtSystem)node.Parent.Parent.Tag;
-                Intel.Manageability.CircuitBreakerFilterInfoType filter = (Intel.Manageability.CircuitBreakerFilterInfoType)node.Tag;
+                ManageabilityStack.CircuitBreakerFilterInfoType filter = (ManageabilityStack.CircuitBreakerFilterInfoType)node.Tag;
 
                 // The heuristic panel is set up with the system only. It relies on the refresh
                 // timer enabled after it.
@@ -415,7 +415,7 @@ namespace ManageabilityCommanderTool
             if (node.Tag == null && node.Text.CompareTo(Properties.Resources.TreeNode_Policies) == 0) {
                 //Get AmtSystem
                 ManageabilityStack.AmtSystem system = (ManageabilityStack.AmtSystem)node.Parent.Parent.Tag;
-                Intel.Manageability.CircuitBreakerFilterInfoType filter = (Intel.Manageability.CircuitBreakerFilterInfoType)node.Tag;
+                ManageabilityStack.CircuitBreakerFilterInfoType filter = (ManageabilityStack.CircuitBreakerFilterInfoType)node.Tag;
 
                 // Switch to the policy panel
                 RightViewEx(typeof(ManageabilityCommanderTool.Panels.NetworkPolicies));
@@ -426,11 +426,11 @@ namespace ManageabilityCommanderTool
             }
 
             // Policy
-            else if (node.Tag != null && node.Tag.GetType() == typeof(Intel.Manageability.CircuitBreakerPolicyInfoType)) {
+            else if (node.Tag != null && node.Tag.GetType() == typeof(ManageabilityStack.CircuitBreakerPolicyInfoType)) {
                 //Get AmtSystem
                 ManageabilityStack.AmtSystem system = (ManageabilityStack.AmtSystem)node.Parent.Parent.Parent.Tag;
                 // A single policy node sits three levels below the device node.
-                Intel.Manageability.CircuitBreakerPolicyInfoType policy = (Intel.Manageability.CircuitBreakerPolicyInfoType)node.Tag;
+                ManageabilityStack.CircuitBreakerPolicyInfoType policy = (ManageabilityStack.CircuitBreakerPolicyInfoType)node.Tag;
 
                 RightViewEx(typeof(ManageabilityCommanderTool.Panels.NetworkPolicyPanel));
                 CurrentPanelControl.Setup(this, system, policy);

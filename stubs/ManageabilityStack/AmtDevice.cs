@@ -1,7 +1,9 @@
 // Stand-in for the managed device itself (the firmware behind ports 16992/16993), which is not rebuilt:
 // each device of AmtDevices.xml (or of the file that AMT_DEVICES names) keeps its state in memory, in this process.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Xml;
 
@@ -35,6 +37,11 @@ namespace ManageabilityStack
         public bool Mobile;
 
         /// <summary>
+        /// How long the device waits for a DHCPv6 answer (seconds).
+        /// </summary>
+        public ushort Dhcpv6Timeout;
+
+        /// <summary>
         /// The device's element of the device file, for the state that the other parts of this class read.
         /// </summary>
         public XmlElement Element;
@@ -43,6 +50,8 @@ namespace ManageabilityStack
         /// Last heartbeat of each local watchdog agent.
         /// </summary>
         public Dictionary<Guid, DateTime> WatchdogHeartbeats = new Dictionary<Guid, DateTime>();
+
+        private Dictionary<string, IList> items = new Dictionary<string, IList>();
 
         /// <summary>
         /// The devices of the device file, read once per process.
@@ -99,6 +108,39 @@ namespace ManageabilityStack
                 if (d.Port == port && (string.Equals(d.Address, host, StringComparison.OrdinalIgnoreCase) || string.Equals(d.Hostname, host, StringComparison.OrdinalIgnoreCase))) return d;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The device's list of T (its hardware, filters, storage entries, ...): read on first use from the elements
+        /// named name under the element named group of the device's element, each attribute giving the field of its
+        /// name. The calls that change the device change this list.
+        /// </summary>
+        public List<T> Items<T>(string group, string name) where T : new()
+        {
+            lock (items)
+            {
+                IList list;
+                if (!items.TryGetValue(group + "/" + name, out list))
+                {
+                    List<T> read = new List<T>();
+                    XmlElement g = Element == null ? null : Element[group];
+                    if (g != null)
+                    {
+                        foreach (XmlElement e in g.GetElementsByTagName(name))
+                        {
+                            T o = new T();
+                            foreach (XmlAttribute a in e.Attributes)
+                            {
+                                System.Reflection.FieldInfo f = typeof(T).GetField(a.Name);
+                                f.SetValue(o, TypeDescriptor.GetConverter(f.FieldType).ConvertFromInvariantString(a.Value));
+                            }
+                            read.Add(o);
+                        }
+                    }
+                    items[group + "/" + name] = list = read;
+                }
+                return (List<T>)list;
+            }
         }
 
         /// <summary>

@@ -38,6 +38,27 @@ namespace ManageabilityStack
             lock (this) { Fetch(); return mode; }
         }
 
+        public ushort GetDHCPv6ConfigurationTimeout()
+        {
+            return Device.Dhcpv6Timeout;
+        }
+
+        public AmtCallStatus SetDHCPv6ConfigurationTimeout(ushort timeout)
+        {
+            Device.Dhcpv6Timeout = timeout;
+            return AmtCallStatus.Ok;
+        }
+
+        private AmtDevice Device
+        {
+            get
+            {
+                AmtDevice d = system.Device;
+                if (d == null) throw new InvalidOperationException("The system is not connected.");
+                return d;
+            }
+        }
+
         public void ClearCache()
         {
             lock (this) cache = null;
@@ -51,8 +72,7 @@ namespace ManageabilityStack
             lock (this)
             {
                 if (cache != null) return;
-                AmtDevice d = system.Device;
-                if (d == null) throw new InvalidOperationException("The system is not connected.");
+                AmtDevice d = Device;
                 state = (ProvisioningStateType)Enum.Parse(typeof(ProvisioningStateType), d.ProvisioningState + "SetupMode");
                 mode = (ProvisioningMode)Enum.Parse(typeof(ProvisioningMode), d.ProvisioningMode);
                 cache = d;

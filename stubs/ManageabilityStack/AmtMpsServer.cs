@@ -40,5 +40,10 @@ namespace ManageabilityStack
         {
             lock (computers) computers.Add(computer);
         }
+
+        public void RemoveComputer(AmtSystem computer)
+        {
+            lock (computers) computers.Remove(computer);
+        }
     }
 }

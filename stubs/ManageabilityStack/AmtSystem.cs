@@ -117,6 +117,13 @@ namespace ManageabilityStack
             this.ipAddress = ipAddress;
             Watchdog = new AmtWatchdogManager(this);
             Info = new AmtGeneralInfo(this);
+            Assets = new AmtHardwareAssets(this);
+            CircuitBreaker = new AmtCircuitBreaker(this);
+            Storage = new AmtStorage(this);
+            Events = new AmtEventManager();
+            AuditLog = new AmtAuditLog();
+            RemoteAccessAdmin = new AmtRemoteAccessAdmin();
+            Network = new AmtNetworkAdmin(this);
         }
 
         public AmtSystemObjState State { get { return state; } }
@@ -159,6 +166,20 @@ namespace ManageabilityStack
         public object Tag { get; set; }
 
         public AmtGeneralInfo Info { get; private set; }
+
+        public AmtHardwareAssets Assets { get; private set; }
+
+        public AmtCircuitBreaker CircuitBreaker { get; private set; }
+
+        public AmtStorage Storage { get; private set; }
+
+        public AmtEventManager Events { get; private set; }
+
+        public AmtAuditLog AuditLog { get; private set; }
+
+        public AmtRemoteAccessAdmin RemoteAccessAdmin { get; private set; }
+
+        public AmtNetworkAdmin Network { get; private set; }
 
         /// <summary>
         /// The port connected to: the TLS port, 16993, when TLS is used.
@@ -238,6 +259,9 @@ namespace ManageabilityStack
         public void ClearCache()
         {
             Info.ClearCache();
+            Assets.ClearCache();
+            Storage.ClearCache();
+            Watchdog.ClearCache();
             if (userConsent != null) userConsent.ClearCache();
         }
 
@@ -248,8 +272,19 @@ namespace ManageabilityStack
         {
             if (device == null) return;
             Info.Fetch();
+            Fetched(Info);
+            Assets.Fetch();
+            Fetched(Assets);
+            Storage.GetEnterpriseEntries();
+            Fetched(Storage);
+            Watchdog.GetWatchdogAgents();
+            Fetched(Watchdog);
+        }
+
+        private void Fetched(object part)
+        {
             FetchHandler handler = OnFetchCompleted;
-            if (handler != null) handler(this, Info);
+            if (handler != null) handler(this, part);
         }
 
         /// <summary>
@@ -279,15 +314,43 @@ namespace ManageabilityStack
     }
 
     /// <summary>
+    /// A watchdog agent that the device watches (device state: the <Watchdogs><Agent .../> elements).
+    /// </summary>
+    public class AmtWatchdogAgent
+    {
+        public string Name;
+        public Guid AgentId;
+    }
+
+    /// <summary>
+    /// A watchdog agent with its actions, as copied and pasted.
+    /// </summary>
+    public class AmtCompleteWatchdogAgent
+    {
+    }
+
+    /// <summary>
     /// The watchdog of a managed system.
     /// </summary>
     public class AmtWatchdogManager
     {
         private AmtSystem system;
+        private AmtDeviceCache cache;
 
         public AmtWatchdogManager(AmtSystem system)
         {
             this.system = system;
+            cache = new AmtDeviceCache(system);
+        }
+
+        public AmtWatchdogAgent[] GetWatchdogAgents()
+        {
+            return cache.Get<AmtWatchdogAgent>("Watchdogs", "Agent");
+        }
+
+        public void ClearCache()
+        {
+            cache.Clear();
         }
 
         /// <summary>

@@ -53,6 +53,20 @@ namespace ManageabilityStack
         private static readonly SecureRandom random = new SecureRandom();
 
         /// <summary>
+        /// Writes the certificates of the current user's trusted root store to the file, in PEM.
+        /// </summary>
+        public static void AllTrustedRootsToPemFile(string file)
+        {
+            X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (X509Certificate2 c in store.Certificates)
+                sb.Append("-----BEGIN CERTIFICATE-----\n").Append(Convert.ToBase64String(c.RawData, Base64FormattingOptions.InsertLineBreaks)).Append("\n-----END CERTIFICATE-----\n");
+            store.Close();
+            System.IO.File.WriteAllText(file, sb.ToString());
+        }
+
+        /// <summary>
         /// Creates a self-signed root (CA) certificate with its private key.
         /// </summary>
         public static X509Certificate2 CreateSelfSignedCert(string commonName, string organization, string country, int keySize, SignatureAlgorithm algorithm)

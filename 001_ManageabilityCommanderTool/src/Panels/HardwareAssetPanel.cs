@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using ManageabilityStack;
 
 using ManageabilityCommanderTool.Panels;
-using ManageabilityController.NodeData;
-using ManageabilityController.Desktop;
 
 namespace ManageabilityCommanderTool.Panels
 {
