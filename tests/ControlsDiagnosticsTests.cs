@@ -14,18 +14,6 @@ using Xunit;
 /// </summary>
 public class ControlsDiagnosticsTests
 {
-    /// <summary>
-    /// Types the path into the next file dialog and presses its button (Open or Save).
-    /// </summary>
-    private static void AnswerFileDialog(string path, string button)
-    {
-        PanelDriver.WhenShown<Form>(f => f.Controls.OfType<Button>().Any(b => b.Text == button), f =>
-        {
-            f.Controls.OfType<ComboBox>().First(c => !c.Text.Contains("(*.")).Text = path;
-            f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-        });
-    }
-
     private static string[] Rows(ListView list) =>
         list.Items.Cast<ListViewItem>().Select(i => string.Join(";", list.Columns.Cast<ColumnHeader>().Select(c => c.Text + "=" + i.SubItems[c.Index].Text).OrderBy(s => s))).OrderBy(s => s).ToArray();
 
@@ -88,13 +76,13 @@ public class ControlsDiagnosticsTests
             Assert.Equal(3, list.Columns.Count);
             rows = Rows(list);
 
-            AnswerFileDialog(file, "Save");
+            PanelDriver.AnswerFileDialog(file, "Save");
             PanelDriver.Get<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
         }
         using (DiagnosticViewerForm form = new DiagnosticViewerForm())
         {
             form.Show();
-            AnswerFileDialog(file, "Open");
+            PanelDriver.AnswerFileDialog(file, "Open");
             PanelDriver.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
             PanelDriver.Get<ComboBox>(form, "customRequestComboBox").SelectedIndex = 0;
             Assert.Equal(rows, Rows(PanelDriver.Get<ListView>(form, "customListView")));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -110,6 +111,18 @@ public class PanelDriver : IDisposable
             }
         };
         t.Start();
+    }
+
+    /// <summary>
+    /// Types the path into the next file dialog and presses its button (Open or Save).
+    /// </summary>
+    public static void AnswerFileDialog(string path, string button)
+    {
+        WhenShown<Form>(f => f.Controls.OfType<Button>().Any(b => b.Text == button), f =>
+        {
+            f.Controls.OfType<ComboBox>().First(c => !c.Text.Contains("(*.")).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+        });
     }
 
     /// <summary>
