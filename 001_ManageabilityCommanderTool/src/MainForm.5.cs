@@ -135,7 +135,7 @@ namespace ManageabilityCommanderTool
         //
         private string InfoTextStart()
         {
-            return @"{\rtf1\ansi\deff0{\fonttbl{\f0 Microsoft Sans Serif;}}\f0\fs17 ";
+            return @"{\rtf1\ansi\deff0{\fonttbl{\f0 Microsoft Sans Serif;}}\f0\fs17\tx2800 ";
         }
 
         private string InfoTextAdd(string name, string value)

@@ -37,8 +37,7 @@ namespace ManageabilityCommanderTool.Panels
         {
             AmtNetworkIdentity identity = mps.NetworkNameIdentity;
             titleLabel.Text = identity.DisplayName;
-            portsLabel.Text = string.Format("HTTP port {0}, SOCKS port {1}, address: {2}", mps.HttpPort, mps.SocksPort,
-                identity.IPAddress != null ? identity.IPAddress.ToString() : identity.ForceIPOption.ToString());
+            portsLabel.Text = string.Format("HTTP port {0}, SOCKS port {1}", mps.HttpPort, mps.SocksPort) + (identity.IPAddress != null ? ", address " + identity.IPAddress : "");
             systemsListView.Items.Clear();
             foreach (AmtSystem computer in mps.Computers)
             {
