@@ -20,7 +20,6 @@ namespace ManageabilityStack
 
     public class CircuitBreakerFilterInfoType
     {
-        public uint FilterCreationHandle;
         public CircuitBreakerFilterType Filter;
     }
 

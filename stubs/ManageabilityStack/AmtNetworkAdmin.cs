@@ -12,7 +12,7 @@ namespace ManageabilityStack
     {
         public enum InterfaceIDType { Random, IntelID, Manual }
 
-        public enum AddressType { LinkLocalAddress, ManuallyConfiguredAddress, DhcpAddress }
+        public enum AddressType { ManuallyConfiguredAddress }
 
         public class AddressInfo
         {

@@ -319,7 +319,6 @@ namespace ManageabilityStack
     public class AmtWatchdogAgent
     {
         public string Name;
-        public Guid AgentId;
     }
 
     /// <summary>
