@@ -24,12 +24,26 @@ namespace ManageabilityStack
 
         public AmtNetworkIdentity NetworkNameIdentity { get { return networkNameIdentity; } }
 
+        public ushort HttpPort { get { return httpPort; } }
+
+        public ushort SocksPort { get { return socksPort; } }
+
+        /// <summary>
+        /// The systems added behind this server.
+        /// </summary>
+        public AmtSystem[] Computers { get { lock (computers) return computers.ToArray(); } }
+
         /// <summary>
         /// Adds a system reached through this server.
         /// </summary>
         public void AddComputer(AmtSystem computer)
         {
             lock (computers) computers.Add(computer);
+        }
+
+        public void RemoveComputer(AmtSystem computer)
+        {
+            lock (computers) computers.Remove(computer);
         }
     }
 }
