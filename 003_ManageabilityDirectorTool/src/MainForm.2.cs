@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using ManageabilityStack;
-using ManageabilityCommander;
 using ManageabilityControls;
 using ManageabilityDirectorTool.Properties;
 

@@ -7,7 +7,6 @@ using System.Net;
 using System.IO;
 using ManageabilityStack;
 using System.Threading;
-using ManageabilityCommanderTool;
 
 
 namespace ManageabilityDirectorTool

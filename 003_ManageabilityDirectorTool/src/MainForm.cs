@@ -412,7 +412,7 @@ namespace ManageabilityDirectorTool
 				if (systemsSettings == null)
 				{
 					// Delete the settings registry
-					Application.UserAppDataRegistry.DeleteSubKey("SystemsSettings2", false);
+					Application.UserAppDataRegistry.DeleteValue("SystemsSettings2", false);
 					MessageBox.Show(Properties.Resources.MainForm_Reg_ErrStr,
 						Properties.Resources.MainForm_RegSetting,
 						MessageBoxButtons.OK, MessageBoxIcon.Information);

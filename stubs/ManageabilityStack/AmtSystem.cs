@@ -38,7 +38,8 @@ namespace ManageabilityStack
         ConnectionSucceeded = 3,
         Online = 3,
         Provisioned = 3,
-        SecurityAdmin = 4
+        /// <summary>Connected with the administrator account (the Director connects with no other).</summary>
+        SecurityAdmin = 3
     }
 
     /// <summary>

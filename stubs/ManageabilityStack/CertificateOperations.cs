@@ -46,7 +46,9 @@ namespace ManageabilityStack
             CLIENT_ACCESS,
             CODE_SIGNING,
             EMAIL,
-            EMAIL_SIGN
+            EMAIL_SIGN,
+            /// <summary>The TLS certificate of a device.</summary>
+            Tls
         }
 
         private static readonly string[] algorithmNames = { "SHA1WITHRSA", "SHA224WITHRSA", "SHA256WITHRSA", "SHA384WITHRSA", "SHA512WITHRSA", "MD5WITHRSA", "MD2WITHRSA" };
@@ -142,5 +144,16 @@ namespace ManageabilityStack
                 return new X509Certificate2(ms.ToArray(), "x", X509KeyStorageFlags.Exportable);
             }
         }
+
+        // Used by the jobs of the certificate manager, security templates and zero-touch setup; not done yet.
+        public static bool IsKeyExportable(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static int CheckCertificate(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static string GetCertificateString(string distinguishedName) { throw new NotImplementedException(); }
+        public static bool IsAmtRemoteConfig(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static X509Certificate2 GetTrustedRootCert(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static string GetCertThumbprint(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type) { throw new NotImplementedException(); }
+        public static byte[] GetPkcs10PrivateKeyFromCert(X509Certificate2 cert) { throw new NotImplementedException(); }
+        public static byte[] GetPkcs1PrivateKeyFromCert(X509Certificate2 cert) { throw new NotImplementedException(); }
     }
 }

@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+using System.Windows.Forms;
+using ManageabilityControls;
+using ManageabilityStack;
+using ManageabilityDirectorTool.Properties;
+
+namespace ManageabilityDirectorTool
+{
+    /// <summary>
+    /// The panels that the right pane shows, one per kind of tree node.
+    /// </summary>
+    enum ListViewPanels
+    {
+        Discovery,
+        Connection,
+        ProvisioningServer,
+        OneTouch,
+        Certificates,
+        SecuritySettings,
+        SecurityProfile,
+        SecurityProfiles,
+        RemoteConfiguration,
+        RemoteConfigurationSettings
+    }
+
+    delegate void SafeAddComputerHandler(AmtSystem computer);
+
+    public partial class MainForm : Form
+    {
+        #region Discovery
+
+        private void discoveryAddrTextBox_TextChanged(object sender, EventArgs e)
+        {
+            updateDiscoveryInfo();
+        }
+
+        /// <summary>
+        /// Enables Start only for a range of at most 65536 IPv4 addresses whose end is not before its start, and
+        /// returns whether the range is one.
+        /// </summary>
+        private bool updateDiscoveryInfo()
+        {
+            Utils.FilterIpAddress(discoveryStartAddrTextBox);
+            Utils.FilterIpAddress(discoveryEndAddrTextBox);
+            IPAddress start, end = null;
+            bool ok = IPAddress.TryParse(discoveryStartAddrTextBox.Text, out start) && IPAddress.TryParse(discoveryEndAddrTextBox.Text, out end);
+            if (ok)
+            {
+                long diff = AmtDiscovery.GetAddressDiff(start, end);
+                ok = diff >= 0 && diff < 65536;
+            }
+            startDiscoveryButton.Enabled = ok || discovery.IsRunning;
+            return ok;
+        }
+
+        private void AmtDiscoveryEventSink(AmtDiscovery sender, IPEndPoint ep, AmtDiscovery.AmtDiscoveryEvent e, AmtDiscovery.AmtDiscoveredComputer computer)
+        {
+            if (disposing) return;
+            Invoke(new AmtDiscovery.AmtDiscoveryEventHandler(AmtDiscoveryEventSinkEx), new object[] { sender, ep, e, computer });
+        }
+
+        /// <summary>
+        /// Shows the scan's progress and lists each managed computer found; one that is not provisioned at all
+        /// shows image 1 and cannot be added.
+        /// </summary>
+        private void AmtDiscoveryEventSinkEx(AmtDiscovery sender, IPEndPoint ep, AmtDiscovery.AmtDiscoveryEvent e, AmtDiscovery.AmtDiscoveredComputer computer)
+        {
+            switch (e)
+            {
+                case AmtDiscovery.AmtDiscoveryEvent.NewScan:
+                    discoveryProgressBar.Value = 0;
+                    discoveryProgressBar.Maximum = (int)AmtDiscovery.GetAddressDiff(a1, a2) + 1;
+                    break;
+                case AmtDiscovery.AmtDiscoveryEvent.Started:
+                    discoveryProgressBar.Visible = true;
+                    break;
+                case AmtDiscovery.AmtDiscoveryEvent.Finsihed:
+                    discoveryProgressBar.Visible = false;
+                    startDiscoveryButton.Text = Resources.Discovery_Start;
+                    updateDiscoveryInfo();
+                    break;
+                case AmtDiscovery.AmtDiscoveryEvent.AmtFoundAuthNo:
+                    string name = resolveNamesToolStripMenuItem.Checked ? computer.Hostname : computer.EndPoint.Address.ToString();
+                    ListViewItem item = new ListViewItem(new string[] { name + Resources.DashSeperator + computer.Info, computer.Method.ToString(), computer.State.ToString() },
+                        computer.State == AmtDiscovery.ProvisionState.NotActivated ? 1 : 0);
+                    item.Tag = computer;
+                    lock (discoveryListView) discoveryListView.Items.Add(item);
+                    discoveryProgressBar.Increment(1);
+                    break;
+                default:
+                    discoveryProgressBar.Increment(1);
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region Hello server, its log and the templates
+
+        /// <summary>
+        /// Starts the hello server on the port of the box, or stops it.
+        /// </summary>
+        private void HelloServerState(bool enable)
+        {
+            if (enable && helloServer == null)
+            {
+                helloServer = new AmtHelloServer((ushort)provServerPortNumericUpDown.Value);
+                helloServer.StateChangeEvent += new AmtHelloServer.StateChangeHandler(HelloServerStateChangeSink);
+                helloServer.HelloEvent += new AmtHelloServer.HelloHandler(HelloServerSink);
+                helloServer.Start();
+            }
+            else if (!enable && helloServer != null)
+            {
+                helloServer.Stop();
+                helloServer = null;
+            }
+            provisioningServerToolStripMenuItem.Checked = helloServer != null;
+        }
+
+        // Processing the hellos is the job of the hello server; not done yet: the requests are dropped.
+        private void HelloServerSinkEx()
+        {
+            lock (HelloRequestPendingList)
+            {
+                HelloRequestPendingList.Clear();
+                HelloRequestHandler = null;
+            }
+        }
+
+        /// <summary>
+        /// Adds a line to the server log; callable from any thread.
+        /// </summary>
+        public void AddProvisioningServerLog(string text)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(AddProvisioningServerLog), text);
+                return;
+            }
+            provisioningServerListView.Items.Add(new ListViewItem(new string[] { DateTime.Now.ToString(), text }));
+            clearServerLogButton.Enabled = true;
+        }
+
+        /// <summary>
+        /// Puts the security templates kept in the registry under their node.
+        /// </summary>
+        private void LoadTemplates()
+        {
+            SecurityTemplate[] templates = null;
+            try
+            {
+                templates = (SecurityTemplate[])Utils.UnserializeBinary((byte[])Application.UserAppDataRegistry.GetValue("SecurityTemplates"));
+            }
+            catch (Exception) { }
+            if (templates == null) return;
+            foreach (SecurityTemplate template in templates)
+            {
+                TreeNode node = new TreeNode(template.Name, 6, 6);
+                node.Tag = template;
+                securityTemplatesNode.Nodes.Add(node);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the security templates of the tree in the registry.
+        /// </summary>
+        public void SaveProfiles()
+        {
+            Application.UserAppDataRegistry.SetValue("SecurityTemplates", Utils.SerializeBinary(GetAllSecurityTemplates()));
+        }
+
+        /// <summary>
+        /// Applies the changes pending in the system's Tag, on a thread of its own.
+        /// </summary>
+        private void launchSetTemplate(AmtSystem system)
+        {
+            new Thread(new ParameterizedThreadStart(launchSetTemplateEx)).Start(system);
+        }
+
+        #endregion
+
+        #region Certificates
+
+        /// <summary>
+        /// True when the certificate is one of the trusted roots of this computer.
+        /// </summary>
+        private bool IsTrusted(X509Certificate2 cert)
+        {
+            return CertificateRootStore.Certificates.Contains(cert);
+        }
+
+        // The jobs of the certificate manager; not done yet.
+        private void deleteCertButton_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void ImportCert(FileInfo file)
+        {
+            throw new NotImplementedException();
+        }
+
+        #endregion
+
+        private void rememberPasswordCheckBox_Click(object sender, EventArgs e)
+        {
+            AmtSystem system = mainTreeView.SelectedNode == null ? null : mainTreeView.SelectedNode.Tag as AmtSystem;
+            if (system == null) return;
+            system.RememberPassword = rememberPasswordCheckBox.Checked;
+            SaveSettings();
+        }
+
+        private void displayToolTipsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            displayToolTipsToolStripMenuItem.Checked = !displayToolTipsToolStripMenuItem.Checked;
+            mainToolTip.Active = displayToolTipsToolStripMenuItem.Checked;
+            Application.UserAppDataRegistry.SetValue("ToolTips", mainToolTip.Active.ToString());
+        }
+
+        private void aboutIntelAMTManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new AboutForm(Application.ProductName, "Sets up and provisions the managed computers of a network").ShowDialog(this);
+        }
+
+        private void closeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}

@@ -1,0 +1,214 @@
+// Stand-in for the stack library's security administration of a managed system: it reads and changes the
+// security state of the connected device stand-in (AmtDevice.Security.cs). Also the profile it reads
+// (AmtSecuritySettings) and the generated types that the templates keep.
+using System;
+using System.Security.Cryptography.X509Certificates;
+
+/// <summary>
+/// Who authenticates whom with TLS on an interface of the device.
+/// </summary>
+public enum TlsAthenticationType
+{
+    None,
+    ConsoleAuthenticatesAgent,
+    ClientAuthenticatesConsole,
+    Mutual
+}
+
+/// <summary>
+/// A certificate revocation list of the device.
+/// </summary>
+[Serializable]
+public class CrlType
+{
+}
+
+/// <summary>
+/// The Kerberos settings of the device.
+/// </summary>
+[Serializable]
+public class KerberosOptionsType
+{
+}
+
+namespace ManageabilityStack
+{
+    /// <summary>
+    /// The security administration of a managed system. Every call asks the connected device; it throws
+    /// InvalidOperationException while disconnected.
+    /// </summary>
+    public class AmtSecurityAdmin
+    {
+        public enum ProvisioningMode { None, Enterprise, SmallBusiness }
+
+        /// <summary>
+        /// The interfaces a device enables.
+        /// </summary>
+        [Serializable]
+        public class EnabledInterfaces
+        {
+            public bool WebUI;
+            public bool SerialOverLAN;
+            public bool IdeRedirection;
+        }
+
+        /// <summary>
+        /// A user account of the device.
+        /// </summary>
+        [Serializable]
+        public class AmtUserAcl
+        {
+        }
+
+        /// <summary>
+        /// A certificate hash that the device trusts for zero-touch setup.
+        /// </summary>
+        public class CertHashEntry
+        {
+            public HashEntry Entry;
+
+            public class HashEntry
+            {
+                public bool Active;
+                public bool Default;
+                public string FriendlyName;
+                public byte[] Hash;
+            }
+        }
+
+        private AmtSystem system;
+
+        public AmtSecurityAdmin(AmtSystem system)
+        {
+            this.system = system;
+        }
+
+        private AmtDevice Device()
+        {
+            return system.ConnectedDevice();
+        }
+
+        public bool WebUiEnabled { get { return GetEnabledInterfaces().WebUI; } }
+
+        /// <summary>
+        /// A copy of the interfaces the device enables.
+        /// </summary>
+        public EnabledInterfaces GetEnabledInterfaces()
+        {
+            EnabledInterfaces e = Device().Interfaces;
+            return new EnabledInterfaces { WebUI = e.WebUI, SerialOverLAN = e.SerialOverLAN, IdeRedirection = e.IdeRedirection };
+        }
+
+        public void SetEnabledInterfaces(EnabledInterfaces e)
+        {
+            Device().Interfaces = new EnabledInterfaces { WebUI = e.WebUI, SerialOverLAN = e.SerialOverLAN, IdeRedirection = e.IdeRedirection };
+        }
+
+        /// <summary>
+        /// The mode the device is provisioned in; None while it is not provisioned.
+        /// </summary>
+        public ProvisioningMode GetProvisioningMode()
+        {
+            AmtDevice d = Device();
+            if (d.ProvisioningState != "Post") return ProvisioningMode.None;
+            return (ProvisioningMode)Enum.Parse(typeof(ProvisioningMode), d.ProvisioningMode);
+        }
+
+        public string GetCoreVersion()
+        {
+            return Device().Version;
+        }
+
+        /// <summary>
+        /// The account of the device's administrator.
+        /// </summary>
+        public string GetAdminAclEntry()
+        {
+            return Device().Username;
+        }
+
+        /// <summary>
+        /// True when the device can be set up remotely (zero-touch): firmware 2.2 and later.
+        /// </summary>
+        public bool ZeroTouchSupport()
+        {
+            AmtDevice d = Device();
+            return d.AmtRev > 2 || (d.AmtRev == 2 && d.AmtRevMin >= 2);
+        }
+
+        /// <summary>
+        /// The device's security settings as they are now.
+        /// </summary>
+        public AmtSecuritySettings GetSecurityProfile()
+        {
+            AmtDevice d = Device();
+            AmtSecuritySettings s = new AmtSecuritySettings();
+            s.EnabledInterfaces = GetEnabledInterfaces();
+            s.RedirectionPort = d.Kvm.RedirectionPort;
+            s.TlsAthenticationRemote = d.Tls ? TlsAthenticationType.ConsoleAuthenticatesAgent : TlsAthenticationType.None;
+            s.TLSCertificate = d.Tls ? new X509Certificate2[] { d.TlsCertificate } : new X509Certificate2[0];
+            s.AdminAclEntry = d.Username;
+            s.CoreVersionDec = d.AmtRev + d.AmtRevMin / 10f;
+            return s;
+        }
+
+        /// <summary>
+        /// Nothing is cached: every call asks the device.
+        /// </summary>
+        public void ClearCache()
+        {
+        }
+
+        // Used by the jobs of templates, zero-touch setup and unprovisioning; not done yet.
+        public bool GetZeroTouchConfigurationMode() { throw new NotImplementedException(); }
+        public void SetZeroTouchConfigurationMode(bool enabled) { throw new NotImplementedException(); }
+        public CertHashEntry[] GetCertificateHashEntries() { throw new NotImplementedException(); }
+        public AmtCallStatus EnableCertificateHashEntry(CertHashEntry entry, bool active) { throw new NotImplementedException(); }
+        public AmtCallStatus DeleteCertificateHashEntry(CertHashEntry entry) { throw new NotImplementedException(); }
+        public void SetTrustedFqdnCN(string[] names) { throw new NotImplementedException(); }
+        public void SetRngKey() { throw new NotImplementedException(); }
+        public AmtCallStatus ResetUserAclEntriesEx(AmtUserAcl[] acl) { throw new NotImplementedException(); }
+        public void DeleteAllTrustedRootCertificates() { throw new NotImplementedException(); }
+        public void SetTrustedRootCertificates(X509Certificate2[] certificates) { throw new NotImplementedException(); }
+        public void SetTlsOptions(TlsAthenticationType local, TlsAthenticationType remote) { throw new NotImplementedException(); }
+        public AmtCallStatus GetTLSCredentials(out uint handle, out bool found) { throw new NotImplementedException(); }
+        public AmtCallStatus SetTlsCredentials(uint handle, bool enable) { throw new NotImplementedException(); }
+        public AmtCallStatus CertStoreAddCertificate(X509Certificate2 certificate, byte[] pkcs1Key, out uint handle) { throw new NotImplementedException(); }
+        public AmtCallStatus CertStoreRemoveCertificate(uint handle) { throw new NotImplementedException(); }
+        public AmtCallStatus SetTLSKeyAndCertificate(byte[] pkcs10Key, X509Certificate2[] chain) { throw new NotImplementedException(); }
+        public AmtCallStatus CommitChanges() { throw new NotImplementedException(); }
+        public AmtCallStatus Unprovision(ProvisioningMode mode) { throw new NotImplementedException(); }
+        public AmtCallStatus PartialUnprovision() { throw new NotImplementedException(); }
+        public AmtCallStatus SetAdminAclEntryEx(string username, string password) { throw new NotImplementedException(); }
+    }
+
+    /// <summary>
+    /// The certificate capabilities of a device.
+    /// </summary>
+    public class PkiCapabilities
+    {
+        public uint[] SupportedKeyLengths;
+        public uint CertChainMaxSize, RootCertMaxInstances, RootCertMaxSize, FqdnSuffixMaxEntries, FqdnSuffixMaxEntryLength, CrlStoreSize;
+    }
+
+    /// <summary>
+    /// The security settings of a device, as read at one time.
+    /// </summary>
+    public class AmtSecuritySettings
+    {
+        public string[] TrustedFqdnCN;
+        public AmtSecurityAdmin.EnabledInterfaces EnabledInterfaces;
+        public bool RedirectionPort;
+        public TlsAthenticationType TlsAthenticationLocal;
+        public TlsAthenticationType TlsAthenticationRemote;
+        public PkiCapabilities PkiCapabilities;
+        public X509Certificate2[] TLSCertificate;
+        public X509Certificate2[] TrustedRootCertificates;
+        public string AdminAclEntry;
+        public float CoreVersionDec;
+        public int ActiveStateAC;
+        public int WakeOnNetAccessThresholdAC;
+        public int WakeOnNetAccessSleepTimer;
+        public int ActivePowerPackage;
+    }
+}
