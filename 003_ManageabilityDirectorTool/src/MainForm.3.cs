@@ -507,7 +507,7 @@ namespace ManageabilityDirectorTool
                 // and method.
                 amtSystem.OnStateChanged -= new AmtSystem.ObjectStateHandler(this.SystemStateChangedHandler);
                 amtSystem.OnFetchCompleted -= new AmtSystem.FetchHandler(this.FetchHandler);
-                mainTreeView.Nodes.Remove(mainTreeView.SelectedNode);
+                mainTreeView.SelectedNode.Remove();
                 SaveSettings();
             }
         }
