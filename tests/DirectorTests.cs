@@ -222,8 +222,8 @@ public class DirectorTests : IDisposable
         Connect(0);
         Assert.Equal(Res.ConnBtn_Disconn, Get<Button>("connectButton").Text);
         Assert.Equal("3.2.1", Get<Label>("iamtVersionLabel").Text);
-        Assert.Equal("A05", Get<Label>("biosVersionLabel").Text);
-        Assert.Equal("localhost.lab.example", Get<Label>("computerNameDomainLabel").Text);
+        Assert.Equal("1.02", Get<Label>("biosVersionLabel").Text);
+        Assert.Equal("localhost", Get<Label>("computerNameDomainLabel").Text);
         Assert.Equal(Res.ProvisionSmallBuisness, Get<Label>("provisioningModeLabel").Text);
         Assert.Equal(Res.ProvMode_In_Setup, Get<Label>("provisioningStateLabel").Text);
         Assert.Equal(Res.TreeNode_Sec_Prof, Network.Nodes[0].Nodes[0].Text);
@@ -251,6 +251,7 @@ public class DirectorTests : IDisposable
         AnswerAddSystem(null, "Secret#2");
         Click("addDiscoveredButton");
         Connect(0);
+        Assert.Equal("mobile-lab.lab.example", Get<Label>("computerNameDomainLabel").Text);
         Assert.True(Get<PictureBox>("padlockPictureBox").Visible);
 
         string[] subject = new string[1];

@@ -1,7 +1,6 @@
-// Stand-in for the device's security administration and platform data: the interfaces it enables (web interface,
-// serial over LAN, IDE redirection), read from its <Security webUI=".." serialOverLAN=".." ideRedirection=".."/>
-// element and changed in memory; its domain name (the device's domain attribute) and its BIOS version
-// (<Bios version=".."/>).
+// Stand-in for the device's security administration: the interfaces it enables (web interface, serial over LAN,
+// IDE redirection), read from its <Security webUI=".." serialOverLAN=".." ideRedirection=".."/> element and
+// changed in memory.
 using System.Xml;
 
 namespace ManageabilityStack
@@ -31,26 +30,6 @@ namespace ManageabilityStack
                 }
             }
             set { lock (this) interfaces = value; }
-        }
-
-        /// <summary>
-        /// The device's domain name; null when the device file gives none.
-        /// </summary>
-        public string DomainName
-        {
-            get { return Element != null && Element.HasAttribute("domain") ? Element.GetAttribute("domain") : null; }
-        }
-
-        /// <summary>
-        /// The version of the device's BIOS; null when the device file gives none.
-        /// </summary>
-        public string BiosVersion
-        {
-            get
-            {
-                XmlElement e = Element == null ? null : Element["Bios"];
-                return e == null ? null : e.GetAttribute("version");
-            }
         }
     }
 }

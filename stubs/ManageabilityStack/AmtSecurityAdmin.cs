@@ -76,16 +76,16 @@ namespace ManageabilityStack
             }
         }
 
-        private AmtSystem system;
+        private AmtDeviceCache cache;
 
         public AmtSecurityAdmin(AmtSystem system)
         {
-            this.system = system;
+            cache = new AmtDeviceCache(system);
         }
 
         private AmtDevice Device()
         {
-            return system.ConnectedDevice();
+            return cache.Device;
         }
 
         public bool WebUiEnabled { get { return GetEnabledInterfaces().WebUI; } }

@@ -1,5 +1,5 @@
-// Stand-in for the stack library's managed system: its security administration (AmtSecurityAdmin.cs), network
-// names, hardware assets and redirection; they read the connected device stand-in (AmtDevice.Security.cs).
+// Stand-in for the stack library's managed system: its security administration (AmtSecurityAdmin.cs), which reads
+// the connected device stand-in (AmtDevice.Security.cs), and what the Director's templates read of it.
 using System;
 using System.Net.Security;
 
@@ -8,14 +8,8 @@ namespace ManageabilityStack
     public partial class AmtSystem
     {
         private AmtSecurityAdmin securityAdmin;
-        private AmtNetwork network;
-        private AmtHardwareAssets assets;
 
         public AmtSecurityAdmin SecurityAdmin { get { return securityAdmin ?? (securityAdmin = new AmtSecurityAdmin(this)); } }
-
-        public AmtNetwork Network { get { return network ?? (network = new AmtNetwork(this)); } }
-
-        public AmtHardwareAssets Assets { get { return assets ?? (assets = new AmtHardwareAssets(this)); } }
 
         /// <summary>
         /// True to reach the device through WS-Management; the device stand-in answers either way.
@@ -36,63 +30,6 @@ namespace ManageabilityStack
         public AmtRedirection Redirection { get { throw new NotImplementedException(); } }
         public Guid PlatformId { get { throw new NotImplementedException(); } }
         public string GetDnsName() { throw new NotImplementedException(); }
-
-        /// <summary>
-        /// The connected device; throws InvalidOperationException while disconnected.
-        /// </summary>
-        internal AmtDevice ConnectedDevice()
-        {
-            AmtDevice d = Device;
-            if (d == null) throw new InvalidOperationException("The system is not connected.");
-            return d;
-        }
-    }
-
-    /// <summary>
-    /// The network settings of a managed system.
-    /// </summary>
-    public class AmtNetwork
-    {
-        private AmtSystem system;
-
-        public AmtNetwork(AmtSystem system)
-        {
-            this.system = system;
-        }
-
-        public string GetHostName() { return system.ConnectedDevice().Hostname; }
-
-        /// <summary>
-        /// The device's domain, or null when it has none.
-        /// </summary>
-        public string GetDomainName() { return system.ConnectedDevice().DomainName; }
-    }
-
-    /// <summary>
-    /// The hardware inventory of a managed system.
-    /// </summary>
-    public class AmtHardwareAssets
-    {
-        private AmtSystem system;
-
-        public AmtHardwareAssets(AmtSystem system)
-        {
-            this.system = system;
-        }
-
-        /// <summary>
-        /// The BIOS of the system, or null when the device reports none.
-        /// </summary>
-        public AmtHardwareBios GetBios()
-        {
-            string version = system.ConnectedDevice().BiosVersion;
-            return version == null ? null : new AmtHardwareBios { Version = version };
-        }
-    }
-
-    public class AmtHardwareBios
-    {
-        public string Version;
     }
 
     /// <summary>
