@@ -1,0 +1,35 @@
+// Stand-in for the device's security administration: the interfaces it enables (web interface, serial over LAN,
+// IDE redirection), read from its <Security webUI=".." serialOverLAN=".." ideRedirection=".."/> element and
+// changed in memory.
+using System.Xml;
+
+namespace ManageabilityStack
+{
+    public partial class AmtDevice
+    {
+        private AmtSecurityAdmin.EnabledInterfaces interfaces;
+
+        /// <summary>
+        /// The interfaces the device enables, read from the device file on first use.
+        /// </summary>
+        public AmtSecurityAdmin.EnabledInterfaces Interfaces
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (interfaces == null)
+                    {
+                        XmlElement e = Element == null ? null : Element["Security"];
+                        interfaces = new AmtSecurityAdmin.EnabledInterfaces();
+                        interfaces.WebUI = e != null && e.GetAttribute("webUI") == "true";
+                        interfaces.SerialOverLAN = e != null && e.GetAttribute("serialOverLAN") == "true";
+                        interfaces.IdeRedirection = e != null && e.GetAttribute("ideRedirection") == "true";
+                    }
+                    return interfaces;
+                }
+            }
+            set { lock (this) interfaces = value; }
+        }
+    }
+}
