@@ -1,6 +1,8 @@
 // Stand-in for the stack library's network filters and policies of a managed system (its circuit breaker): the
-// capabilities come from the device's <CircuitBreaker> element of the device file; the filters, policies and the
-// policies active on each network interface are the device's state (AmtDevice.Items).
+// capabilities come from the device's <CircuitBreaker> element of the device file; the filters, policies, the
+// policies active on each network interface and the heuristics are the device's state (AmtDevice.Items and
+// AmtDevice.CircuitBreaker.cs).
+using System.Collections.Generic;
 using System.Xml;
 
 namespace ManageabilityStack
@@ -13,19 +15,48 @@ namespace ManageabilityStack
         public uint IPv6_MaxRxCounters, IPv6_MaxTxCounters, IPv6_MaxRxFilters, IPv6_MaxTxFilters, IPv6_To_IPv4_Ratio;
     }
 
+    public enum FilterDirectionType { Receive, Transmit }
+
+    /// <summary>
+    /// What a filter does with the packets it matches.
+    /// </summary>
+    public enum FilterProfileType { PassWithStatistics, DropWithStatistics, StatisticsOnly }
+
+    public enum FilterProtocolType { Any, Tcp, Udp }
+
+    /// <summary>
+    /// A packet filter: the packets of one direction to or from an address (with its prefix length; empty for any
+    /// address), a protocol and a port (0 for any).
+    /// </summary>
     public class CircuitBreakerFilterType
     {
         public string FilterName;
+        public FilterDirectionType FilterDirection;
+        public FilterProfileType FilterProfile;
+        public bool ActionEventOnMatch;
+        public bool IPv6;
+        public string Address = "";
+        public byte PrefixLength;
+        public FilterProtocolType Protocol;
+        public ushort Port;
     }
 
     public class CircuitBreakerFilterInfoType
     {
+        public uint FilterCreationHandle;
         public CircuitBreakerFilterType Filter;
     }
 
+    /// <summary>
+    /// A policy: the filters it applies (their creation handles), its precedence among the active policies of an
+    /// interface (the lowest first) and whether it drops spoofed packets.
+    /// </summary>
     public class CircuitBreakerPolicyType
     {
         public string PolicyName;
+        public uint PolicyPrecedence;
+        public bool AntiSpoofingSupport;
+        public uint[] FilterCreationHandles = new uint[0];
     }
 
     public class CircuitBreakerPolicyInfoType
@@ -61,6 +92,8 @@ namespace ManageabilityStack
         /// </summary>
         public class TotalCircuitBreakerPolicy
         {
+            public CircuitBreakerPolicyType Policy;
+            public CircuitBreakerFilterType[] Filters;
         }
 
         private AmtDeviceCache cache;
@@ -73,6 +106,10 @@ namespace ManageabilityStack
         private AmtDevice Device { get { return cache.Device; } }
 
         private XmlElement Element { get { return Device.Element == null ? null : Device.Element["CircuitBreaker"]; } }
+
+        private List<CircuitBreakerFilterInfoType> Filters { get { return Device.Items<CircuitBreakerFilterInfoType>("CircuitBreaker", "Filter"); } }
+
+        private List<CircuitBreakerPolicyInfoType> Policies { get { return Device.Items<CircuitBreakerPolicyInfoType>("CircuitBreaker", "Policy"); } }
 
         /// <summary>
         /// One entry for each network interface (wired first); totalRecords is the device's room for filters and
@@ -88,26 +125,117 @@ namespace ManageabilityStack
 
         public CircuitBreakerFilterInfoType[] GetCircuitBreakerFilters()
         {
-            return Device.Items<CircuitBreakerFilterInfoType>("CircuitBreaker", "Filter").ToArray();
+            List<CircuitBreakerFilterInfoType> all = Filters;
+            lock (all) return all.ToArray();
         }
 
         public CircuitBreakerPolicyInfoType[] GetCircuitBreakerPolicies()
         {
-            return Device.Items<CircuitBreakerPolicyInfoType>("CircuitBreaker", "Policy").ToArray();
+            List<CircuitBreakerPolicyInfoType> all = Policies;
+            lock (all) return all.ToArray();
         }
 
         /// <summary>
-        /// True when the policy is active on the interface (0 wired, 1 wireless).
+        /// Creates the filter on the device; returns its creation handle.
+        /// </summary>
+        public uint AddFilter(CircuitBreakerFilterType filter)
+        {
+            CircuitBreakerFilterInfoType info = new CircuitBreakerFilterInfoType { FilterCreationHandle = Device.NewCircuitBreakerHandle(), Filter = filter };
+            List<CircuitBreakerFilterInfoType> all = Filters;
+            lock (all) all.Add(info);
+            return info.FilterCreationHandle;
+        }
+
+        public void RemoveFilter(uint filterCreationHandle)
+        {
+            List<CircuitBreakerFilterInfoType> all = Filters;
+            lock (all) all.RemoveAll(f => f.FilterCreationHandle == filterCreationHandle);
+        }
+
+        /// <summary>
+        /// Creates the policy on the device, inactive; returns its creation handle.
+        /// </summary>
+        public uint AddPolicy(CircuitBreakerPolicyType policy)
+        {
+            CircuitBreakerPolicyInfoType info = new CircuitBreakerPolicyInfoType { PolicyCreationHandle = Device.NewCircuitBreakerHandle(), Policy = policy };
+            List<CircuitBreakerPolicyInfoType> all = Policies;
+            lock (all) all.Add(info);
+            return info.PolicyCreationHandle;
+        }
+
+        /// <summary>
+        /// Removes the policy, and its activation on every interface.
+        /// </summary>
+        public void RemovePolicy(uint policyCreationHandle)
+        {
+            List<CircuitBreakerPolicyInfoType> all = Policies;
+            lock (all) all.RemoveAll(p => p.PolicyCreationHandle == policyCreationHandle);
+            lock (Device.ActivePolicies) Device.ActivePolicies.RemoveWhere(a => (uint)a == policyCreationHandle);
+        }
+
+        /// <summary>
+        /// The policy with its filters (those of its filters that the device still has).
+        /// </summary>
+        public TotalCircuitBreakerPolicy GetTotalPolicy(uint policyCreationHandle)
+        {
+            CircuitBreakerPolicyInfoType policy = System.Array.Find(GetCircuitBreakerPolicies(), p => p.PolicyCreationHandle == policyCreationHandle);
+            if (policy == null) return null;
+            List<CircuitBreakerFilterType> filters = new List<CircuitBreakerFilterType>();
+            foreach (CircuitBreakerFilterInfoType f in GetCircuitBreakerFilters())
+                if (System.Array.IndexOf(policy.Policy.FilterCreationHandles, f.FilterCreationHandle) >= 0) filters.Add(f.Filter);
+            return new TotalCircuitBreakerPolicy { Policy = policy.Policy, Filters = filters.ToArray() };
+        }
+
+        /// <summary>
+        /// Creates the policy's filters and then the policy, which takes their new handles; returns its handle.
+        /// </summary>
+        public uint AddTotalPolicy(TotalCircuitBreakerPolicy policy)
+        {
+            List<uint> handles = new List<uint>();
+            foreach (CircuitBreakerFilterType f in policy.Filters) handles.Add(AddFilter(f));
+            policy.Policy.FilterCreationHandles = handles.ToArray();
+            return AddPolicy(policy.Policy);
+        }
+
+        /// <summary>
+        /// Activates or deactivates the policy on the interface (0 wired, 1 wireless).
+        /// </summary>
+        public void SetPolicyActive(uint policyCreationHandle, uint nic, bool active)
+        {
+            lock (Device.ActivePolicies)
+            {
+                if (active) Device.ActivePolicies.Add((ulong)nic << 32 | policyCreationHandle);
+                else Device.ActivePolicies.Remove((ulong)nic << 32 | policyCreationHandle);
+            }
+        }
+
+        /// <summary>
+        /// True when the policy is active on the interface (0 wired, 1 wireless): activated there, or on every
+        /// interface by an expired watchdog agent.
         /// </summary>
         public bool IsPolicyActive(uint policyCreationHandle, uint nic)
         {
-            return Device.Items<CircuitBreakerPolicyInfoType>("CircuitBreaker", "Active" + nic).Exists(p => p.PolicyCreationHandle == policyCreationHandle);
+            lock (Device.ActivePolicies) if (Device.ActivePolicies.Contains((ulong)nic << 32 | policyCreationHandle)) return true;
+            return Device.ExpiredAgentPolicies().Contains(policyCreationHandle);
         }
 
         public bool IsHeuristicSupported()
         {
             XmlElement e = Element;
             return e != null && e.GetAttribute("heuristics") == "true";
+        }
+
+        /// <summary>
+        /// The heuristics options, or null when no connection-rate rule is set.
+        /// </summary>
+        public HcbOptionsType GetHeuristicOptions()
+        {
+            return Device.HeuristicOptions;
+        }
+
+        public void SetHeuristicOptions(HcbOptionsType options)
+        {
+            Device.HeuristicOptions = options;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the stack library's network settings of a managed system: the device's name (attributes hostname
-// and domain of the device file) and its IPv6 settings per interface, which are the device's state.
+// and domain of the device file) and its IPv6 settings per interface, which are the device's state (AmtDevice.Items,
+// the <Network><Ipv6 InstanceID="..."/> elements, and AmtDevice.Network.cs).
 using System.Collections.Generic;
 using System.Net;
 
@@ -24,6 +25,13 @@ namespace ManageabilityStack
         public string ManualInterfaceID;
         public List<AddressInfo> CurrentAddressInfo = new List<AddressInfo>();
         public IPAddress IPv6Address, PrimaryDNS, SecondaryDNS, DefaultRouter;
+
+        internal IPv6PortSettings Copy()
+        {
+            IPv6PortSettings c = (IPv6PortSettings)MemberwiseClone();
+            c.CurrentAddressInfo = new List<AddressInfo>(CurrentAddressInfo);
+            return c;
+        }
     }
 
     /// <summary>
@@ -52,35 +60,45 @@ namespace ManageabilityStack
             return domain.Length == 0 ? null : domain;
         }
 
-        private IPv6PortSettings Find(string instanceId)
+        private List<IPv6PortSettings> Ipv6 { get { return cache.Device.Items<IPv6PortSettings>("Network", "Ipv6"); } }
+
+        /// <summary>
+        /// The IPv6 settings of each interface of the device, as copies to change and set.
+        /// </summary>
+        public IPv6PortSettings[] GetIpv6PortSettings()
         {
-            List<IPv6PortSettings> all = cache.Device.Items<IPv6PortSettings>("Network", "Ipv6");
-            lock (all) return all.Find(s => s.InstanceID == instanceId);
+            List<IPv6PortSettings> all = Ipv6;
+            lock (all) return all.ConvertAll(s => s.Copy()).ToArray();
         }
 
         public bool IsIpv6Enabled(string instanceId)
         {
-            return Find(instanceId) != null;
+            lock (cache.Device.Ipv6Enabled) return cache.Device.Ipv6Enabled.Contains(instanceId);
         }
 
         public AmtCallStatus EnableIpv6(string instanceId, bool enable)
         {
-            List<IPv6PortSettings> all = cache.Device.Items<IPv6PortSettings>("Network", "Ipv6");
-            lock (all)
+            lock (cache.Device.Ipv6Enabled)
             {
-                all.RemoveAll(s => s.InstanceID == instanceId);
-                if (enable) all.Add(new IPv6PortSettings { InstanceID = instanceId });
+                if (enable) cache.Device.Ipv6Enabled.Add(instanceId);
+                else cache.Device.Ipv6Enabled.Remove(instanceId);
             }
             return AmtCallStatus.Ok;
         }
 
+        /// <summary>
+        /// Sets the interface's settings; a static address other than :: becomes its manually configured address.
+        /// </summary>
         public AmtCallStatus SetIpv6Settings(IPv6PortSettings settings)
         {
-            List<IPv6PortSettings> all = cache.Device.Items<IPv6PortSettings>("Network", "Ipv6");
+            IPv6PortSettings s = settings.Copy();
+            s.CurrentAddressInfo.RemoveAll(a => a.Type == IPv6PortSettings.AddressType.ManuallyConfiguredAddress);
+            if (s.IPv6Address != null && !s.IPv6Address.Equals(IPAddress.IPv6Any)) s.CurrentAddressInfo.Add(new IPv6PortSettings.AddressInfo { Type = IPv6PortSettings.AddressType.ManuallyConfiguredAddress });
+            List<IPv6PortSettings> all = Ipv6;
             lock (all)
             {
-                all.RemoveAll(s => s.InstanceID == settings.InstanceID);
-                all.Add(settings);
+                int i = all.FindIndex(p => p.InstanceID == settings.InstanceID);
+                if (i < 0) all.Add(s); else all[i] = s;
             }
             return AmtCallStatus.Ok;
         }

@@ -279,6 +279,7 @@ namespace ManageabilityStack
             Fetched(Storage);
             Watchdog.GetWatchdogAgents();
             Fetched(Watchdog);
+            Fetched(CircuitBreaker);
         }
 
         private void Fetched(object part)
@@ -310,56 +311,6 @@ namespace ManageabilityStack
             state = newState;
             ObjectStateHandler handler = OnStateChanged;
             if (handler != null) handler(this);
-        }
-    }
-
-    /// <summary>
-    /// A watchdog agent that the device watches (device state: the <Watchdogs><Agent .../> elements).
-    /// </summary>
-    public class AmtWatchdogAgent
-    {
-        public string Name;
-    }
-
-    /// <summary>
-    /// A watchdog agent with its actions, as copied and pasted.
-    /// </summary>
-    public class AmtCompleteWatchdogAgent
-    {
-    }
-
-    /// <summary>
-    /// The watchdog of a managed system.
-    /// </summary>
-    public class AmtWatchdogManager
-    {
-        private AmtSystem system;
-        private AmtDeviceCache cache;
-
-        public AmtWatchdogManager(AmtSystem system)
-        {
-            this.system = system;
-            cache = new AmtDeviceCache(system);
-        }
-
-        public AmtWatchdogAgent[] GetWatchdogAgents()
-        {
-            return cache.Get<AmtWatchdogAgent>("Watchdogs", "Agent");
-        }
-
-        public void ClearCache()
-        {
-            cache.Clear();
-        }
-
-        /// <summary>
-        /// Tells the device that a local agent is alive. Does nothing while disconnected.
-        /// </summary>
-        public void Heartbeat(Guid agentId)
-        {
-            AmtDevice d = system.Device;
-            if (d == null) return;
-            lock (d.WatchdogHeartbeats) d.WatchdogHeartbeats[agentId] = DateTime.Now;
         }
     }
 }
