@@ -186,18 +186,25 @@ namespace ManageabilityCommanderTool
             this.disconnectToolStripMenuItem.Click += new System.EventHandler(this.disconnectToolStripMenuItem_Click);
             this.refreshAssetsToolStripMenuItem.Name = "refreshAssetsToolStripMenuItem";
             this.refreshAssetsToolStripMenuItem.Text = "Refresh Hardware Assets";
+            this.refreshAssetsToolStripMenuItem.Click += new System.EventHandler(this.refreshAssetsToolStripMenuItem_Click);
             this.refreshFiltersToolStripMenuItem.Name = "refreshFiltersToolStripMenuItem";
             this.refreshFiltersToolStripMenuItem.Text = "Refresh Filters";
+            this.refreshFiltersToolStripMenuItem.Click += new System.EventHandler(this.refreshFiltersToolStripMenuItem_Click);
             this.addFilterToolStripMenuItem.Name = "addFilterToolStripMenuItem";
             this.addFilterToolStripMenuItem.Text = "Add Filter...";
+            this.addFilterToolStripMenuItem.Click += new System.EventHandler(this.addFilterToolStripMenuItem_Click);
             this.removeFilterToolStripMenuItem.Name = "removeFilterToolStripMenuItem";
             this.removeFilterToolStripMenuItem.Text = "Remove Filter";
+            this.removeFilterToolStripMenuItem.Click += new System.EventHandler(this.removeFilterToolStripMenuItem_Click);
             this.refreshPoliciesToolStripMenuItem.Name = "refreshPoliciesToolStripMenuItem";
             this.refreshPoliciesToolStripMenuItem.Text = "Refresh Policies";
+            this.refreshPoliciesToolStripMenuItem.Click += new System.EventHandler(this.refreshPoliciesToolStripMenuItem_Click);
             this.addPolicyToolStripMenuItem.Name = "addPolicyToolStripMenuItem";
             this.addPolicyToolStripMenuItem.Text = "Add Policy...";
+            this.addPolicyToolStripMenuItem.Click += new System.EventHandler(this.addPolicyToolStripMenuItem_Click);
             this.removePolicyToolStripMenuItem.Name = "removePolicyToolStripMenuItem";
             this.removePolicyToolStripMenuItem.Text = "Remove Policy";
+            this.removePolicyToolStripMenuItem.Click += new System.EventHandler(this.removePolicyToolStripMenuItem_Click);
             this.activateOnToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.wiredNICToolStripMenuItem,
             this.wirelessNICToolStripMenuItem});
@@ -205,8 +212,10 @@ namespace ManageabilityCommanderTool
             this.activateOnToolStripMenuItem.Text = "Activate On";
             this.wiredNICToolStripMenuItem.Name = "wiredNICToolStripMenuItem";
             this.wiredNICToolStripMenuItem.Text = "Wired NIC";
+            this.wiredNICToolStripMenuItem.Click += new System.EventHandler(this.wiredNICToolStripMenuItem_Click);
             this.wirelessNICToolStripMenuItem.Name = "wirelessNICToolStripMenuItem";
             this.wirelessNICToolStripMenuItem.Text = "Wireless NIC";
+            this.wirelessNICToolStripMenuItem.Click += new System.EventHandler(this.wirelessNICToolStripMenuItem_Click);
             this.policyMonitorToolStripMenuItem.Name = "policyMonitorToolStripMenuItem";
             this.policyMonitorToolStripMenuItem.Text = "Policy Monitor";
             this.refreshWatchdogsToolStripMenuItem.Name = "refreshWatchdogsToolStripMenuItem";
@@ -214,8 +223,10 @@ namespace ManageabilityCommanderTool
             this.refreshWatchdogsToolStripMenuItem.Click += new System.EventHandler(this.refreshWatchdogsToolStripMenuItem_Click);
             this.addWatchdogToolStripMenuItem.Name = "addWatchdogToolStripMenuItem";
             this.addWatchdogToolStripMenuItem.Text = "Add Watchdog...";
+            this.addWatchdogToolStripMenuItem.Click += new System.EventHandler(this.addWatchdogToolStripMenuItem_Click);
             this.removeWatchdogToolStripMenuItem.Name = "removeWatchdogToolStripMenuItem";
             this.removeWatchdogToolStripMenuItem.Text = "Remove Watchdog";
+            this.removeWatchdogToolStripMenuItem.Click += new System.EventHandler(this.removeWatchdogToolStripMenuItem_Click);
             this.refreshStorageToolStripMenuItem.Name = "refreshStorageToolStripMenuItem";
             this.refreshStorageToolStripMenuItem.Text = "Refresh Storage";
             this.refreshStorageToolStripMenuItem.Click += new System.EventHandler(this.refreshStorageToolStripMenuItem_Click);

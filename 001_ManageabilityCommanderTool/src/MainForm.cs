@@ -173,7 +173,7 @@ namespace ManageabilityCommanderTool
                 // clipboard holds something that can be pasted there. Filters and policies also
                 // accept plain text.
                 pasteToolStripMenuItem.Enabled = Utils.UnSerializeFromClipboard(typeof(CircuitBreakerFilterType[])) != null ||
-                    Utils.UnSerializeFromClipboard(typeof(CircuitBreakerFilterType)) != null || Clipboard.GetDataObject().GetData(typeof(string)) != null;
+                    Utils.UnSerializeFromClipboard(typeof(CircuitBreakerFilterType)) != null || Clipboard.GetDataObject()?.GetData(typeof(string)) != null;
             }
             else if (selectedNode.Tag == null && selectedNode.Text.Equals(Properties.Resources.TreeNode_Watchdogs))
             {
@@ -185,7 +185,7 @@ namespace ManageabilityCommanderTool
             {
                 pasteToolStripMenuItem.Tag = true;
                 pasteToolStripMenuItem.Enabled = Utils.UnSerializeFromClipboard(typeof(AmtCircuitBreaker.TotalCircuitBreakerPolicy[])) != null ||
-                    Utils.UnSerializeFromClipboard(typeof(AmtCircuitBreaker.TotalCircuitBreakerPolicy)) != null || Clipboard.GetDataObject().GetData(typeof(string)) != null;
+                    Utils.UnSerializeFromClipboard(typeof(AmtCircuitBreaker.TotalCircuitBreakerPolicy)) != null || Clipboard.GetDataObject()?.GetData(typeof(string)) != null;
             }
             else if (selectedNode == rootNode)
             {

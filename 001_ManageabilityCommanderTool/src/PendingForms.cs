@@ -11,11 +11,6 @@ namespace ManageabilityCommanderTool
         public void SetSystems(AmtSystem[] systems) { }
     }
 
-    public class AddFilterForm : Form
-    {
-        public AddFilterForm(AmtSystem computer) { }
-    }
-
     public class StorageEnterpriseForm : Form
     {
         public StorageEnterpriseForm(AmtStorage storage) { }
@@ -33,10 +28,5 @@ namespace ManageabilityCommanderTool
     public static class AlertViewer
     {
         public static void ShowAlertViewer(Form owner) { }
-    }
-
-    public static class PrintExportClass
-    {
-        public static void SaveHardwareAssetToFile(AmtSystem system, string fileName, string directory) { }
     }
 }

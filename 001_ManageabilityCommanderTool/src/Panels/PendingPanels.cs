@@ -13,13 +13,6 @@ namespace ManageabilityCommanderTool.Panels
         public void PerformAction(string command, object[] args) { }
     }
 
-    public class NetworkingPanel : PendingPanel { }
-    public class WatchdogsPanel : PendingPanel { }
-    public class WatchdogAgentPanel : PendingPanel { }
-    public class NetworkFilterPanel : PendingPanel { }
-    public class HeuristicPanel : PendingPanel { }
-    public class NetworkPolicies : PendingPanel { }
-    public class NetworkPolicyPanel : PendingPanel { }
     public class EventPanel : PendingPanel { }
     public class AuditLogPanel : PendingPanel { }
     public class StoragePanel : PendingPanel { }

@@ -1,0 +1,25 @@
+using System;
+using ManageabilityStack;
+
+namespace ManageabilityCommanderTool.Panels
+{
+    /// <summary>
+    /// A watchdog agent (obj2, an AmtWatchdogAgent): its state, which the refresh timer keeps current, and the
+    /// policies it activates when it expires.
+    /// </summary>
+    public class WatchdogAgentPanel : ListPanel
+    {
+        public WatchdogAgentPanel() : base("", null, "Property", "Value") { }
+
+        protected override void Fill()
+        {
+            AmtCompleteWatchdogAgent a = computer.Watchdog.GetCompleteWatchdogAgent((AmtWatchdogAgent)item);
+            titleLabel.Text = a.Agent.Name;
+            Add(null, "Agent ID", a.Agent.AgentID.ToString());
+            Add(null, "Timeout", a.Agent.TimeoutInterval + " s");
+            Add(null, "State", computer.Watchdog.GetAgentState(a.Agent).ToString());
+            foreach (CircuitBreakerPolicyInfoType p in computer.CircuitBreaker.GetCircuitBreakerPolicies())
+                if (Array.IndexOf(a.ExpiredPolicies, p.PolicyCreationHandle) >= 0) Add(null, "Policy on expiry", p.Policy.PolicyName);
+        }
+    }
+}
