@@ -14,7 +14,7 @@ using Commander = ManageabilityCommanderTool.MainForm;
 /// The Commander's jobs through its own main window, menus, panels and dialogs, on the device stand-in. Each test
 /// starts with no saved systems.
 /// </summary>
-public class CommanderTests : IDisposable
+public partial class CommanderTests : IDisposable
 {
     private Commander form;
 

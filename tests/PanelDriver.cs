@@ -126,13 +126,13 @@ public class PanelDriver : IDisposable
     }
 
     /// <summary>
-    /// Answers the next message box with the given result and returns its title and buttons through the holder.
+    /// Answers the next message box with the given result and returns its title, buttons and message through the holder.
     /// </summary>
     public static void AnswerMessageBox(DialogResult result, string[] text = null)
     {
         WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f =>
         {
-            if (text != null) text[0] = AllText(f);
+            if (text != null) text[0] = AllText(f) + "\n" + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
             f.DialogResult = result;
         });
     }

@@ -407,7 +407,7 @@ namespace ManageabilityCommanderTool
 			ArrayList amtSystemNodes = Utils.GetNodeTagsofType(rootNode, typeof(AmtSystem));
 
 			// If the batch form is already open, send in the current systems, displayed and exit.
-			if (batchForm != null)
+			if (batchForm != null && !batchForm.IsDisposed)
 			{
 				batchForm.SetSystems((AmtSystem[])amtSystemNodes.ToArray(typeof(AmtSystem)));
 				batchForm.Activate();
@@ -535,7 +535,7 @@ namespace ManageabilityCommanderTool
 		{
 			CertificateManagerForm certmgrform = new CertificateManagerForm();
 			certmgrform.ShowDialog(this);
-			CertificateOperations.AllTrustedRootsToPemFile(Application.StartupPath + "\\Trusted Root Certificates.pem");
+			CertificateOperations.AllTrustedRootsToPemFile(Path.Combine(Application.StartupPath, "Trusted Root Certificates.pem"));
 		}
 
 		//

@@ -73,6 +73,8 @@ namespace ManageabilityCommanderTool
             mainToolStripStatusLabel.Text = mainToolStripStatusLabel.Text.Replace("0.00", AboutForm.VersionString);
             displayToolTipsToolStripMenuItem.Checked = mainToolTip.Active = Settings.Default.ToolTips;
             ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(RemoteCertificateValidationCallbackSink);
+            trapListener.OnAlert += new AmtTrapListener.AmtNetworkEventHandler(AmtAllNetworkEventSink);
+            trapListener.Start();
 
             discoverypanel = new DiscoveryPanel();
             discoverypanel.Setup(this, null, null);
@@ -82,6 +84,7 @@ namespace ManageabilityCommanderTool
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             disposing = true;
+            trapListener.Stop();
             uiRefreshTimer.Enabled = false;
             if (CurrentPanelControl != discoverypanel) CurrentPanelControl.Cleanup();
             discoverypanel.Cleanup();
@@ -332,6 +335,8 @@ namespace ManageabilityCommanderTool
             TreeNode node = SystemNode(computer);
             TreeNode storage = node == null ? null : Utils.GetNodeWithTag(node, computer.Storage);
             if (storage == null) return;
+            TreeNode shown = DisplayedNode;
+            while (shown != null && shown != storage) shown = shown.Parent;
             storage.Nodes.Clear();
             foreach (AmtEnterprise enterprise in computer.Storage.GetEnterpriseEntries())
             {
@@ -342,6 +347,8 @@ namespace ManageabilityCommanderTool
                     foreach (AmtStorageBlock block in computer.Storage.GetBlocks(application)) AddNode(a, block.Name, block);
                 }
             }
+            // The page of an entry of the storage shows it again, or the storage once the entry is gone
+            if (shown != null && DisplayedNode != storage) mainTreeView.SelectedNode = Utils.GetNodeWithTagRec(storage, DisplayedNode.Tag) ?? storage;
         }
 
         //

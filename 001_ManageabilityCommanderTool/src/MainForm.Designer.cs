@@ -174,10 +174,13 @@ namespace ManageabilityCommanderTool
             this.removeMPSToolStripMenuItem.Click += new System.EventHandler(this.removeMPSToolStripMenuItem_Click);
             this.unprovisionToolStripMenuItem.Name = "unprovisionToolStripMenuItem";
             this.unprovisionToolStripMenuItem.Text = "Unprovision";
+            this.unprovisionToolStripMenuItem.Click += new System.EventHandler(this.unprovisionToolStripMenuItem_Click);
             this.openWebInterfaceToolStripMenuItem.Name = "openWebInterfaceToolStripMenuItem";
             this.openWebInterfaceToolStripMenuItem.Text = "Open Web Interface";
+            this.openWebInterfaceToolStripMenuItem.Click += new System.EventHandler(this.openWebInterfaceToolStripMenuItem_Click);
             this.takeControlToolStripMenuItem.Name = "takeControlToolStripMenuItem";
             this.takeControlToolStripMenuItem.Text = "Take Control";
+            this.takeControlToolStripMenuItem.Click += new System.EventHandler(this.takeControlToolStripMenuItem_Click);
             this.connectToolStripMenuItem.Name = "connectToolStripMenuItem";
             this.connectToolStripMenuItem.Text = "&Connect";
             this.connectToolStripMenuItem.Click += new System.EventHandler(this.connectToolStripMenuItem_Click);
@@ -236,6 +239,7 @@ namespace ManageabilityCommanderTool
             this.allocateBlockToolStripMenuItem.Click += new System.EventHandler(this.allocateBlockToolStripMenuItem_Click);
             this.refreshEventsToolStripMenuItem.Name = "refreshEventsToolStripMenuItem";
             this.refreshEventsToolStripMenuItem.Text = "Refresh Events";
+            this.refreshEventsToolStripMenuItem.Click += new System.EventHandler(this.refreshEventsToolStripMenuItem_Click);
             this.toolStripMenuItem6.Name = "toolStripMenuItem6";
             this.copyToolStripMenuItem.ShortcutKeyDisplayString = "Ctrl+C";
             this.copyToolStripMenuItem.Name = "copyToolStripMenuItem";

@@ -1,5 +1,5 @@
 // Stand-in for the stack library's general information of a managed system: its provisioning, read from the
-// connected device stand-in (AmtDevice.cs) and kept in a cache until ClearCache.
+// connected device stand-in (AmtDevice.cs) and kept in a cache until ClearCache, and unprovisioning.
 using System;
 
 namespace ManageabilityStack
@@ -62,6 +62,19 @@ namespace ManageabilityStack
         public void ClearCache()
         {
             lock (this) cache = null;
+        }
+
+        /// <summary>
+        /// Returns the device to its pre-setup state; it resets, which ends the connection.
+        /// </summary>
+        public void Unprovision()
+        {
+            AmtDevice d = Device;
+            d.ProvisioningState = "Pre";
+            d.Audit(system.Username, "Security Administration", "Unprovisioned");
+            d.LogEvent("Provisioning", "Warning", "The device was unprovisioned");
+            ClearCache();
+            system.Disconnect();
         }
 
         /// <summary>

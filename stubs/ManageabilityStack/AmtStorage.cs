@@ -1,9 +1,11 @@
 // Stand-in for the stack library's third-party storage types: the group permissions, the applications registered
 // in a system's storage and the storage information read from the system; the enterprises, their applications and
 // the applications' blocks, which are the device's state (AmtDevice.Items, elements Enterprise,
-// StorageApplication and Block of the device's <Storage>).
+// StorageApplication and Block of the device's <Storage size="bytes">). Each change is written to the device's
+// audit log.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ManageabilityStack
 {
@@ -25,7 +27,11 @@ namespace ManageabilityStack
         {
             Success = 0,
             /// <summary>The entry is not (or no longer) in the storage.</summary>
-            InvalidHandle = 1
+            InvalidHandle = 1,
+            /// <summary>An enterprise of that name is there already.</summary>
+            DuplicateName = 2,
+            /// <summary>The block is larger than the space left.</summary>
+            NotEnoughStorage = 3
         }
     }
 
@@ -46,6 +52,8 @@ namespace ManageabilityStack
     {
         public string Name;
         public Guid ApplicationUUID;
+        /// <summary>Bytes.</summary>
+        public uint Size;
         internal AmtStorage Storage;
 
         /// <summary>
@@ -53,7 +61,7 @@ namespace ManageabilityStack
         /// </summary>
         public AmtStorageWrapper.AmtStorageStatus Remove()
         {
-            return Storage.Remove(this, "Block");
+            return Storage.Remove(this, "Block", "Block \"" + Name + "\"");
         }
     }
 
@@ -62,10 +70,12 @@ namespace ManageabilityStack
     /// </summary>
     public class AmtStorage
     {
+        private AmtSystem system;
         private AmtDeviceCache cache;
 
         public AmtStorage(AmtSystem system)
         {
+            this.system = system;
             cache = new AmtDeviceCache(system);
         }
 
@@ -91,23 +101,90 @@ namespace ManageabilityStack
             return blocks;
         }
 
+        /// <summary>
+        /// The size of the storage in bytes.
+        /// </summary>
+        public uint GetTotalSize()
+        {
+            string size = cache.Device.Element == null || cache.Device.Element["Storage"] == null ? "" : cache.Device.Element["Storage"].GetAttribute("size");
+            return size.Length == 0 ? 0 : uint.Parse(size);
+        }
+
+        /// <summary>
+        /// The bytes that no block takes.
+        /// </summary>
+        public uint GetFreeSize()
+        {
+            return GetTotalSize() - (uint)cache.Get<AmtStorageBlock>("Storage", "Block").Sum(b => b.Size);
+        }
+
+        public AmtStorageWrapper.AmtStorageStatus AddEnterpriseEntry(string name)
+        {
+            List<AmtEnterprise> enterprises = cache.Device.Items<AmtEnterprise>("Storage", "Enterprise");
+            lock (enterprises)
+            {
+                if (enterprises.Exists(e => e.Name == name)) return AmtStorageWrapper.AmtStorageStatus.DuplicateName;
+                enterprises.Add(new AmtEnterprise { Name = name, Handle = enterprises.Count == 0 ? 1 : enterprises.Max(e => e.Handle) + 1 });
+            }
+            return Changed("Enterprise \"" + name + "\" added");
+        }
+
+        /// <summary>
+        /// Allocates a block for the application of the enterprise, which is registered at its first block.
+        /// </summary>
+        public AmtStorageWrapper.AmtStorageStatus AllocateBlock(AmtEnterprise enterprise, string vendorName, string applicationName, string blockName, uint size)
+        {
+            List<AmtStorageBlock> blocks = cache.Device.Items<AmtStorageBlock>("Storage", "Block");
+            lock (blocks) if (size > GetTotalSize() - blocks.Sum(b => b.Size)) return AmtStorageWrapper.AmtStorageStatus.NotEnoughStorage;
+            List<AmtApplication> applications = cache.Device.Items<AmtApplication>("Storage", "StorageApplication");
+            AmtApplication application;
+            lock (applications)
+            {
+                application = applications.Find(a => a.EnterpriseName == enterprise.Name && a.VendorName == vendorName && a.ApplicationName == applicationName);
+                if (application == null)
+                {
+                    application = new AmtApplication { EnterpriseName = enterprise.Name, VendorName = vendorName, ApplicationName = applicationName, UUID = Guid.NewGuid() };
+                    applications.Add(application);
+                }
+            }
+            lock (blocks) blocks.Add(new AmtStorageBlock { Name = blockName, ApplicationUUID = application.UUID, Size = size });
+            return Changed("Block \"" + blockName + "\" of " + size + " bytes allocated for " + applicationName);
+        }
+
+        /// <summary>
+        /// Removes the enterprise with its applications and their blocks.
+        /// </summary>
         public void RemoveEnterpriseEntry(AmtEnterprise enterprise)
         {
-            Remove(enterprise, "Enterprise");
+            cache.Clear();
+            foreach (AmtApplication a in GetApplications(enterprise)) RemoveApplication(a);
+            Remove(enterprise, "Enterprise", "Enterprise \"" + enterprise.Name + "\"");
         }
 
+        /// <summary>
+        /// Removes the application with its blocks.
+        /// </summary>
         public void RemoveApplication(AmtApplication application)
         {
-            Remove(application, "StorageApplication");
+            cache.Clear();
+            foreach (AmtStorageBlock b in GetBlocks(application)) b.Remove();
+            Remove(application, "StorageApplication", "Application \"" + application.ApplicationName + "\"");
         }
 
-        internal AmtStorageWrapper.AmtStorageStatus Remove<T>(T entry, string name) where T : new()
+        internal AmtStorageWrapper.AmtStorageStatus Remove<T>(T entry, string name, string what) where T : new()
         {
             List<T> items = cache.Device.Items<T>("Storage", name);
             bool removed;
             lock (items) removed = items.Remove(entry);
+            if (!removed) return AmtStorageWrapper.AmtStorageStatus.InvalidHandle;
+            return Changed(what + " removed");
+        }
+
+        private AmtStorageWrapper.AmtStorageStatus Changed(string what)
+        {
             cache.Clear();
-            return removed ? AmtStorageWrapper.AmtStorageStatus.Success : AmtStorageWrapper.AmtStorageStatus.InvalidHandle;
+            cache.Device.Audit(system.Username, "Storage Administration", what);
+            return AmtStorageWrapper.AmtStorageStatus.Success;
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the stack library's remote control of a managed system: the boot capabilities come from the
-// device's <BootCapabilities X="true|false" .../> element of the device file (an absent X is not reported).
+// device's <BootCapabilities X="true|false" .../> element of the device file (an absent X is not reported); the
+// power commands change the power of the device's host (AmtDevice.Power.cs).
 using System;
 using System.Reflection;
 using System.Xml;
@@ -29,6 +30,8 @@ namespace ManageabilityStack
     /// </summary>
     public class AmtRemoteControl
     {
+        public enum RemoteControlCommand { PowerUp, PowerDown, Reset, PowerCycle }
+
         private AmtSystem system;
 
         public AmtRemoteControl(AmtSystem system)
@@ -36,13 +39,38 @@ namespace ManageabilityStack
             this.system = system;
         }
 
+        private AmtDevice Device
+        {
+            get
+            {
+                AmtDevice d = system.Device;
+                if (d == null) throw new InvalidOperationException("The system is not connected.");
+                return d;
+            }
+        }
+
+        /// <summary>
+        /// True while the system's host is on.
+        /// </summary>
+        public bool GetPowerState()
+        {
+            return Device.PowerOn;
+        }
+
+        /// <summary>
+        /// Turns the host on or off, or resets it (which turns it on).
+        /// </summary>
+        public void SendRemoteControl(RemoteControlCommand command)
+        {
+            Device.SetPower(system.Username, command.ToString(), command != RemoteControlCommand.PowerDown);
+        }
+
         /// <summary>
         /// Asks the connected device which boot options it supports.
         /// </summary>
         public AMT_BootCapabilities GetBootCapabilities()
         {
-            AmtDevice d = system.Device;
-            if (d == null) throw new InvalidOperationException("The system is not connected.");
+            AmtDevice d = Device;
             AMT_BootCapabilities bc = new AMT_BootCapabilities();
             XmlElement e = d.Element == null ? null : d.Element["BootCapabilities"];
             if (e == null) return bc;

@@ -120,8 +120,8 @@ namespace ManageabilityStack
             Assets = new AmtHardwareAssets(this);
             CircuitBreaker = new AmtCircuitBreaker(this);
             Storage = new AmtStorage(this);
-            Events = new AmtEventManager();
-            AuditLog = new AmtAuditLog();
+            Events = new AmtEventManager(this);
+            AuditLog = new AmtAuditLog(this);
             RemoteAccessAdmin = new AmtRemoteAccessAdmin();
             Network = new AmtNetworkAdmin(this);
         }
@@ -262,6 +262,8 @@ namespace ManageabilityStack
             Assets.ClearCache();
             Storage.ClearCache();
             Watchdog.ClearCache();
+            Events.ClearCache();
+            AuditLog.ClearCache();
             if (userConsent != null) userConsent.ClearCache();
         }
 
@@ -279,6 +281,10 @@ namespace ManageabilityStack
             Fetched(Storage);
             Watchdog.GetWatchdogAgents();
             Fetched(Watchdog);
+            Events.GetEvents();
+            Fetched(Events);
+            AuditLog.GetRecords();
+            Fetched(AuditLog);
         }
 
         private void Fetched(object part)

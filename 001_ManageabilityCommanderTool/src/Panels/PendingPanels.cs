@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 // The panels of the jobs that their own issues bring (hardware aside: networking, filters, policies, heuristics,
-// watchdogs, storage, event and audit logs). Until then each shows nothing.
+// watchdogs). Until then each shows nothing.
 namespace ManageabilityCommanderTool.Panels
 {
     public class PendingPanel : UserControl, PanelInterface
@@ -20,8 +20,4 @@ namespace ManageabilityCommanderTool.Panels
     public class HeuristicPanel : PendingPanel { }
     public class NetworkPolicies : PendingPanel { }
     public class NetworkPolicyPanel : PendingPanel { }
-    public class EventPanel : PendingPanel { }
-    public class AuditLogPanel : PendingPanel { }
-    public class StoragePanel : PendingPanel { }
-    public class StorageBlockPanel : PendingPanel { }
 }

@@ -1,0 +1,218 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ManageabilityCommanderTool;
+using ManageabilityCommanderTool.Panels;
+using ManageabilityControls;
+using ManageabilityStack;
+using Xunit;
+
+/// <summary>
+/// The Commander's jobs on a connected system's data: storage, logs and alerts, copy and paste, the cache, batch
+/// control, certificates, unprovisioning, the web interface and taking control.
+/// </summary>
+public partial class CommanderTests
+{
+    private TreeNode Connect(TreeNode node)
+    {
+        Click(node);
+        Edit("connectToolStripMenuItem");
+        Assert.True(PanelDriver.WaitFor(() => node.Nodes.Count > 0, 5));
+        return node;
+    }
+
+    private static string[] Column(ListView list, int column) => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
+
+    private ListView PanelList => PanelDriver.Get<ListView>(Panel, "listView");
+
+    [Fact]
+    public void C13_AddsAndRemovesEnterprisesAndABlockWithinTheSpaceLeft()
+    {
+        Saved("localhost", "P@ssw0rd");
+        TreeNode storage = Node(Connect(Node(Root, "localhost / admin")), "Data Storage");
+        Click(storage);
+        string[] said = new string[1];
+        PanelDriver.WhenShown<StorageEnterpriseForm>(f =>
+        {
+            Button add = PanelDriver.Get<Button>(f, "addButton");
+            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+            PanelDriver.Click(add);
+            foreach (string name in new[] { "Acme", "Globex", "Initech" })
+            {
+                PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
+                PanelDriver.Click(add);
+            }
+            PanelDriver.Get<ListBox>(f, "enterpriseListBox").SelectedIndex = 2;
+            PanelDriver.Click(PanelDriver.Get<Button>(f, "removeButton"));
+            PanelDriver.Click(PanelDriver.Get<Button>(f, "closeButton"));
+        });
+        Edit("addEditEnterprisesToolStripMenuItem");
+        Assert.Contains("name of the enterprise", said[0]);
+        Assert.Equal(new[] { "Acme", "Globex" }, Texts(storage));
+
+        Click(Node(storage, "Acme"));
+        PanelDriver.WhenShown<AllocateStorageForm>(f =>
+        {
+            PanelDriver.Get<ComboBox>(f, "applicationComboBox").Text = "Inventory Agent";
+            PanelDriver.Get<TextBox>(f, "blockTextBox").Text = "Config";
+            NumericUpDown size = PanelDriver.Get<NumericUpDown>(f, "sizeNumericUpDown");
+            size.Value = 300000;
+            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+            PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
+            size.Value = 4096;
+            PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
+        });
+        Edit("allocateBlockToolStripMenuItem");
+        Assert.Contains("larger than the space left (196608 bytes)", said[0]);
+        Click(Node(Node(Node(storage, "Acme"), "Inventory Agent"), "Config"));
+        Assert.IsType<StorageBlockPanel>(Panel);
+        Assert.Equal(new[] { "4096 bytes", "Inventory Agent" }, Column(PanelList, 1).Take(2));
+
+        Edit("removeBlockToolStripMenuItem");
+        Assert.Equal("196608 bytes, 196608 bytes free", PanelDriver.Get<Label>(Panel, "infoLabel").Text);
+        Assert.Equal(new[] { "Acme", "", "Globex" }, Column(PanelList, 0));
+        foreach (string name in new[] { "Acme", "Globex" })
+        {
+            Click(Node(storage, name));
+            Edit("removeEnterpriseToolStripMenuItem");
+        }
+        Assert.Empty(Texts(storage));
+    }
+
+    [Fact]
+    public void C14_ListsTheLogsAndShowsTheDevicesAlerts()
+    {
+        Saved("localhost", "P@ssw0rd");
+        TreeNode system = Connect(Node(Root, "localhost / admin"));
+        Click(Node(system, "Event Log"));
+        Assert.Contains("Chassis intrusion detected", Column(PanelList, 3));
+
+        AmtDevice.Find("127.0.0.1", 16992).SetPower("operator", "PowerDown", false);
+        Assert.StartsWith("Alert from 127.0.0.1, sequence number ", PanelDriver.Get<ToolStripStatusLabel>(form, "eventToolStripStatusLabel").Text);
+        Assert.Equal("PowerDown: the system is off", PanelList.Items[0].SubItems[3].Text);
+        Edit("refreshEventsToolStripMenuItem");
+        Assert.Equal("PowerDown: the system is off", PanelList.Items[0].SubItems[3].Text);
+
+        Menu("alertViewerToolStripMenuItem");
+        AlertViewer viewer = Application.OpenForms.OfType<AlertViewer>().Single();
+        Assert.Equal("PowerDown: the system is off", PanelDriver.Get<ListView>(viewer, "alertListView").Items[0].SubItems[4].Text);
+        viewer.Close();
+
+        Click(Node(system, "Audit Log"));
+        Assert.Equal(new[] { "operator", "Remote Control", "PowerDown" }, PanelList.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+        AmtDevice.Find("127.0.0.1", 16992).SetPower("operator", "PowerUp", true);
+    }
+
+    [Fact]
+    public void C16_CopiesAndPastesSystems()
+    {
+        Saved("localhost", "P@ssw0rd");
+        Click(Node(Root, "localhost / admin"));
+        Key(Keys.Control | Keys.C);
+        Click(Root);
+        Edit("pasteToolStripMenuItem");
+        Assert.Equal(new[] { "localhost / admin", "localhost / admin" }, Texts(Root));
+    }
+
+    [Fact]
+    public void C18_ClearsAndFetchesTheCacheOfAllSystems()
+    {
+        Saved("localhost", "P@ssw0rd", "127.0.0.1", "P@ssw0rd");
+        TreeNode[] storage = Root.Nodes.Cast<TreeNode>().ToArray().Select(n => Node(Connect(n), "Data Storage")).ToArray();
+        AmtSystem other = PanelDriver.ConnectedSystem();
+        Action fetch = () =>
+        {
+            Menu("fetchWebServiceCacheToolStripMenuItem");
+            Assert.True(PanelDriver.WaitFor(() => PanelDriver.Get<Thread>(form, "FetchCacheThread") == null, 5));
+        };
+        fetch();
+        other.Storage.AddEnterpriseEntry("Cached");
+        fetch();
+        Assert.All(storage, s => Assert.Empty(Texts(s)));
+
+        Menu("clearWebServicesCacheToolStripMenuItem");
+        fetch();
+        Assert.True(PanelDriver.WaitFor(() => storage.All(s => Texts(s).SequenceEqual(new[] { "Cached" })), 5));
+        other.Storage.RemoveEnterpriseEntry(other.Storage.GetEnterpriseEntries()[0]);
+        other.Dispose();
+    }
+
+    [Fact]
+    public void C19_BatchWindowPowersTwoSystemsAndOpensAgain()
+    {
+        Saved("localhost", "P@ssw0rd", "127.0.0.3", "Secret#2");
+        ((AmtSystem)Node(Root, "127.0.0.3 / admin").Tag).UseTls = true;
+        foreach (var command in new[] { AmtRemoteControl.RemoteControlCommand.PowerDown, AmtRemoteControl.RemoteControlCommand.PowerUp })
+        {
+            Menu("batchRemoteControlToolStripMenuItem");
+            BatchForm batch = Application.OpenForms.OfType<BatchForm>().Single();
+            ListView list = PanelDriver.Get<ListView>(batch, "systemsListView");
+            PanelDriver.Get<ComboBox>(batch, "commandComboBox").SelectedItem = command;
+            PanelDriver.Click(PanelDriver.Get<Button>(batch, "runButton"));
+            Assert.True(PanelDriver.WaitFor(() => Column(list, 2).All(r => r == command + " sent"), 10));
+            Assert.Equal(new[] { "127.0.0.3", "localhost" }, Column(list, 0));
+            string power = command == AmtRemoteControl.RemoteControlCommand.PowerUp ? "On" : "Off";
+            Assert.Equal(new[] { power, power }, Column(list, 1));
+            Assert.Equal(power == "On", AmtDevice.Find("127.0.0.3", 16993).PowerOn);
+            PanelDriver.Click(PanelDriver.Get<Button>(batch, "closeButton"));
+        }
+    }
+
+    [Fact]
+    public void C20_ListsTheCertificatesAndExportsTheTrustedRoots()
+    {
+        X509Certificate2 root = CertificateOperations.CreateSelfSignedCert("Commander Test Root", null, null, 1024, CertificateOperations.SignatureAlgorithm.sha256WithRSAEncryption);
+        X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+        store.Open(OpenFlags.ReadWrite);
+        store.Add(root);
+        string pem = Path.Combine(Application.StartupPath, "Trusted Root Certificates.pem");
+        File.Delete(pem);
+        string[] listed = null;
+        PanelDriver.WhenShown<CertificateManagerForm>(f =>
+        {
+            listed = Column(PanelDriver.Get<ListView>(f, "certificateListView"), 1);
+            PanelDriver.Click(PanelDriver.Get<Button>(f, "closeButton"));
+        });
+        Menu("certificateManagerToolStripMenuItem");
+        store.Remove(root);
+        store.Close();
+        Assert.Contains("Commander Test Root", listed);
+        Assert.Contains(Convert.ToBase64String(root.RawData).Substring(0, 64), File.ReadAllText(pem));
+    }
+
+    [Fact]
+    public void C21_OpensTheWebInterfaceTakesControlAndUnprovisions()
+    {
+        Saved("127.0.0.3", "Secret#2");
+        TreeNode node = Node(Root, "127.0.0.3 / admin");
+        AmtSystem system = (AmtSystem)node.Tag;
+        system.UseTls = true;
+        Connect(node);
+        string[] said = new string[1];
+        PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+        Edit("openWebInterfaceToolStripMenuItem");
+        Assert.Contains("https://127.0.0.3:16993/", said[0]);
+
+        // Hidden under Mono: its handler opens the system's console on the serial-over-LAN link
+        AmtDevice device = AmtDevice.Find("127.0.0.3", 16993);
+        Stream host = device.OpenSerialHost();
+        ToolStripMenuItem takeControl = PanelDriver.Get<ToolStripMenuItem>(form, "takeControlToolStripMenuItem");
+        Assert.False(takeControl.Available);
+        typeof(MainForm).GetMethod("takeControlToolStripMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { takeControl, EventArgs.Empty });
+        TerminalForm terminal = Application.OpenForms.OfType<TerminalForm>().Single();
+        host.Write(Encoding.ASCII.GetBytes("Hello"), 0, 5);
+        Assert.True(PanelDriver.WaitFor(() => new string(PanelDriver.Get<TerminalControl>(terminal, "terminalControl").screen, 0, 5) == "Hello", 5));
+
+        PanelDriver.AnswerMessageBox(DialogResult.Yes);
+        Edit("unprovisionToolStripMenuItem");
+        Assert.Equal("Pre", device.ProvisioningState);
+        Assert.True(PanelDriver.WaitFor(() => terminal.IsDisposed && node.Nodes.Count == 0, 5));
+        Connect(node);
+        Assert.Equal("PreSetupMode", PanelDriver.Get<ListView>(Panel, "infoListView").Items[2].SubItems[1].Text);
+        device.ProvisioningState = "Post";
+    }
+}
