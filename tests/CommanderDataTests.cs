@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ManageabilityCommanderTool;
-using ManageabilityCommanderTool.Panels;
 using ManageabilityControls;
 using ManageabilityStack;
 using Xunit;
@@ -27,19 +26,16 @@ public partial class CommanderTests
 
     private static string[] Column(ListView list, int column) => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
 
-    private ListView PanelList => PanelDriver.Get<ListView>(Panel, "listView");
-
     [Fact]
     public void C13_AddsAndRemovesEnterprisesAndABlockWithinTheSpaceLeft()
     {
-        Saved("localhost", "P@ssw0rd");
-        TreeNode storage = Node(Connect(Node(Root, "localhost / admin")), "Data Storage");
+        TreeNode storage = Node(Connected(), "Data Storage");
         Click(storage);
         string[] said = new string[1];
         PanelDriver.WhenShown<StorageEnterpriseForm>(f =>
         {
             Button add = PanelDriver.Get<Button>(f, "addButton");
-            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+            AnswerMessage(said);
             PanelDriver.Click(add);
             foreach (string name in new[] { "Acme", "Globex", "Initech" })
             {
@@ -51,7 +47,7 @@ public partial class CommanderTests
             PanelDriver.Click(PanelDriver.Get<Button>(f, "closeButton"));
         });
         Edit("addEditEnterprisesToolStripMenuItem");
-        Assert.Contains("name of the enterprise", said[0]);
+        Assert.Equal("Type the name of the enterprise to add.", said[0]);
         Assert.Equal(new[] { "Acme", "Globex" }, Texts(storage));
 
         Click(Node(storage, "Acme"));
@@ -61,20 +57,19 @@ public partial class CommanderTests
             PanelDriver.Get<TextBox>(f, "blockTextBox").Text = "Config";
             NumericUpDown size = PanelDriver.Get<NumericUpDown>(f, "sizeNumericUpDown");
             size.Value = 300000;
-            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+            AnswerMessage(said);
             PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
             size.Value = 4096;
             PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
         });
         Edit("allocateBlockToolStripMenuItem");
-        Assert.Contains("larger than the space left (196608 bytes)", said[0]);
+        Assert.Equal("The block is larger than the space left (196608 bytes).", said[0]);
         Click(Node(Node(Node(storage, "Acme"), "Inventory Agent"), "Config"));
-        Assert.IsType<StorageBlockPanel>(Panel);
-        Assert.Equal(new[] { "4096 bytes", "Inventory Agent" }, Column(PanelList, 1).Take(2));
+        Assert.Equal(new[] { "4096 bytes", "Inventory Agent" }, Rows(1).Take(2));
 
         Edit("removeBlockToolStripMenuItem");
-        Assert.Equal("196608 bytes, 196608 bytes free", PanelDriver.Get<Label>(Panel, "infoLabel").Text);
-        Assert.Equal(new[] { "Acme", "", "Globex" }, Column(PanelList, 0));
+        Assert.Equal("Data Storage: 196608 bytes, 196608 bytes free", PanelDriver.Get<Label>(Panel, "titleLabel").Text);
+        Assert.Equal(new[] { "Acme", "", "Globex" }, Rows(0));
         foreach (string name in new[] { "Acme", "Globex" })
         {
             Click(Node(storage, name));
@@ -84,38 +79,69 @@ public partial class CommanderTests
     }
 
     [Fact]
-    public void C14_ListsTheLogsAndShowsTheDevicesAlerts()
+    public void C14_ListsTheLogsAndShowsTheAlertOfAnAgentWhoseHeartbeatsStop()
     {
-        Saved("localhost", "P@ssw0rd");
-        TreeNode system = Connect(Node(Root, "localhost / admin"));
+        TreeNode system = Connected();
         Click(Node(system, "Event Log"));
-        Assert.Contains("Chassis intrusion detected", Column(PanelList, 3));
+        Assert.Contains("Chassis intrusion detected", Rows(3));
 
-        AmtDevice.Find("127.0.0.1", 16992).SetPower("operator", "PowerDown", false);
+        AmtWatchdogManager watchdog = ((AmtSystem)system.Tag).Watchdog;
+        AmtWatchdogAgent agent = new AmtWatchdogAgent { Name = "Alerting", AgentID = Guid.NewGuid(), TimeoutInterval = 1 };
+        watchdog.AddWatchdogAgent(new AmtCompleteWatchdogAgent { Agent = agent });
+        watchdog.Heartbeat(agent.AgentID);
+        string stopped = "Agent Alerting: the heartbeats stopped";
+        Assert.True(PanelDriver.WaitFor(() => Rows(3).Contains(stopped), 5));
+        watchdog.RemoveWatchdogAgent(agent);
         Assert.StartsWith("Alert from 127.0.0.1, sequence number ", PanelDriver.Get<ToolStripStatusLabel>(form, "eventToolStripStatusLabel").Text);
-        Assert.Equal("PowerDown: the system is off", PanelList.Items[0].SubItems[3].Text);
         Edit("refreshEventsToolStripMenuItem");
-        Assert.Equal("PowerDown: the system is off", PanelList.Items[0].SubItems[3].Text);
+        Assert.Contains(stopped, Rows(3));
 
         Menu("alertViewerToolStripMenuItem");
         AlertViewer viewer = Application.OpenForms.OfType<AlertViewer>().Single();
-        Assert.Equal("PowerDown: the system is off", PanelDriver.Get<ListView>(viewer, "alertListView").Items[0].SubItems[4].Text);
+        Assert.Contains(stopped, Column(PanelDriver.Get<ListView>(viewer, "alertListView"), 4));
         viewer.Close();
 
         Click(Node(system, "Audit Log"));
-        Assert.Equal(new[] { "operator", "Remote Control", "PowerDown" }, PanelList.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
-        AmtDevice.Find("127.0.0.1", 16992).SetPower("operator", "PowerUp", true);
+        Assert.Contains("Setup started", Rows(3));
     }
 
     [Fact]
-    public void C16_CopiesAndPastesSystems()
+    public void C16_CopiesAndPastesAFilterAPolicyAWatchdogAndTheSystems()
     {
-        Saved("localhost", "P@ssw0rd");
-        Click(Node(Root, "localhost / admin"));
-        Key(Keys.Control | Keys.C);
+        Saved("localhost", "P@ssw0rd", "127.0.0.3", "Secret#2");
+        TreeNode from = Node(Root, "localhost / admin"), to = Node(Root, "127.0.0.3 / admin");
+        AmtSystem source = (AmtSystem)from.Tag, target = (AmtSystem)to.Tag;
+        target.UseTls = true;
+        Connect(from);
+        Connect(to);
+        uint filter = source.CircuitBreaker.AddFilter(new CircuitBreakerFilterType { FilterName = "Copied filter" });
+        source.CircuitBreaker.AddPolicy(new CircuitBreakerPolicyType { PolicyName = "Copied policy", FilterCreationHandles = new[] { filter } });
+        AmtWatchdogAgent agent = new AmtWatchdogAgent { Name = "Copied agent", AgentID = Guid.NewGuid() };
+        source.Watchdog.AddWatchdogAgent(new AmtCompleteWatchdogAgent { Agent = agent });
+        foreach (string[] folderAndItem in new[] { new[] { "Filters", "Copied filter" }, new[] { "Policies", "Copied policy" }, new[] { "Watchdogs", "Copied agent" } })
+        {
+            TreeNode folder = Node(Node(from, "Networking"), folderAndItem[0]);
+            Click(folder);
+            Edit("refresh" + folderAndItem[0] + "ToolStripMenuItem");
+            Click(Node(folder, folderAndItem[1]));
+            Edit("copyToolStripMenuItem");
+            Click(Node(Node(to, "Networking"), folderAndItem[0]));
+            Edit("pasteToolStripMenuItem");
+            Assert.Contains(folderAndItem[1], Texts(Node(Node(to, "Networking"), folderAndItem[0])));
+        }
+        uint pasted = target.CircuitBreaker.GetCircuitBreakerPolicies().Single(p => p.Policy.PolicyName == "Copied policy").PolicyCreationHandle;
+        Assert.Equal("Copied filter", target.CircuitBreaker.GetTotalPolicy(pasted).Filters.Single().FilterName);
+        foreach (AmtSystem s in new[] { source, target })
+        {
+            foreach (CircuitBreakerPolicyInfoType p in s.CircuitBreaker.GetCircuitBreakerPolicies().Where(p => p.Policy.PolicyName == "Copied policy")) s.CircuitBreaker.RemovePolicy(p.PolicyCreationHandle);
+            foreach (CircuitBreakerFilterInfoType f in s.CircuitBreaker.GetCircuitBreakerFilters().Where(f => f.Filter.FilterName == "Copied filter")) s.CircuitBreaker.RemoveFilter(f.FilterCreationHandle);
+            s.Watchdog.RemoveWatchdogAgent(agent);
+        }
+
         Click(Root);
-        Edit("pasteToolStripMenuItem");
-        Assert.Equal(new[] { "localhost / admin", "localhost / admin" }, Texts(Root));
+        Key(Keys.Control | Keys.C);
+        Key(Keys.Control | Keys.V);
+        Assert.Equal(new[] { "127.0.0.3 / admin", "127.0.0.3 / admin", "localhost / admin", "localhost / admin" }, Texts(Root));
     }
 
     [Fact]
@@ -193,7 +219,7 @@ public partial class CommanderTests
         system.UseTls = true;
         Connect(node);
         string[] said = new string[1];
-        PanelDriver.AnswerMessageBox(DialogResult.OK, said);
+        AnswerMessage(said);
         Edit("openWebInterfaceToolStripMenuItem");
         Assert.Contains("https://127.0.0.3:16993/", said[0]);
 

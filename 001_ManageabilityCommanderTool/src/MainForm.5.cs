@@ -405,18 +405,23 @@ namespace ManageabilityCommanderTool
         }
 
         /// <summary>
-        /// Copies a system, or all the systems and MPS servers of the root.
+        /// Copies a system, or all the systems and MPS servers of the root, or network items (MainForm.7.cs).
         /// </summary>
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TreeNode node = mainTreeView.SelectedNode;
             if (node == rootNode) Utils.SerializeToClipboard(GetSavedSystems(), typeof(AmtSerialSystemSettings[]));
             else if (node != null && node.Tag is AmtSystem && !((AmtSystem)node.Tag).MyComputer) Utils.SerializeToClipboard(new AmtSerialSystemSettings((AmtSystem)node.Tag), typeof(AmtSerialSystemSettings));
+            else if (node != null) CopyNetworkItems(node);
         }
 
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (mainTreeView.SelectedNode != rootNode) return;
+            if (mainTreeView.SelectedNode != rootNode)
+            {
+                if (mainTreeView.SelectedNode != null) PasteNetworkItems(mainTreeView.SelectedNode);
+                return;
+            }
             AmtSerialSystemSettings one = (AmtSerialSystemSettings)Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings));
             AmtSerialSystemSettings[] all = one != null ? new AmtSerialSystemSettings[] { one } : (AmtSerialSystemSettings[])Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings[]));
             if (all == null) return;

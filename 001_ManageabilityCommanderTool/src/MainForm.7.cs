@@ -18,11 +18,6 @@ namespace ManageabilityCommanderTool
         /// </summary>
         internal AmtTrapListener trapListener = new AmtTrapListener();
 
-        private AmtSystem SelectedSystem
-        {
-            get { return mainTreeView.SelectedNode == null ? null : mainTreeView.SelectedNode.Tag as AmtSystem; }
-        }
-
         private void refreshEventsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TreeNode node = mainTreeView.SelectedNode;
@@ -33,7 +28,7 @@ namespace ManageabilityCommanderTool
 
         private void unprovisionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AmtSystem computer = SelectedSystem;
+            AmtSystem computer = SelectedSystem();
             if (computer == null) return;
             if (MessageBox.Show(this, "Unprovision " + computer.HostNameIdentity.DisplayName + "? It returns to its factory settings.",
                 "Unprovision", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes) return;
@@ -42,7 +37,7 @@ namespace ManageabilityCommanderTool
 
         private void openWebInterfaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AmtSystem computer = SelectedSystem;
+            AmtSystem computer = SelectedSystem();
             if (computer == null) return;
             try
             {
@@ -55,11 +50,84 @@ namespace ManageabilityCommanderTool
         }
 
         /// <summary>
+        /// Copies a filter, a policy (with its filters) or a watchdog agent (with its actions), or all those of the
+        /// selected folder. A single filter or policy also goes on the clipboard as text, in the standard form.
+        /// </summary>
+        private void CopyNetworkItems(TreeNode node)
+        {
+            AmtSystem computer = SelectedSystem();
+            AmtCircuitBreaker cb = computer.CircuitBreaker;
+            object tag = node.Tag;
+            if (tag is CircuitBreakerFilterInfoType) ToClipboard(((CircuitBreakerFilterInfoType)tag).Filter, true);
+            else if (tag is CircuitBreakerPolicyInfoType) ToClipboard(cb.GetTotalPolicy(((CircuitBreakerPolicyInfoType)tag).PolicyCreationHandle), true);
+            else if (tag is AmtWatchdogAgent) ToClipboard(computer.Watchdog.GetCompleteWatchdogAgent((AmtWatchdogAgent)tag), false);
+            else if (tag != null) return;
+            else if (node.Text == Resources.TreeNode_Filters) ToClipboard(Array.ConvertAll(cb.GetCircuitBreakerFilters(), f => f.Filter), false);
+            else if (node.Text == Resources.TreeNode_Policies) ToClipboard(Array.ConvertAll(cb.GetCircuitBreakerPolicies(), p => cb.GetTotalPolicy(p.PolicyCreationHandle)), false);
+            else if (node.Text == Resources.TreeNode_Watchdogs) ToClipboard(Array.ConvertAll(computer.Watchdog.GetWatchdogAgents(), computer.Watchdog.GetCompleteWatchdogAgent), false);
+        }
+
+        private void ToClipboard(object o, bool text)
+        {
+            string xml = Utils.Serialize(o, o.GetType());
+            DataObject data = new DataObject(o.GetType().FullName, xml);
+            if (text) data.SetData(typeof(string), ConvertToStdXml(xml));
+            Clipboard.SetDataObject(data, true);
+        }
+
+        /// <summary>
+        /// Adds to the selected system what the clipboard holds for the selected folder.
+        /// </summary>
+        private void PasteNetworkItems(TreeNode node)
+        {
+            if (node.Tag != null) return;
+            AmtSystem computer = SelectedSystem();
+            if (node.Text == Resources.TreeNode_Filters)
+            {
+                foreach (CircuitBreakerFilterType f in FromClipboard<CircuitBreakerFilterType>()) computer.CircuitBreaker.AddFilter(f);
+            }
+            else if (node.Text == Resources.TreeNode_Policies)
+            {
+                foreach (AmtCircuitBreaker.TotalCircuitBreakerPolicy p in FromClipboard<AmtCircuitBreaker.TotalCircuitBreakerPolicy>()) computer.CircuitBreaker.AddTotalPolicy(p);
+            }
+            else if (node.Text == Resources.TreeNode_Watchdogs)
+            {
+                foreach (AmtCompleteWatchdogAgent a in FromClipboard<AmtCompleteWatchdogAgent>()) computer.Watchdog.AddWatchdogAgent(a);
+            }
+            else return;
+            UpdateTreeFilters(computer);
+            UpdateTreePolicies(computer);
+            UpdateTreeWatchdogs(computer);
+            mainTreeView_AfterSelect(this, null);
+        }
+
+        /// <summary>
+        /// The items of T that the clipboard holds: one, all of a folder, or one as text in the standard form.
+        /// </summary>
+        private T[] FromClipboard<T>() where T : class
+        {
+            T one = Utils.UnSerializeFromClipboard(typeof(T)) as T;
+            T[] all = one != null ? new T[] { one } : Utils.UnSerializeFromClipboard(typeof(T[])) as T[];
+            string text = Clipboard.GetDataObject().GetData(typeof(string)) as string;
+            if (all != null || text == null) return all ?? new T[0];
+            text = text.Replace("<CBFilter>", "<CircuitBreakerFilterType>").Replace("</CBFilter>", "</CircuitBreakerFilterType>");
+            text = text.Replace("<CBRuleSet>", "<TotalCircuitBreakerPolicy>").Replace("</CBRuleSet>", "</TotalCircuitBreakerPolicy>");
+            try
+            {
+                return new T[] { (T)Utils.Unserialize(text, typeof(T)) };
+            }
+            catch (InvalidOperationException)
+            {
+                return new T[0];
+            }
+        }
+
+        /// <summary>
         /// Opens the system's console on its serial-over-LAN link.
         /// </summary>
         private void takeControlToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AmtSystem computer = SelectedSystem;
+            AmtSystem computer = SelectedSystem();
             if (computer == null) return;
             SerialHighDriver serial;
             try

@@ -1,28 +1,26 @@
-using System.Collections.Generic;
 using System.Linq;
 using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
 {
     /// <summary>
-    /// The audit log of a connected system (obj1): who did what on the device, newest first.
+    /// The audit log of a connected system (obj1): who did what on the device, newest first; Refresh reads it again.
     /// </summary>
     public class AuditLogPanel : ListPanel
     {
-        public AuditLogPanel() : base("Audit Log", true, "Time", "Initiator", "Application", "Event")
+        public AuditLogPanel() : base("Audit Log", "Refresh", "Time", "Initiator", "Application", "Event")
         {
         }
 
-        protected override IEnumerable<string[]> Rows()
+        protected override void Fill()
         {
-            AmtAuditRecord[] records = computer.AuditLog.GetRecords();
-            infoLabel.Text = records.Length + " records";
-            return records.Reverse().Select(r => new string[] { r.Time.ToString("G"), r.Initiator, r.Application, r.Description });
+            foreach (AmtAuditRecord r in computer.AuditLog.GetRecords().Reverse()) Add(r, r.Time.ToString("G"), r.Initiator, r.Application, r.Description);
         }
 
-        protected override void ClearCache()
+        protected override void Edit()
         {
             computer.AuditLog.ClearCache();
+            UpdatePanel();
         }
     }
 }

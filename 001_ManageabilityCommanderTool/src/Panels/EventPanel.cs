@@ -1,28 +1,26 @@
-using System.Collections.Generic;
 using System.Linq;
 using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
 {
     /// <summary>
-    /// The event log of a connected system (obj1), newest first.
+    /// The event log of a connected system (obj1), newest first; Refresh reads it again from the device.
     /// </summary>
     public class EventPanel : ListPanel
     {
-        public EventPanel() : base("Event Log", true, "Time", "Source", "Severity", "Description")
+        public EventPanel() : base("Event Log", "Refresh", "Time", "Source", "Severity", "Description")
         {
         }
 
-        protected override IEnumerable<string[]> Rows()
+        protected override void Fill()
         {
-            AmtEventRecord[] events = computer.Events.GetEvents();
-            infoLabel.Text = events.Length + " events";
-            return events.Reverse().Select(e => new string[] { e.Time.ToString("G"), e.Source, e.Severity, e.Description });
+            foreach (AmtEventRecord e in computer.Events.GetEvents().Reverse()) Add(e, e.Time.ToString("G"), e.Source, e.Severity, e.Description);
         }
 
-        protected override void ClearCache()
+        protected override void Edit()
         {
             computer.Events.ClearCache();
+            UpdatePanel();
         }
     }
 }

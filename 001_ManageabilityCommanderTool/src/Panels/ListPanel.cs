@@ -1,37 +1,42 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
 {
     /// <summary>
-    /// The common page of a connected system's logs and storage: a title, a line of information and a list of rows
-    /// that the panel reads from the system (obj1), with a button that reads them again from the device when the
-    /// panel has a cache to clear.
+    /// The layout of the networking and watchdog panels of a connected system (obj1; obj2 the item shown, if any): a
+    /// title, a list of items or properties that Fill writes, and, for a panel that opens an editor or reads its data
+    /// again, its button.
     /// </summary>
     public abstract class ListPanel : UserControl, PanelInterface
     {
         protected MainForm mainform;
         protected AmtSystem computer;
+        protected object item;
 
         protected Label titleLabel;
-        protected Label infoLabel;
         protected ListView listView;
-        private Button refreshButton;
+        protected Button editButton;
 
-        protected ListPanel(string title, bool refreshable, params string[] columns)
+        protected ListPanel(string title, string button, params string[] columns)
         {
             InitializeComponent();
             titleLabel.Text = title;
-            refreshButton.Visible = refreshable;
-            for (int i = 0; i < columns.Length; i++) listView.Columns.Add(columns[i], i < columns.Length - 1 ? 120 : Math.Max(80, 560 - 120 * i));
+            foreach (string column in columns) listView.Columns.Add(column, 560 / columns.Length);
+            if (button == null)
+            {
+                listView.Height += 34;
+                editButton.Visible = false;
+            }
+            editButton.Text = button;
         }
 
         public virtual void Setup(MainForm parent, object obj1, object obj2)
         {
             mainform = parent;
             computer = (AmtSystem)obj1;
+            item = obj2;
         }
 
         public void Cleanup()
@@ -39,23 +44,20 @@ namespace ManageabilityCommanderTool.Panels
             computer = null;
         }
 
+        /// <summary>
+        /// Reads the device again; nothing once the system is gone or disconnected.
+        /// </summary>
         public void UpdatePanel()
         {
+            if (computer == null || computer.State != AmtSystemObjState.Connected) return;
             listView.BeginUpdate();
             listView.Items.Clear();
-            if (computer.State == AmtSystemObjState.Connected)
-            {
-                foreach (string[] row in Rows()) listView.Items.Add(new ListViewItem(row));
-            }
+            Fill();
             listView.EndUpdate();
         }
 
-        /// <summary>
-        /// Reads the rows again from the device.
-        /// </summary>
         public void ForceUpdatePanel()
         {
-            ClearCache();
             UpdatePanel();
         }
 
@@ -63,26 +65,27 @@ namespace ManageabilityCommanderTool.Panels
         {
         }
 
-        /// <summary>
-        /// The rows of the connected system; the information line may be set here.
-        /// </summary>
-        protected abstract IEnumerable<string[]> Rows();
+        protected abstract void Fill();
 
-        protected virtual void ClearCache()
+        protected virtual void Edit()
         {
         }
 
-        private void refreshButton_Click(object sender, EventArgs e)
+        protected void Add(object tag, params string[] row)
         {
-            ForceUpdatePanel();
+            listView.Items.Add(new ListViewItem(row) { Tag = tag });
+        }
+
+        private void editButton_Click(object sender, EventArgs e)
+        {
+            Edit();
         }
 
         private void InitializeComponent()
         {
             this.titleLabel = new System.Windows.Forms.Label();
-            this.infoLabel = new System.Windows.Forms.Label();
-            this.refreshButton = new System.Windows.Forms.Button();
             this.listView = new System.Windows.Forms.ListView();
+            this.editButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // titleLabel
@@ -92,39 +95,33 @@ namespace ManageabilityCommanderTool.Panels
             this.titleLabel.Location = new System.Drawing.Point(10, 12);
             this.titleLabel.Name = "titleLabel";
             // 
-            // infoLabel
-            // 
-            this.infoLabel.AutoSize = true;
-            this.infoLabel.Location = new System.Drawing.Point(12, 44);
-            this.infoLabel.Name = "infoLabel";
-            // 
-            // refreshButton
-            // 
-            this.refreshButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.refreshButton.Location = new System.Drawing.Point(498, 12);
-            this.refreshButton.Name = "refreshButton";
-            this.refreshButton.Size = new System.Drawing.Size(90, 24);
-            this.refreshButton.TabIndex = 1;
-            this.refreshButton.Text = "Refresh";
-            this.refreshButton.Click += new System.EventHandler(this.refreshButton_Click);
-            // 
             // listView
             // 
             this.listView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.listView.FullRowSelect = true;
             this.listView.GridLines = true;
-            this.listView.Location = new System.Drawing.Point(12, 70);
+            this.listView.HideSelection = false;
+            this.listView.Location = new System.Drawing.Point(12, 44);
+            this.listView.MultiSelect = false;
             this.listView.Name = "listView";
-            this.listView.Size = new System.Drawing.Size(576, 420);
+            this.listView.Size = new System.Drawing.Size(576, 412);
             this.listView.TabIndex = 0;
             this.listView.UseCompatibleStateImageBehavior = false;
             this.listView.View = System.Windows.Forms.View.Details;
             // 
+            // editButton
+            // 
+            this.editButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.editButton.Location = new System.Drawing.Point(12, 466);
+            this.editButton.Name = "editButton";
+            this.editButton.Size = new System.Drawing.Size(120, 24);
+            this.editButton.TabIndex = 1;
+            this.editButton.Click += new System.EventHandler(this.editButton_Click);
+            // 
             // ListPanel
             // 
+            this.Controls.Add(this.editButton);
             this.Controls.Add(this.listView);
-            this.Controls.Add(this.refreshButton);
-            this.Controls.Add(this.infoLabel);
             this.Controls.Add(this.titleLabel);
             this.Name = "ListPanel";
             this.Size = new System.Drawing.Size(600, 500);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
@@ -8,30 +7,20 @@ namespace ManageabilityCommanderTool.Panels
     /// </summary>
     public class StorageBlockPanel : ListPanel
     {
-        private AmtApplication application;
-        private AmtStorageBlock block;
-
-        public StorageBlockPanel() : base("Storage Block", false, "Property", "Value")
+        public StorageBlockPanel() : base("Storage Block", null, "Property", "Value")
         {
         }
 
-        public override void Setup(MainForm parent, object obj1, object obj2)
+        protected override void Fill()
         {
-            base.Setup(parent, obj1, obj2);
-            object[] objs = (object[])obj2;
-            application = (AmtApplication)objs[0];
-            block = (AmtStorageBlock)objs[1];
+            AmtApplication application = (AmtApplication)((object[])item)[0];
+            AmtStorageBlock block = (AmtStorageBlock)((object[])item)[1];
             titleLabel.Text = block.Name;
-        }
-
-        protected override IEnumerable<string[]> Rows()
-        {
-            return new string[][] {
-                new string[] { "Size", block.Size + " bytes" },
-                new string[] { "Application", application.ApplicationName },
-                new string[] { "Vendor", application.VendorName },
-                new string[] { "Enterprise", application.EnterpriseName },
-                new string[] { "Application UUID", application.UUID.ToString() } };
+            Add(null, "Size", block.Size + " bytes");
+            Add(null, "Application", application.ApplicationName);
+            Add(null, "Vendor", application.VendorName);
+            Add(null, "Enterprise", application.EnterpriseName);
+            Add(null, "Application UUID", application.UUID.ToString());
         }
     }
 }

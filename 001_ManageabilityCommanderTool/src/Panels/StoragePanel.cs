@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using ManageabilityStack;
 
 namespace ManageabilityCommanderTool.Panels
@@ -9,7 +8,7 @@ namespace ManageabilityCommanderTool.Panels
     /// </summary>
     public class StoragePanel : ListPanel
     {
-        public StoragePanel() : base("Data Storage", false, "Enterprise", "Application", "Vendor", "Block", "Size (bytes)")
+        public StoragePanel() : base("Data Storage", null, "Enterprise", "Application", "Vendor", "Block", "Size (bytes)")
         {
         }
 
@@ -19,24 +18,22 @@ namespace ManageabilityCommanderTool.Panels
         public override void Setup(MainForm parent, object obj1, object obj2)
         {
             base.Setup(parent, obj1, obj2);
-            parent.FetchHandler(computer, obj2);
+            if (computer.State == AmtSystemObjState.Connected) parent.FetchHandler(computer, obj2);
         }
 
-        protected override IEnumerable<string[]> Rows()
+        protected override void Fill()
         {
             AmtStorage storage = computer.Storage;
-            infoLabel.Text = string.Format("{0} bytes, {1} bytes free", storage.GetTotalSize(), storage.GetFreeSize());
-            List<string[]> rows = new List<string[]>();
+            titleLabel.Text = string.Format("Data Storage: {0} bytes, {1} bytes free", storage.GetTotalSize(), storage.GetFreeSize());
             foreach (AmtEnterprise enterprise in storage.GetEnterpriseEntries())
             {
-                rows.Add(new string[] { enterprise.Name });
+                Add(enterprise, enterprise.Name);
                 foreach (AmtApplication application in storage.GetApplications(enterprise))
                 {
-                    rows.Add(new string[] { "", application.ApplicationName, application.VendorName });
-                    foreach (AmtStorageBlock block in storage.GetBlocks(application)) rows.Add(new string[] { "", "", "", block.Name, block.Size.ToString() });
+                    Add(application, "", application.ApplicationName, application.VendorName);
+                    foreach (AmtStorageBlock block in storage.GetBlocks(application)) Add(block, "", "", "", block.Name, block.Size.ToString());
                 }
             }
-            return rows;
         }
     }
 }
