@@ -118,6 +118,7 @@ public partial class CommanderTests
         source.CircuitBreaker.AddPolicy(new CircuitBreakerPolicyType { PolicyName = "Copied policy", FilterCreationHandles = new[] { filter } });
         AmtWatchdogAgent agent = new AmtWatchdogAgent { Name = "Copied agent", AgentID = Guid.NewGuid() };
         source.Watchdog.AddWatchdogAgent(new AmtCompleteWatchdogAgent { Agent = agent });
+        string text = null;
         foreach (string[] folderAndItem in new[] { new[] { "Filters", "Copied filter" }, new[] { "Policies", "Copied policy" }, new[] { "Watchdogs", "Copied agent" } })
         {
             TreeNode folder = Node(Node(from, "Networking"), folderAndItem[0]);
@@ -125,10 +126,17 @@ public partial class CommanderTests
             Edit("refresh" + folderAndItem[0] + "ToolStripMenuItem");
             Click(Node(folder, folderAndItem[1]));
             Edit("copyToolStripMenuItem");
+            if (text == null) text = (string)Clipboard.GetDataObject().GetData(typeof(string));
             Click(Node(Node(to, "Networking"), folderAndItem[0]));
             Edit("pasteToolStripMenuItem");
             Assert.Contains(folderAndItem[1], Texts(Node(Node(to, "Networking"), folderAndItem[0])));
         }
+        // A filter as text, in the standard form
+        Assert.Contains("<CBFilter>", text);
+        Clipboard.SetDataObject(new DataObject(typeof(string).FullName, text));
+        Click(Node(Node(to, "Networking"), "Filters"));
+        Edit("pasteToolStripMenuItem");
+        Assert.Equal(3, target.CircuitBreaker.GetCircuitBreakerFilters().Count(f => f.Filter.FilterName == "Copied filter"));
         uint pasted = target.CircuitBreaker.GetCircuitBreakerPolicies().Single(p => p.Policy.PolicyName == "Copied policy").PolicyCreationHandle;
         Assert.Equal("Copied filter", target.CircuitBreaker.GetTotalPolicy(pasted).Filters.Single().FilterName);
         foreach (AmtSystem s in new[] { source, target })

@@ -71,7 +71,9 @@ namespace ManageabilityCommanderTool
         {
             string xml = Utils.Serialize(o, o.GetType());
             DataObject data = new DataObject(o.GetType().FullName, xml);
-            if (text) data.SetData(typeof(string), ConvertToStdXml(xml));
+            // Mono declares the two namespaces the other way round from the root that ConvertToStdXml looks for
+            const string xsd = " xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"", xsi = " xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"";
+            if (text) data.SetData(typeof(string), ConvertToStdXml(xml.Replace(xsd + xsi, xsi + xsd)));
             Clipboard.SetDataObject(data, true);
         }
 
