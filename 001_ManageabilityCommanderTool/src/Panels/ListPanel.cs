@@ -5,9 +5,9 @@ using ManageabilityStack;
 namespace ManageabilityCommanderTool.Panels
 {
     /// <summary>
-    /// The layout of the networking and watchdog panels of a connected system (obj1; obj2 the item shown, if any): a
-    /// title, a list of items or properties that Fill writes, and, for a panel that opens an editor or reads its data
-    /// again, its button.
+    /// The layout of the networking, watchdog, log and storage panels of a connected system (obj1; obj2 the item shown,
+    /// if any): a title, a list of items or properties that Fill writes, and, for a panel that opens an editor or reads
+    /// its data again, its button.
     /// </summary>
     public abstract class ListPanel : UserControl, PanelInterface
     {
