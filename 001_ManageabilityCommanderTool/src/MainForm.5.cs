@@ -73,6 +73,8 @@ namespace ManageabilityCommanderTool
             mainToolStripStatusLabel.Text = mainToolStripStatusLabel.Text.Replace("0.00", AboutForm.VersionString);
             displayToolTipsToolStripMenuItem.Checked = mainToolTip.Active = Settings.Default.ToolTips;
             ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(RemoteCertificateValidationCallbackSink);
+            trapListener.OnAlert += new AmtTrapListener.AmtNetworkEventHandler(AmtAllNetworkEventSink);
+            trapListener.Start();
 
             discoverypanel = new DiscoveryPanel();
             discoverypanel.Setup(this, null, null);
@@ -82,6 +84,7 @@ namespace ManageabilityCommanderTool
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             disposing = true;
+            trapListener.Stop();
             uiRefreshTimer.Enabled = false;
             if (CurrentPanelControl != discoverypanel) CurrentPanelControl.Cleanup();
             discoverypanel.Cleanup();
@@ -332,6 +335,8 @@ namespace ManageabilityCommanderTool
             TreeNode node = SystemNode(computer);
             TreeNode storage = node == null ? null : Utils.GetNodeWithTag(node, computer.Storage);
             if (storage == null) return;
+            TreeNode shown = DisplayedNode;
+            while (shown != null && shown != storage) shown = shown.Parent;
             storage.Nodes.Clear();
             foreach (AmtEnterprise enterprise in computer.Storage.GetEnterpriseEntries())
             {
@@ -342,6 +347,8 @@ namespace ManageabilityCommanderTool
                     foreach (AmtStorageBlock block in computer.Storage.GetBlocks(application)) AddNode(a, block.Name, block);
                 }
             }
+            // The page of an entry of the storage shows it again, or the storage once the entry is gone
+            if (shown != null && DisplayedNode != storage) mainTreeView.SelectedNode = Utils.GetNodeWithTagRec(storage, DisplayedNode.Tag) ?? storage;
         }
 
         //
@@ -398,18 +405,23 @@ namespace ManageabilityCommanderTool
         }
 
         /// <summary>
-        /// Copies a system, or all the systems and MPS servers of the root.
+        /// Copies a system, or all the systems and MPS servers of the root, or network items (MainForm.7.cs).
         /// </summary>
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TreeNode node = mainTreeView.SelectedNode;
             if (node == rootNode) Utils.SerializeToClipboard(GetSavedSystems(), typeof(AmtSerialSystemSettings[]));
             else if (node != null && node.Tag is AmtSystem && !((AmtSystem)node.Tag).MyComputer) Utils.SerializeToClipboard(new AmtSerialSystemSettings((AmtSystem)node.Tag), typeof(AmtSerialSystemSettings));
+            else if (node != null) CopyNetworkItems(node);
         }
 
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (mainTreeView.SelectedNode != rootNode) return;
+            if (mainTreeView.SelectedNode != rootNode)
+            {
+                if (mainTreeView.SelectedNode != null) PasteNetworkItems(mainTreeView.SelectedNode);
+                return;
+            }
             AmtSerialSystemSettings one = (AmtSerialSystemSettings)Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings));
             AmtSerialSystemSettings[] all = one != null ? new AmtSerialSystemSettings[] { one } : (AmtSerialSystemSettings[])Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings[]));
             if (all == null) return;

@@ -1,7 +1,9 @@
 // Stand-in for the managed device's watchdog beside its agents (AmtDevice.Items, elements Agent of <Watchdogs>)
-// and their heartbeats: the actions of each agent and the state that the heartbeats give it.
+// and their heartbeats: the actions of each agent and the state that the heartbeats give it; an agent whose
+// heartbeats stop is logged as an event (and sent as an alert).
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace ManageabilityStack
 {
@@ -11,6 +13,34 @@ namespace ManageabilityStack
         /// For each agent ID, the policies activated on every interface while the agent is expired.
         /// </summary>
         public Dictionary<Guid, uint[]> WatchdogExpiredPolicies = new Dictionary<Guid, uint[]>();
+
+        private Timer heartbeatWatch;
+        private HashSet<Guid> expiredAgents = new HashSet<Guid>();
+
+        /// <summary>
+        /// From the first heartbeat on, looks each second for agents whose heartbeats stopped and logs each expiry once.
+        /// </summary>
+        public void WatchHeartbeats()
+        {
+            lock (this) if (heartbeatWatch == null) heartbeatWatch = new Timer(delegate { CheckHeartbeats(); }, null, 1000, 1000);
+        }
+
+        private void CheckHeartbeats()
+        {
+            List<AmtWatchdogAgent> agents = Items<AmtWatchdogAgent>("Watchdogs", "Agent");
+            AmtWatchdogAgent[] all;
+            lock (agents) all = agents.ToArray();
+            foreach (AmtWatchdogAgent a in all)
+            {
+                bool expired = WatchdogState(a) == AmtWatchdogState.Expired, report = false;
+                lock (expiredAgents)
+                {
+                    if (expired) report = expiredAgents.Add(a.AgentID);
+                    else expiredAgents.Remove(a.AgentID);
+                }
+                if (report) LogEvent("Watchdog", "Critical", "Agent " + a.Name + ": the heartbeats stopped");
+            }
+        }
 
         public AmtWatchdogState WatchdogState(AmtWatchdogAgent agent)
         {

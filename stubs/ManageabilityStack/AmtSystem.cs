@@ -121,8 +121,8 @@ namespace ManageabilityStack
             Assets = new AmtHardwareAssets(this);
             CircuitBreaker = new AmtCircuitBreaker(this);
             Storage = new AmtStorage(this);
-            Events = new AmtEventManager();
-            AuditLog = new AmtAuditLog();
+            Events = new AmtEventManager(this);
+            AuditLog = new AmtAuditLog(this);
             RemoteAccessAdmin = new AmtRemoteAccessAdmin();
             Network = new AmtNetworkAdmin(this);
         }
@@ -263,6 +263,8 @@ namespace ManageabilityStack
             Assets.ClearCache();
             Storage.ClearCache();
             Watchdog.ClearCache();
+            Events.ClearCache();
+            AuditLog.ClearCache();
             if (userConsent != null) userConsent.ClearCache();
         }
 
@@ -281,6 +283,10 @@ namespace ManageabilityStack
             Watchdog.GetWatchdogAgents();
             Fetched(Watchdog);
             Fetched(CircuitBreaker);
+            Events.GetEvents();
+            Fetched(Events);
+            AuditLog.GetRecords();
+            Fetched(AuditLog);
         }
 
         private void Fetched(object part)

@@ -104,6 +104,7 @@ namespace ManageabilityStack
             AmtDevice d = system.Device;
             if (d == null) return;
             lock (d.WatchdogHeartbeats) d.WatchdogHeartbeats[agentId] = DateTime.Now;
+            d.WatchHeartbeats();
         }
     }
 }
