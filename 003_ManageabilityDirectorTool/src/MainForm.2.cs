@@ -662,7 +662,7 @@ namespace ManageabilityDirectorTool
                     {
                         spWonSleepTimerLabel.Text = settings.WakeOnNetAccessSleepTimer.ToString();
                     }
-                    powerSavingGroupBox2.Visible = false;
+                    powerSavingGroupBox2.Visible = true;
                     powerSavingGroupBox3.Visible = false;
                     return;
                 }
@@ -681,7 +681,7 @@ namespace ManageabilityDirectorTool
                         spWonSleepTimerLabel2.Text = settings.WakeOnNetAccessSleepTimer.ToString();
                     }
                     powerSavingGroupBox2.Visible = false;
-                    powerSavingGroupBox3.Visible = false;
+                    powerSavingGroupBox3.Visible = true;
                     return;
                 }
             }

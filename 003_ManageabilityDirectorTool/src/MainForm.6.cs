@@ -99,51 +99,7 @@ namespace ManageabilityDirectorTool
 
         #endregion
 
-        #region Hello server, its log and the templates
-
-        /// <summary>
-        /// Starts the hello server on the port of the box, or stops it.
-        /// </summary>
-        private void HelloServerState(bool enable)
-        {
-            if (enable && helloServer == null)
-            {
-                helloServer = new AmtHelloServer((ushort)provServerPortNumericUpDown.Value);
-                helloServer.StateChangeEvent += new AmtHelloServer.StateChangeHandler(HelloServerStateChangeSink);
-                helloServer.HelloEvent += new AmtHelloServer.HelloHandler(HelloServerSink);
-                helloServer.Start();
-            }
-            else if (!enable && helloServer != null)
-            {
-                helloServer.Stop();
-                helloServer = null;
-            }
-            provisioningServerToolStripMenuItem.Checked = helloServer != null;
-        }
-
-        // Processing the hellos is the job of the hello server; not done yet: the requests are dropped.
-        private void HelloServerSinkEx()
-        {
-            lock (HelloRequestPendingList)
-            {
-                HelloRequestPendingList.Clear();
-                HelloRequestHandler = null;
-            }
-        }
-
-        /// <summary>
-        /// Adds a line to the server log; callable from any thread.
-        /// </summary>
-        public void AddProvisioningServerLog(string text)
-        {
-            if (InvokeRequired)
-            {
-                Invoke(new Action<string>(AddProvisioningServerLog), text);
-                return;
-            }
-            provisioningServerListView.Items.Add(new ListViewItem(new string[] { DateTime.Now.ToString(), text }));
-            clearServerLogButton.Enabled = true;
-        }
+        #region Templates
 
         /// <summary>
         /// Puts the security templates kept in the registry under their node.

@@ -384,7 +384,8 @@ namespace ManageabilityDirectorTool
 			this.saveIntelAMTComputersToolStripMenuItem.Click += new System.EventHandler(this.saveComputersToolStripMenuItem_Click);
 			this.clearAllEntriesToolStripMenuItem.Text = "Clear All Entries";
 			this.clearAllEntriesToolStripMenuItem.Click += new System.EventHandler(this.clearAllEntriesToolStripMenuItem_Click);
-			this.provisioningServerToolStripMenuItem.Text = "Hello Server";
+			this.provisioningServerToolStripMenuItem.Text = "Hello Messages...";
+			this.provisioningServerToolStripMenuItem.Click += new System.EventHandler(this.provisioningServerToolStripMenuItem_Click);
 			this.uSBSetupFileViewerToolStripMenuItem.Text = "USB Setup File Viewer...";
 			this.uSBSetupFileViewerToolStripMenuItem.Click += new System.EventHandler(this.uSBSetupFileViewerToolStripMenuItem_Click);
 			this.addressResolutionToolStripMenuItem.Text = "Address Resolution...";
@@ -853,6 +854,7 @@ namespace ManageabilityDirectorTool
 			this.provServerButton.Location = new System.Drawing.Point(427, 19);
 			this.provServerButton.Size = new System.Drawing.Size(100, 23);
 			this.provServerButton.Text = "Start Server";
+			this.provServerButton.Click += new System.EventHandler(this.provServerButton_Click);
 			this.groupBox5.Controls.Add(this.provisioningServerListView);
 			this.groupBox5.Controls.Add(this.clearServerLogButton);
 			this.groupBox5.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
@@ -877,6 +879,7 @@ namespace ManageabilityDirectorTool
 			this.clearServerLogButton.Location = new System.Drawing.Point(452, 352);
 			this.clearServerLogButton.Size = new System.Drawing.Size(75, 23);
 			this.clearServerLogButton.Text = "Clear";
+			this.clearServerLogButton.Click += new System.EventHandler(this.clearServerLogButton_Click);
 			// 
 			// oneTouchPanel
 			// 

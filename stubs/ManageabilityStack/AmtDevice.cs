@@ -93,6 +93,7 @@ namespace ManageabilityStack
                 d.ProvisioningMode = e.GetAttribute("provisioningMode");
                 d.Mobile = e.GetAttribute("mobile") == "true";
                 d.Element = e;
+                d.StartSetup(Path.GetDirectoryName(Path.GetFullPath(file)));
                 list.Add(d);
             }
             return list;

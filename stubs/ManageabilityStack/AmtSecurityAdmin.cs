@@ -37,7 +37,7 @@ namespace ManageabilityStack
     /// The security administration of a managed system. Every call asks the connected device; it throws
     /// InvalidOperationException while disconnected.
     /// </summary>
-    public class AmtSecurityAdmin
+    public partial class AmtSecurityAdmin
     {
         public enum ProvisioningMode { None, Enterprise, SmallBusiness }
 
@@ -80,6 +80,7 @@ namespace ManageabilityStack
 
         public AmtSecurityAdmin(AmtSystem system)
         {
+            this.system = system;
             cache = new AmtDeviceCache(system);
         }
 
@@ -136,35 +137,7 @@ namespace ManageabilityStack
             return d.AmtRev > 2 || (d.AmtRev == 2 && d.AmtRevMin >= 2);
         }
 
-        /// <summary>
-        /// The device's security settings as they are now.
-        /// </summary>
-        public AmtSecuritySettings GetSecurityProfile()
-        {
-            AmtDevice d = Device();
-            AmtSecuritySettings s = new AmtSecuritySettings();
-            s.EnabledInterfaces = GetEnabledInterfaces();
-            s.RedirectionPort = d.Kvm.RedirectionPort;
-            s.TlsAthenticationRemote = d.Tls ? TlsAthenticationType.ConsoleAuthenticatesAgent : TlsAthenticationType.None;
-            s.TLSCertificate = d.Tls ? new X509Certificate2[] { d.TlsCertificate } : new X509Certificate2[0];
-            s.AdminAclEntry = d.Username;
-            s.CoreVersionDec = d.AmtRev + d.AmtRevMin / 10f;
-            return s;
-        }
-
-        /// <summary>
-        /// Nothing is cached: every call asks the device.
-        /// </summary>
-        public void ClearCache()
-        {
-        }
-
         // Used by the jobs of templates, zero-touch setup and unprovisioning; not done yet.
-        public bool GetZeroTouchConfigurationMode() { throw new NotImplementedException(); }
-        public void SetZeroTouchConfigurationMode(bool enabled) { throw new NotImplementedException(); }
-        public CertHashEntry[] GetCertificateHashEntries() { throw new NotImplementedException(); }
-        public AmtCallStatus EnableCertificateHashEntry(CertHashEntry entry, bool active) { throw new NotImplementedException(); }
-        public AmtCallStatus DeleteCertificateHashEntry(CertHashEntry entry) { throw new NotImplementedException(); }
         public void SetTrustedFqdnCN(string[] names) { throw new NotImplementedException(); }
         public void SetRngKey() { throw new NotImplementedException(); }
         public AmtCallStatus ResetUserAclEntriesEx(AmtUserAcl[] acl) { throw new NotImplementedException(); }

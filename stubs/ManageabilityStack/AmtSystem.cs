@@ -49,7 +49,13 @@ namespace ManageabilityStack
     {
         Ok = 0,
         AMT_SUCCESS = 0,
-        Success = 0
+        Success = 0,
+        /// <summary>The device refuses the call in its present state.</summary>
+        NotPermitted = 1,
+        /// <summary>A value of the call is wrong, or names nothing the device holds.</summary>
+        InvalidParameter = 2,
+        /// <summary>The device does not take the credentials.</summary>
+        AuthenticationFailed = 3
     }
 
     /// <summary>
@@ -84,7 +90,8 @@ namespace ManageabilityStack
         public event ObjectStateHandler OnStateChanged;
 
         /// <summary>
-        /// Raised by FetchCache, on its thread, for each part read.
+        /// Raised by FetchCache, on its thread, for each part read; and with no part once a connection has read all it
+        /// reads.
         /// </summary>
         public event FetchHandler OnFetchCompleted;
 
@@ -231,6 +238,7 @@ namespace ManageabilityStack
                 }
                 ChangeState(device != null ? AmtSystemObjState.Connected : AmtSystemObjState.Disconnected);
                 if (device != null && autoFetchCache) FetchCache();
+                if (device != null) Fetched(null);
             });
         }
 

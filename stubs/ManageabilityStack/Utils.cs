@@ -105,6 +105,22 @@ namespace ManageabilityStack
         }
 
         /// <summary>
+        /// The bytes that the hexadecimal digits give (white space between them is left out); null when the text is
+        /// not an even number of hexadecimal digits.
+        /// </summary>
+        public static byte[] HexToBytes(string hex)
+        {
+            hex = string.Concat(hex.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+            if (hex.Length % 2 != 0) return null;
+            byte[] bytes = new byte[hex.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                if (!byte.TryParse(hex.Substring(i * 2, 2), System.Globalization.NumberStyles.AllowHexSpecifier, null, out bytes[i])) return null;
+            }
+            return bytes;
+        }
+
+        /// <summary>
         /// The object as XML (UTF-8).
         /// </summary>
         public static string Serialize(object o, Type type)
