@@ -86,10 +86,24 @@ namespace ManageabilityStack
         /// </summary>
         public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string commonName, string organization, string country, int keySize, IssueCertType type, SignatureAlgorithm algorithm)
         {
+            return IssueSignedCert(root, new string[] { commonName }, organization, country, keySize, type, algorithm);
+        }
+
+        /// <summary>
+        /// Issues a certificate for the names, the first of them its common name; all of them are its subject's
+        /// alternative names when it serves TLS.
+        /// </summary>
+        public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type)
+        {
+            return IssueSignedCert(root, names, organization, country, keySize, type, SignatureAlgorithm.sha256WithRSAEncryption);
+        }
+
+        private static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type, SignatureAlgorithm algorithm)
+        {
             Org.BouncyCastle.X509.X509Certificate issuer = new X509CertificateParser().ReadCertificate(root.RawData);
             AsymmetricKeyParameter issuerKey = DotNetUtilities.GetRsaKeyPair(root.GetRSAPrivateKey().ExportParameters(true)).Private;
             AsymmetricCipherKeyPair keys = NewKeys(keySize);
-            X509V3CertificateGenerator gen = NewGenerator(issuer.SubjectDN, MakeName(commonName, organization, country), keys.Public, type == IssueCertType.SUB_CA ? 10 : 5);
+            X509V3CertificateGenerator gen = NewGenerator(issuer.SubjectDN, MakeName(names[0], organization, country), keys.Public, type == IssueCertType.SUB_CA ? 10 : 5);
             gen.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new AuthorityKeyIdentifierStructure(issuer));
             gen.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(type == IssueCertType.SUB_CA));
             int usage = KeyUsage.DigitalSignature;
@@ -97,7 +111,8 @@ namespace ManageabilityStack
             switch (type)
             {
                 case IssueCertType.SUB_CA: usage = KeyUsage.KeyCertSign | KeyUsage.CrlSign | KeyUsage.DigitalSignature; break;
-                case IssueCertType.SERVER_WEBSITE: usage |= KeyUsage.KeyEncipherment; purpose = KeyPurposeID.id_kp_serverAuth; break;
+                case IssueCertType.SERVER_WEBSITE:
+                case IssueCertType.Tls: usage |= KeyUsage.KeyEncipherment; purpose = KeyPurposeID.id_kp_serverAuth; break;
                 case IssueCertType.CLIENT_ACCESS: usage |= KeyUsage.KeyEncipherment; purpose = KeyPurposeID.id_kp_clientAuth; break;
                 case IssueCertType.CODE_SIGNING: purpose = KeyPurposeID.id_kp_codeSigning; break;
                 case IssueCertType.EMAIL: usage |= KeyUsage.KeyEncipherment; purpose = KeyPurposeID.id_kp_emailProtection; break;
@@ -105,8 +120,16 @@ namespace ManageabilityStack
             }
             gen.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(usage));
             if (purpose != null) gen.AddExtension(X509Extensions.ExtendedKeyUsage, false, new ExtendedKeyUsage(purpose));
-            if (type == IssueCertType.SERVER_WEBSITE || type == IssueCertType.CLIENT_ACCESS)
-                gen.AddExtension(X509Extensions.SubjectAlternativeName, false, new GeneralNames(new GeneralName(GeneralName.DnsName, commonName)));
+            if (type == IssueCertType.SERVER_WEBSITE || type == IssueCertType.CLIENT_ACCESS || type == IssueCertType.Tls)
+            {
+                GeneralName[] alternatives = new GeneralName[names.Length];
+                for (int i = 0; i < names.Length; i++)
+                {
+                    System.Net.IPAddress address;
+                    alternatives[i] = System.Net.IPAddress.TryParse(names[i], out address) ? new GeneralName(GeneralName.IPAddress, names[i]) : new GeneralName(GeneralName.DnsName, names[i]);
+                }
+                gen.AddExtension(X509Extensions.SubjectAlternativeName, false, new GeneralNames(alternatives));
+            }
             return Finish(gen, issuerKey, algorithm, keys.Private);
         }
 
@@ -159,15 +182,113 @@ namespace ManageabilityStack
             }
         }
 
-        // Used by the jobs of the certificate manager, security templates and zero-touch setup; not done yet.
-        public static bool IsKeyExportable(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static int CheckCertificate(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static string GetCertificateString(string distinguishedName) { throw new NotImplementedException(); }
-        public static bool IsAmtRemoteConfig(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static X509Certificate2 GetTrustedRootCert(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static string GetCertThumbprint(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type) { throw new NotImplementedException(); }
-        public static byte[] GetPkcs10PrivateKeyFromCert(X509Certificate2 cert) { throw new NotImplementedException(); }
-        public static byte[] GetPkcs1PrivateKeyFromCert(X509Certificate2 cert) { throw new NotImplementedException(); }
+        /// <summary>
+        /// True when the certificate holds a private key that can be read out of it.
+        /// </summary>
+        public static bool IsKeyExportable(X509Certificate2 cert)
+        {
+            if (!cert.HasPrivateKey) return false;
+            try
+            {
+                cert.GetRSAPrivateKey().ExportParameters(true);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// What is wrong with the certificate's chain up to a trusted root (revocation is not checked); 0 when nothing
+        /// is.
+        /// </summary>
+        public static int CheckCertificate(X509Certificate2 cert)
+        {
+            X509ChainStatusFlags flags = X509ChainStatusFlags.NoError;
+            foreach (X509ChainStatus status in BuildChain(cert).ChainStatus) flags |= status.Status;
+            return (int)flags;
+        }
+
+        private static X509Chain BuildChain(X509Certificate2 cert)
+        {
+            X509Chain chain = new X509Chain();
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            chain.ChainPolicy.ExtraStore.AddRange(store.Certificates);
+            store.Close();
+            chain.Build(cert);
+            return chain;
+        }
+
+        /// <summary>
+        /// The common name of a distinguished name, or the whole name when it has none.
+        /// </summary>
+        public static string GetCertificateString(string distinguishedName)
+        {
+            try
+            {
+                System.Collections.Generic.IList<string> cn = new X509Name(distinguishedName).GetValueList(X509Name.CN);
+                if (cn.Count > 0) return cn[0];
+            }
+            catch (ArgumentException) { }
+            return distinguishedName;
+        }
+
+        /// <summary>
+        /// True for a certificate that a setup server can show to devices in zero-touch setup: one for server
+        /// authentication.
+        /// </summary>
+        public static bool IsAmtRemoteConfig(X509Certificate2 cert)
+        {
+            foreach (System.Security.Cryptography.X509Certificates.X509Extension e in cert.Extensions)
+            {
+                X509EnhancedKeyUsageExtension usage = e as X509EnhancedKeyUsageExtension;
+                if (usage != null && usage.EnhancedKeyUsages[KeyPurposeID.id_kp_serverAuth.Id] != null) return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The trusted root that the certificate's chain ends in, or null when the chain does not end in one.
+        /// </summary>
+        public static X509Certificate2 GetTrustedRootCert(X509Certificate2 cert)
+        {
+            X509Chain chain = BuildChain(cert);
+            foreach (X509ChainStatus status in chain.ChainStatus)
+                if ((status.Status & (X509ChainStatusFlags.UntrustedRoot | X509ChainStatusFlags.PartialChain)) != 0) return null;
+            X509Certificate2 root = chain.ChainElements[chain.ChainElements.Count - 1].Certificate;
+            return root.Subject == root.Issuer ? root : null;
+        }
+
+        /// <summary>
+        /// The certificate's SHA-1 hash in hexadecimal, as devices list the roots they trust.
+        /// </summary>
+        public static string GetCertThumbprint(X509Certificate2 cert)
+        {
+            return cert.Thumbprint;
+        }
+
+        /// <summary>
+        /// The certificate's private key as a DER PrivateKeyInfo, the form that firmware before 2.5 takes.
+        /// </summary>
+        public static byte[] GetPkcs10PrivateKeyFromCert(X509Certificate2 cert)
+        {
+            return PrivateKeyInfoFactory.CreatePrivateKeyInfo(PrivateKey(cert)).GetDerEncoded();
+        }
+
+        /// <summary>
+        /// The certificate's private key as a DER PKCS#1 RSAPrivateKey.
+        /// </summary>
+        public static byte[] GetPkcs1PrivateKeyFromCert(X509Certificate2 cert)
+        {
+            return PrivateKeyInfoFactory.CreatePrivateKeyInfo(PrivateKey(cert)).ParsePrivateKey().GetDerEncoded();
+        }
+
+        private static AsymmetricKeyParameter PrivateKey(X509Certificate2 cert)
+        {
+            return DotNetUtilities.GetRsaKeyPair(cert.GetRSAPrivateKey().ExportParameters(true)).Private;
+        }
     }
 }
