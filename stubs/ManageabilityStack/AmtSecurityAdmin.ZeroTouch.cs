@@ -1,6 +1,7 @@
 // Stand-in for the stack library's security administration, its read side and zero-touch setup: the security
 // profile, zero-touch mode and certificate hashes of the connected device stand-in (AmtDevice.ZeroTouch.cs), and the
 // setup of a device in setup mode through the One-Touch key it holds.
+using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ManageabilityStack
@@ -52,7 +53,7 @@ namespace ManageabilityStack
         /// </summary>
         public CertHashEntry[] GetCertificateHashEntries()
         {
-            var hashes = Device().Hashes;
+            List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
                 return hashes.ConvertAll(h => new CertHashEntry { Entry = new CertHashEntry.HashEntry { Active = h.Active, Default = h.Default, FriendlyName = h.FriendlyName, Hash = h.Hash } }).ToArray();
@@ -64,7 +65,7 @@ namespace ManageabilityStack
         /// </summary>
         public AmtCallStatus AddCertificateHashEntry(string friendlyName, byte[] hash, bool active)
         {
-            var hashes = Device().Hashes;
+            List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
                 if (hashes.Exists(h => Utils.BytesToHex(h.Hash) == Utils.BytesToHex(hash))) return AmtCallStatus.InvalidParameter;
@@ -75,7 +76,7 @@ namespace ManageabilityStack
 
         public AmtCallStatus EnableCertificateHashEntry(CertHashEntry entry, bool active)
         {
-            var hashes = Device().Hashes;
+            List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
                 CertHashEntry.HashEntry h = hashes.Find(e => Utils.BytesToHex(e.Hash) == Utils.BytesToHex(entry.Entry.Hash));
@@ -90,7 +91,7 @@ namespace ManageabilityStack
         /// </summary>
         public AmtCallStatus DeleteCertificateHashEntry(CertHashEntry entry)
         {
-            var hashes = Device().Hashes;
+            List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
                 CertHashEntry.HashEntry h = hashes.Find(e => Utils.BytesToHex(e.Hash) == Utils.BytesToHex(entry.Entry.Hash));
