@@ -1,5 +1,5 @@
-// Stand-in for the stack library's network settings of a managed system: the device's name (attributes hostname
-// and domain of the device file) and its IPv6 settings per interface, which are the device's state.
+// Stand-in for the stack library's network settings of a managed system: the host and domain name the device is set
+// to (AmtDevice.Setup.cs) and its IPv6 settings per interface, which are the device's state.
 using System.Collections.Generic;
 using System.Net;
 
@@ -40,7 +40,7 @@ namespace ManageabilityStack
 
         public string GetHostName()
         {
-            return cache.Device.Hostname;
+            return cache.Device.HostName;
         }
 
         /// <summary>
@@ -48,8 +48,23 @@ namespace ManageabilityStack
         /// </summary>
         public string GetDomainName()
         {
-            string domain = cache.Device.Element.GetAttribute("domain");
+            string domain = cache.Device.DomainName;
             return domain.Length == 0 ? null : domain;
+        }
+
+        public AmtCallStatus SetHostName(string name)
+        {
+            cache.Device.HostName = name;
+            return AmtCallStatus.Ok;
+        }
+
+        /// <summary>
+        /// Sets the device's domain; null or empty for none.
+        /// </summary>
+        public AmtCallStatus SetDomainName(string domain)
+        {
+            cache.Device.DomainName = domain ?? "";
+            return AmtCallStatus.Ok;
         }
 
         private IPv6PortSettings Find(string instanceId)

@@ -37,7 +37,7 @@ namespace ManageabilityStack
     /// The security administration of a managed system. Every call asks the connected device; it throws
     /// InvalidOperationException while disconnected.
     /// </summary>
-    public class AmtSecurityAdmin
+    public partial class AmtSecurityAdmin
     {
         public enum ProvisioningMode { None, Enterprise, SmallBusiness }
 
@@ -50,14 +50,6 @@ namespace ManageabilityStack
             public bool WebUI;
             public bool SerialOverLAN;
             public bool IdeRedirection;
-        }
-
-        /// <summary>
-        /// A user account of the device.
-        /// </summary>
-        [Serializable]
-        public class AmtUserAcl
-        {
         }
 
         /// <summary>
@@ -145,9 +137,12 @@ namespace ManageabilityStack
             AmtSecuritySettings s = new AmtSecuritySettings();
             s.EnabledInterfaces = GetEnabledInterfaces();
             s.RedirectionPort = d.Kvm.RedirectionPort;
-            s.TlsAthenticationRemote = d.Tls ? TlsAthenticationType.ConsoleAuthenticatesAgent : TlsAthenticationType.None;
+            s.TlsAthenticationLocal = d.TlsLocal;
+            s.TlsAthenticationRemote = d.TlsRemote;
             s.TLSCertificate = d.Tls ? new X509Certificate2[] { d.TlsCertificate } : new X509Certificate2[0];
             s.AdminAclEntry = d.Username;
+            lock (d) s.TrustedFqdnCN = d.TrustedFqdn;
+            lock (d) s.TrustedRootCertificates = d.TrustedRoots.ToArray();
             s.CoreVersionDec = d.AmtRev + d.AmtRevMin / 10f;
             return s;
         }
@@ -165,21 +160,6 @@ namespace ManageabilityStack
         public CertHashEntry[] GetCertificateHashEntries() { throw new NotImplementedException(); }
         public AmtCallStatus EnableCertificateHashEntry(CertHashEntry entry, bool active) { throw new NotImplementedException(); }
         public AmtCallStatus DeleteCertificateHashEntry(CertHashEntry entry) { throw new NotImplementedException(); }
-        public void SetTrustedFqdnCN(string[] names) { throw new NotImplementedException(); }
-        public void SetRngKey() { throw new NotImplementedException(); }
-        public AmtCallStatus ResetUserAclEntriesEx(AmtUserAcl[] acl) { throw new NotImplementedException(); }
-        public void DeleteAllTrustedRootCertificates() { throw new NotImplementedException(); }
-        public void SetTrustedRootCertificates(X509Certificate2[] certificates) { throw new NotImplementedException(); }
-        public void SetTlsOptions(TlsAthenticationType local, TlsAthenticationType remote) { throw new NotImplementedException(); }
-        public AmtCallStatus GetTLSCredentials(out uint handle, out bool found) { throw new NotImplementedException(); }
-        public AmtCallStatus SetTlsCredentials(uint handle, bool enable) { throw new NotImplementedException(); }
-        public AmtCallStatus CertStoreAddCertificate(X509Certificate2 certificate, byte[] pkcs1Key, out uint handle) { throw new NotImplementedException(); }
-        public AmtCallStatus CertStoreRemoveCertificate(uint handle) { throw new NotImplementedException(); }
-        public AmtCallStatus SetTLSKeyAndCertificate(byte[] pkcs10Key, X509Certificate2[] chain) { throw new NotImplementedException(); }
-        public AmtCallStatus CommitChanges() { throw new NotImplementedException(); }
-        public AmtCallStatus Unprovision(ProvisioningMode mode) { throw new NotImplementedException(); }
-        public AmtCallStatus PartialUnprovision() { throw new NotImplementedException(); }
-        public AmtCallStatus SetAdminAclEntryEx(string username, string password) { throw new NotImplementedException(); }
     }
 
     /// <summary>

@@ -26,17 +26,46 @@ namespace ManageabilityStack
         /// </summary>
         public double CoreVersion { get { return AmtRev + AmtRevMin / 10.0; } }
 
-        // Used by the jobs of security templates; not done yet.
-        public AmtRedirection Redirection { get { throw new NotImplementedException(); } }
-        public Guid PlatformId { get { throw new NotImplementedException(); } }
-        public string GetDnsName() { throw new NotImplementedException(); }
+        public AmtRedirection Redirection { get { return new AmtRedirection(this); } }
+
+        /// <summary>
+        /// The UUID of the device's computer system, or Guid.Empty when it gives none.
+        /// </summary>
+        public Guid PlatformId
+        {
+            get
+            {
+                AmtHardwareComputerSystem[] cs = new AmtDeviceCache(this).Get<AmtHardwareComputerSystem>("Hardware", "ComputerSystem");
+                return cs.Length > 0 ? cs[0].UUID : Guid.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The device's host name with its domain, or null when it has no host name.
+        /// </summary>
+        public string GetDnsName()
+        {
+            string host = Network.GetHostName(), domain = Network.GetDomainName();
+            if (string.IsNullOrEmpty(host)) return null;
+            return domain == null ? host : host + "." + domain;
+        }
     }
 
     /// <summary>
-    /// The redirection (serial over LAN, IDE) listener of a managed system.
+    /// The redirection (serial over LAN, IDE) listener of a managed system: the device's redirection port.
     /// </summary>
     public class AmtRedirection
     {
-        public void SetRedirectionListenerState(bool enabled) { throw new NotImplementedException(); }
+        private AmtDeviceCache cache;
+
+        public AmtRedirection(AmtSystem system)
+        {
+            cache = new AmtDeviceCache(system);
+        }
+
+        public void SetRedirectionListenerState(bool enabled)
+        {
+            cache.Device.Kvm.RedirectionPort = enabled;
+        }
     }
 }

@@ -49,7 +49,11 @@ namespace ManageabilityStack
     {
         Ok = 0,
         AMT_SUCCESS = 0,
-        Success = 0
+        Success = 0,
+        /// <summary>A value of the call that the device does not take.</summary>
+        InvalidParameter = 1,
+        /// <summary>A call that the device's state does not allow.</summary>
+        NotPermitted = 2
     }
 
     /// <summary>
@@ -84,7 +88,7 @@ namespace ManageabilityStack
         public event ObjectStateHandler OnStateChanged;
 
         /// <summary>
-        /// Raised by FetchCache, on its thread, for each part read.
+        /// Raised by FetchCache, on its thread, for each part read; with fetch null when a connection is done.
         /// </summary>
         public event FetchHandler OnFetchCompleted;
 
@@ -226,11 +230,12 @@ namespace ManageabilityStack
                         AmtRev = d.AmtRev;
                         AmtRevMin = d.AmtRevMin;
                         bool byName = !IPAddress.TryParse(host, out parsed);
-                        Warnings = byName && !string.Equals(host, d.Hostname, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
+                        Warnings = byName && !string.Equals(host, d.HostName, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
                     }
                 }
                 ChangeState(device != null ? AmtSystemObjState.Connected : AmtSystemObjState.Disconnected);
                 if (device != null && autoFetchCache) FetchCache();
+                if (device != null) Fetched(null);
             });
         }
 
@@ -241,6 +246,7 @@ namespace ManageabilityStack
                 device = null;
                 if (state == AmtSystemObjState.Disconnected) return;
             }
+            Info.ClearCache();
             ChangeState(AmtSystemObjState.Disconnected);
         }
 
