@@ -13,7 +13,7 @@ using Res = ManageabilityDirectorTool.Properties.Resources;
 /// <summary>
 /// The Director's jobs D1-D5 and D14, through its MainForm's own controls, menus and dialogs, on the device stand-in.
 /// </summary>
-public class DirectorTests : IDisposable
+public partial class DirectorTests : IDisposable
 {
     private MainForm form;
 
@@ -39,6 +39,7 @@ public class DirectorTests : IDisposable
     {
         if (!form.IsDisposed) form.Close();
         form.Dispose();
+        ForgetSetup();
     }
 
     private void Open()

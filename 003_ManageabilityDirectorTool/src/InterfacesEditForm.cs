@@ -1,4 +1,6 @@
+using System;
 using System.Windows.Forms;
+using ManageabilityStack;
 
 namespace ManageabilityDirectorTool
 {
@@ -7,8 +9,23 @@ namespace ManageabilityDirectorTool
     /// </summary>
     public partial class InterfacesEditForm : Form
     {
+        private SecurityTemplate template;
+
         public InterfacesEditForm(SecurityTemplate template)
         {
+            InitializeComponent();
+            this.template = template;
+            AmtSecurityAdmin.EnabledInterfaces e = template.EnabledInterfaces ?? new AmtSecurityAdmin.EnabledInterfaces();
+            webUiCheckBox.Checked = e.WebUI;
+            redirectionPortCheckBox.Checked = template.RedirectionPort;
+            solCheckBox.Checked = e.SerialOverLAN;
+            iderCheckBox.Checked = e.IdeRedirection;
+        }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            template.EnabledInterfaces = new AmtSecurityAdmin.EnabledInterfaces { WebUI = webUiCheckBox.Checked, SerialOverLAN = solCheckBox.Checked, IdeRedirection = iderCheckBox.Checked };
+            template.RedirectionPort = redirectionPortCheckBox.Checked;
         }
     }
 }

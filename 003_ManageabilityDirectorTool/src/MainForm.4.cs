@@ -290,7 +290,6 @@ namespace ManageabilityDirectorTool
                     securityTemplate.Name = frm.ProfileName;
                     mainTreeView.SelectedNode.Text = frm.ProfileName;
                     SaveProfiles();
-                    if (mainTreeView.SelectedNode == zeroTouchNode)
                     {
                         mainTreeView_AfterSelect(this, null);
                     }

@@ -99,7 +99,7 @@ namespace ManageabilityDirectorTool
 
         #endregion
 
-        #region Hello server, its log and the templates
+        #region Hello server and its log
 
         /// <summary>
         /// Starts the hello server on the port of the box, or stops it.
@@ -143,65 +143,6 @@ namespace ManageabilityDirectorTool
             }
             provisioningServerListView.Items.Add(new ListViewItem(new string[] { DateTime.Now.ToString(), text }));
             clearServerLogButton.Enabled = true;
-        }
-
-        /// <summary>
-        /// Puts the security templates kept in the registry under their node.
-        /// </summary>
-        private void LoadTemplates()
-        {
-            SecurityTemplate[] templates = null;
-            try
-            {
-                templates = (SecurityTemplate[])Utils.UnserializeBinary((byte[])Application.UserAppDataRegistry.GetValue("SecurityTemplates"));
-            }
-            catch (Exception) { }
-            if (templates == null) return;
-            foreach (SecurityTemplate template in templates)
-            {
-                TreeNode node = new TreeNode(template.Name, 6, 6);
-                node.Tag = template;
-                securityTemplatesNode.Nodes.Add(node);
-            }
-        }
-
-        /// <summary>
-        /// Keeps the security templates of the tree in the registry.
-        /// </summary>
-        public void SaveProfiles()
-        {
-            Application.UserAppDataRegistry.SetValue("SecurityTemplates", Utils.SerializeBinary(GetAllSecurityTemplates()));
-        }
-
-        /// <summary>
-        /// Applies the changes pending in the system's Tag, on a thread of its own.
-        /// </summary>
-        private void launchSetTemplate(AmtSystem system)
-        {
-            new Thread(new ParameterizedThreadStart(launchSetTemplateEx)).Start(system);
-        }
-
-        #endregion
-
-        #region Certificates
-
-        /// <summary>
-        /// True when the certificate is one of the trusted roots of this computer.
-        /// </summary>
-        private bool IsTrusted(X509Certificate2 cert)
-        {
-            return CertificateRootStore.Certificates.Contains(cert);
-        }
-
-        // The jobs of the certificate manager; not done yet.
-        private void deleteCertButton_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void ImportCert(FileInfo file)
-        {
-            throw new NotImplementedException();
         }
 
         #endregion

@@ -417,10 +417,13 @@ namespace ManageabilityDirectorTool
 			this.disconnectToolStripMenuItem.Text = "Disconnect";
 			this.disconnectToolStripMenuItem.Click += new System.EventHandler(this.connectButton_Click);
 			this.addSecurityTemplateToolStripMenuItem.Text = "Add Template";
+			this.addSecurityTemplateToolStripMenuItem.Click += new System.EventHandler(this.addSecurityTemplateButton_Click);
 			this.removeProfileToolStripMenuItem.Text = "Remove Template";
+			this.removeProfileToolStripMenuItem.Click += new System.EventHandler(this.removeSecurityProfileButton_Click);
 			this.renameProfileToolStripMenuItem.Text = "Rename Template...";
 			this.renameProfileToolStripMenuItem.Click += new System.EventHandler(this.renameProfileButton_Click);
 			this.setProfileToolStripMenuItem.Text = "Apply Template...";
+			this.setProfileToolStripMenuItem.Click += new System.EventHandler(this.setSecurityProfileButton_Click);
 			this.refreshToolStripMenuItem.Text = "Refresh";
 			this.refreshToolStripMenuItem.Click += new System.EventHandler(this.refreshToolStripMenuItem_Click);
 			this.copyToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C));
@@ -1007,30 +1010,37 @@ namespace ManageabilityDirectorTool
 			this.createCertButton.Location = new System.Drawing.Point(12, 412);
 			this.createCertButton.Size = new System.Drawing.Size(70, 23);
 			this.createCertButton.Text = "Create...";
+			this.createCertButton.Click += new System.EventHandler(this.createCertButton_Click);
 			this.createSignedCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.createSignedCertButton.Location = new System.Drawing.Point(86, 412);
 			this.createSignedCertButton.Size = new System.Drawing.Size(70, 23);
 			this.createSignedCertButton.Text = "Issue...";
+			this.createSignedCertButton.Click += new System.EventHandler(this.createSignedCertButton_Click);
 			this.importCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.importCertButton.Location = new System.Drawing.Point(160, 412);
 			this.importCertButton.Size = new System.Drawing.Size(70, 23);
 			this.importCertButton.Text = "Import...";
+			this.importCertButton.Click += new System.EventHandler(this.importCertButton_Click);
 			this.exportCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.exportCertButton.Location = new System.Drawing.Point(234, 412);
 			this.exportCertButton.Size = new System.Drawing.Size(70, 23);
 			this.exportCertButton.Text = "Export...";
+			this.exportCertButton.Click += new System.EventHandler(this.exportCertButton_Click);
 			this.viewCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.viewCertButton.Location = new System.Drawing.Point(308, 412);
 			this.viewCertButton.Size = new System.Drawing.Size(70, 23);
 			this.viewCertButton.Text = "View...";
+			this.viewCertButton.Click += new System.EventHandler(this.viewCertButton_Click);
 			this.trustCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.trustCertButton.Location = new System.Drawing.Point(382, 412);
 			this.trustCertButton.Size = new System.Drawing.Size(70, 23);
 			this.trustCertButton.Text = "Trust";
+			this.trustCertButton.Click += new System.EventHandler(this.trustCertButton_Click);
 			this.deleteCertButton.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.deleteCertButton.Location = new System.Drawing.Point(456, 412);
 			this.deleteCertButton.Size = new System.Drawing.Size(70, 23);
 			this.deleteCertButton.Text = "Delete";
+			this.deleteCertButton.Click += new System.EventHandler(this.deleteCertButton_Click);
 			// 
 			// securitySettingsPanel
 			// 
@@ -1250,6 +1260,7 @@ namespace ManageabilityDirectorTool
 			this.addSecurityTemplateButton.Location = new System.Drawing.Point(10, 64);
 			this.addSecurityTemplateButton.Size = new System.Drawing.Size(120, 23);
 			this.addSecurityTemplateButton.Text = "Add Template";
+			this.addSecurityTemplateButton.Click += new System.EventHandler(this.addSecurityTemplateButton_Click);
 			// 
 			// securityTemplatePanel
 			// 
@@ -1285,9 +1296,11 @@ namespace ManageabilityDirectorTool
 			this.setSecurityProfileButton.Location = new System.Drawing.Point(395, 12);
 			this.setSecurityProfileButton.Size = new System.Drawing.Size(75, 23);
 			this.setSecurityProfileButton.Text = "Apply...";
+			this.setSecurityProfileButton.Click += new System.EventHandler(this.setSecurityProfileButton_Click);
 			this.removeSecurityProfileButton.Location = new System.Drawing.Point(475, 12);
 			this.removeSecurityProfileButton.Size = new System.Drawing.Size(75, 23);
 			this.removeSecurityProfileButton.Text = "Remove";
+			this.removeSecurityProfileButton.Click += new System.EventHandler(this.removeSecurityProfileButton_Click);
 			this.groupBox14.Controls.Add(this.label55);
 			this.groupBox14.Controls.Add(this.adminNameProfileLabel);
 			this.groupBox14.Controls.Add(this.adminAccessControlButton);

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace ManageabilityDirectorTool
@@ -7,10 +8,25 @@ namespace ManageabilityDirectorTool
     /// </summary>
     public partial class ProfileSelectionForm : Form
     {
+        private MainForm form;
+
         public SecurityTemplate SelectedTemplate { get; private set; }
 
         public ProfileSelectionForm(MainForm form)
         {
+            InitializeComponent();
+            this.form = form;
+            foreach (SecurityTemplate template in form.GetAllSecurityTemplates()) templatesListBox.Items.Add(template.Name);
+        }
+
+        private void templatesListBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            okButton.Enabled = templatesListBox.SelectedItem != null;
+        }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            SelectedTemplate = form.GetSecurityTemplates((string)templatesListBox.SelectedItem);
         }
     }
 }
