@@ -51,7 +51,7 @@ public partial class DirectorTests
         AddTlsDevice();
         Select(Network.Nodes[0].Nodes[0]);
         Assert.Equal(Res.SOL, Label("spEnabledInterfacesLabel"));
-        Assert.Equal(Res.TLSSecurityConsoleAuthentication, Label("spTlsAuthLabel"));
+        Assert.Equal(Res.TLSSecurityConsoleAgentAuthentication, Label("spTlsAuthLabel"));
         Assert.Equal(new[] { "mobile-lab", "2", "provisioning.lab.example" }, new[] { Label("spTlsCertLabel"), Label("spTrustedCertLabel"), Label("trustedFqdnLabel") });
         Assert.Equal("1024, 2048" + Res.Label_bytes, Label("spSupportedKeyLengthsLabel"));
         Assert.Equal(new[] { "2", "65" }, new[] { Label("spActivePowerPackLabel"), Label("spWonSleepTimerLabel2") });

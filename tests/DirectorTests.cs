@@ -39,6 +39,7 @@ public partial class DirectorTests : IDisposable
     {
         if (!form.IsDisposed) form.Close();
         form.Dispose();
+        ForgetSetup();
     }
 
     private void Open()

@@ -1,9 +1,10 @@
 // Stand-in for the device's security profile as the firmware keeps it, its zero-touch setup and its One-Touch setup.
-// Read from the device file on first use: <Security tlsLocal=".." tlsRemote=".." trustedFqdn="a,b"> with its
-// <TrustedRoot name=".."/> certificates (made on first use); <Pki keyLengths="1024,2048" certChainMaxSize=".."
-// rootCertMaxInstances=".." rootCertMaxSize=".." fqdnSuffixMaxEntries=".." fqdnSuffixMaxEntryLength=".."
-// crlStoreSize=".."/>; <Power activeStateAC=".." wakeOnNetAccessThresholdAC=".." wakeOnNetAccessSleepTimer=".."
-// activePowerPackage=".."/>; <ZeroTouch enabled=".."> with its <Hash name=".." hash="hex" default=".." active=".."/>.
+// Read from the device file: the trusted names and root certificates of <Security trustedFqdn="a,b"> and its
+// <TrustedRoot name=".." organization=".."/> (made when the file is read) start the device's setup state
+// (AmtDevice.Setup.cs); <Pki keyLengths="1024,2048" certChainMaxSize=".." rootCertMaxInstances=".." rootCertMaxSize=".."
+// fqdnSuffixMaxEntries=".." fqdnSuffixMaxEntryLength=".." crlStoreSize=".."/>; <Power activeStateAC=".."
+// wakeOnNetAccessThresholdAC=".." wakeOnNetAccessSleepTimer=".." activePowerPackage=".."/>; <ZeroTouch enabled="..">
+// with its <Hash name=".." hash="hex" default=".." active=".."/>, read on first use.
 // A device in setup mode with <Setup helloServer="address" helloPort=".." usbFile=".." helloInterval="seconds"/>
 // takes the first free key of that USB setup file (a path relative to the device file) and, once it holds one, sends
 // its hello from its own address to the hello server until the server takes it. The hello is 32 bytes: a 16-bit flag
@@ -14,7 +15,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -23,10 +23,7 @@ namespace ManageabilityStack
 {
     public partial class AmtDevice
     {
-        private bool profileRead;
-        private string[] trustedFqdn;
-        private TlsAthenticationType tlsLocal, tlsRemote;
-        private List<X509Certificate2> trustedRoots;
+        private bool zeroTouchRead;
         private bool zeroTouchEnabled;
         private List<AmtSecurityAdmin.CertHashEntry.HashEntry> hashes;
         private Timer helloTimer;
@@ -52,21 +49,10 @@ namespace ManageabilityStack
             return Element == null ? null : Element[name];
         }
 
-        private void ReadProfile()
+        private void ReadZeroTouch()
         {
-            if (profileRead) return;
-            profileRead = true;
-            XmlElement s = Child("Security");
-            string fqdn = Get(s, "trustedFqdn", "");
-            trustedFqdn = fqdn.Length == 0 ? new string[0] : fqdn.Split(',');
-            tlsLocal = (TlsAthenticationType)Enum.Parse(typeof(TlsAthenticationType), Get(s, "tlsLocal", "None"));
-            tlsRemote = (TlsAthenticationType)Enum.Parse(typeof(TlsAthenticationType), Get(s, "tlsRemote", Tls ? "ConsoleAuthenticatesAgent" : "None"));
-            trustedRoots = new List<X509Certificate2>();
-            if (s != null)
-            {
-                foreach (XmlElement r in s.GetElementsByTagName("TrustedRoot"))
-                    trustedRoots.Add(CertificateOperations.CreateSelfSignedCert(r.GetAttribute("name"), Get(r, "organization", null), null, 1024, CertificateOperations.SignatureAlgorithm.sha256WithRSAEncryption));
-            }
+            if (zeroTouchRead) return;
+            zeroTouchRead = true;
             XmlElement z = Child("ZeroTouch");
             zeroTouchEnabled = Get(z, "enabled", "false") == "true";
             hashes = new List<AmtSecurityAdmin.CertHashEntry.HashEntry>();
@@ -80,29 +66,12 @@ namespace ManageabilityStack
             }
         }
 
-        /// <summary>
-        /// The names the device trusts in a setup server's certificate.
-        /// </summary>
-        public string[] TrustedFqdn { get { lock (this) { ReadProfile(); return trustedFqdn; } } set { lock (this) { ReadProfile(); trustedFqdn = value; } } }
-
-        /// <summary>
-        /// Who authenticates whom with TLS on the local (host) interface and on the network.
-        /// </summary>
-        public TlsAthenticationType TlsLocal { get { lock (this) { ReadProfile(); return tlsLocal; } } set { lock (this) { ReadProfile(); tlsLocal = value; } } }
-
-        public TlsAthenticationType TlsRemote { get { lock (this) { ReadProfile(); return tlsRemote; } } set { lock (this) { ReadProfile(); tlsRemote = value; } } }
-
-        /// <summary>
-        /// The root certificates the device trusts.
-        /// </summary>
-        public List<X509Certificate2> TrustedRoots { get { lock (this) { ReadProfile(); return trustedRoots; } } }
-
-        public bool ZeroTouchEnabled { get { lock (this) { ReadProfile(); return zeroTouchEnabled; } } set { lock (this) { ReadProfile(); zeroTouchEnabled = value; } } }
+        public bool ZeroTouchEnabled { get { lock (this) { ReadZeroTouch(); return zeroTouchEnabled; } } set { lock (this) { ReadZeroTouch(); zeroTouchEnabled = value; } } }
 
         /// <summary>
         /// The certificate hashes that the device trusts for zero-touch setup; lock the list to change it.
         /// </summary>
-        public List<AmtSecurityAdmin.CertHashEntry.HashEntry> Hashes { get { lock (this) { ReadProfile(); return hashes; } } }
+        public List<AmtSecurityAdmin.CertHashEntry.HashEntry> Hashes { get { lock (this) { ReadZeroTouch(); return hashes; } } }
 
         /// <summary>
         /// The certificate capabilities of the device file's &lt;Pki&gt;, or null when the firmware has none.
@@ -138,10 +107,18 @@ namespace ManageabilityStack
         }
 
         /// <summary>
-        /// Starts sending hellos when the device file gives the device in setup mode a hello server.
+        /// Takes the trusted names and roots of the device file, and starts sending hellos when the device file gives
+        /// the device in setup mode a hello server.
         /// </summary>
         private void StartSetup(string folder)
         {
+            XmlElement security = Child("Security");
+            if (security != null)
+            {
+                if (security.HasAttribute("trustedFqdn")) TrustedFqdn = security.GetAttribute("trustedFqdn").Split(',');
+                foreach (XmlElement r in security.GetElementsByTagName("TrustedRoot"))
+                    TrustedRoots.Add(CertificateOperations.CreateSelfSignedCert(r.GetAttribute("name"), r.GetAttribute("organization"), null, 1024, CertificateOperations.SignatureAlgorithm.sha256WithRSAEncryption));
+            }
             XmlElement s = Child("Setup");
             if (s == null || ProvisioningState != "In") return;
             HelloServer = new IPEndPoint(IPAddress.Parse(s.GetAttribute("helloServer")), int.Parse(s.GetAttribute("helloPort")));

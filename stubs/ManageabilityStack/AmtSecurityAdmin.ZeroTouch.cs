@@ -17,15 +17,15 @@ namespace ManageabilityStack
         {
             AmtDevice d = Device();
             AmtSecuritySettings s = new AmtSecuritySettings();
-            s.TrustedFqdnCN = (string[])d.TrustedFqdn.Clone();
             s.EnabledInterfaces = GetEnabledInterfaces();
             s.RedirectionPort = d.Kvm.RedirectionPort;
             s.TlsAthenticationLocal = d.TlsLocal;
             s.TlsAthenticationRemote = d.TlsRemote;
             s.PkiCapabilities = d.Pki;
             s.TLSCertificate = d.Tls ? new X509Certificate2[] { d.TlsCertificate } : new X509Certificate2[0];
-            lock (d.TrustedRoots) s.TrustedRootCertificates = d.TrustedRoots.ToArray();
             s.AdminAclEntry = d.Username;
+            lock (d) s.TrustedFqdnCN = d.TrustedFqdn;
+            lock (d) s.TrustedRootCertificates = d.TrustedRoots.ToArray();
             s.CoreVersionDec = d.AmtRev + d.AmtRevMin / 10f;
             d.ReadPower(s);
             return s;

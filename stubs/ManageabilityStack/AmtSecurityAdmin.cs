@@ -53,14 +53,6 @@ namespace ManageabilityStack
         }
 
         /// <summary>
-        /// A user account of the device.
-        /// </summary>
-        [Serializable]
-        public class AmtUserAcl
-        {
-        }
-
-        /// <summary>
         /// A certificate hash that the device trusts for zero-touch setup.
         /// </summary>
         public class CertHashEntry
@@ -136,23 +128,6 @@ namespace ManageabilityStack
             AmtDevice d = Device();
             return d.AmtRev > 2 || (d.AmtRev == 2 && d.AmtRevMin >= 2);
         }
-
-        // Used by the jobs of templates, zero-touch setup and unprovisioning; not done yet.
-        public void SetTrustedFqdnCN(string[] names) { throw new NotImplementedException(); }
-        public void SetRngKey() { throw new NotImplementedException(); }
-        public AmtCallStatus ResetUserAclEntriesEx(AmtUserAcl[] acl) { throw new NotImplementedException(); }
-        public void DeleteAllTrustedRootCertificates() { throw new NotImplementedException(); }
-        public void SetTrustedRootCertificates(X509Certificate2[] certificates) { throw new NotImplementedException(); }
-        public void SetTlsOptions(TlsAthenticationType local, TlsAthenticationType remote) { throw new NotImplementedException(); }
-        public AmtCallStatus GetTLSCredentials(out uint handle, out bool found) { throw new NotImplementedException(); }
-        public AmtCallStatus SetTlsCredentials(uint handle, bool enable) { throw new NotImplementedException(); }
-        public AmtCallStatus CertStoreAddCertificate(X509Certificate2 certificate, byte[] pkcs1Key, out uint handle) { throw new NotImplementedException(); }
-        public AmtCallStatus CertStoreRemoveCertificate(uint handle) { throw new NotImplementedException(); }
-        public AmtCallStatus SetTLSKeyAndCertificate(byte[] pkcs10Key, X509Certificate2[] chain) { throw new NotImplementedException(); }
-        public AmtCallStatus CommitChanges() { throw new NotImplementedException(); }
-        public AmtCallStatus Unprovision(ProvisioningMode mode) { throw new NotImplementedException(); }
-        public AmtCallStatus PartialUnprovision() { throw new NotImplementedException(); }
-        public AmtCallStatus SetAdminAclEntryEx(string username, string password) { throw new NotImplementedException(); }
     }
 
     /// <summary>

@@ -50,10 +50,10 @@ namespace ManageabilityStack
         Ok = 0,
         AMT_SUCCESS = 0,
         Success = 0,
-        /// <summary>The device refuses the call in its present state.</summary>
-        NotPermitted = 1,
-        /// <summary>A value of the call is wrong, or names nothing the device holds.</summary>
-        InvalidParameter = 2,
+        /// <summary>A value of the call that the device does not take.</summary>
+        InvalidParameter = 1,
+        /// <summary>A call that the device's state does not allow.</summary>
+        NotPermitted = 2,
         /// <summary>The device does not take the credentials.</summary>
         AuthenticationFailed = 3
     }
@@ -90,8 +90,7 @@ namespace ManageabilityStack
         public event ObjectStateHandler OnStateChanged;
 
         /// <summary>
-        /// Raised by FetchCache, on its thread, for each part read; and with no part once a connection has read all it
-        /// reads.
+        /// Raised by FetchCache, on its thread, for each part read; with fetch null when a connection is done.
         /// </summary>
         public event FetchHandler OnFetchCompleted;
 
@@ -233,7 +232,7 @@ namespace ManageabilityStack
                         AmtRev = d.AmtRev;
                         AmtRevMin = d.AmtRevMin;
                         bool byName = !IPAddress.TryParse(host, out parsed);
-                        Warnings = byName && !string.Equals(host, d.Hostname, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
+                        Warnings = byName && !string.Equals(host, d.HostName, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
                     }
                 }
                 ChangeState(device != null ? AmtSystemObjState.Connected : AmtSystemObjState.Disconnected);
@@ -249,6 +248,7 @@ namespace ManageabilityStack
                 device = null;
                 if (state == AmtSystemObjState.Disconnected) return;
             }
+            Info.ClearCache();
             ChangeState(AmtSystemObjState.Disconnected);
         }
 
