@@ -122,7 +122,7 @@ public partial class DirectorTests
         Assert.Contains("*Example Trust Root", Column("ztcCertHashListView", 0));
     }
 
-    private void GenerateKey(string name, string password, string[] message = null)
+    private void GenerateKey(string name, string password, string[] message = null, string template = null)
     {
         Select(Get<TreeNode>("provisioningKeysNode"));
         PanelDriver.WhenShown<KeyGeneratorForm>(f =>
@@ -134,6 +134,7 @@ public partial class DirectorTests
             }
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
             PanelDriver.Get<TextBox>(f, "passwordTextBox").Text = password;
+            if (template != null) PanelDriver.Get<ComboBox>(f, "templateComboBox").SelectedItem = template;
             PanelDriver.Get<Button>(f, "okButton").PerformClick();
         });
         Click("generateKeyButton");
@@ -211,7 +212,9 @@ public partial class DirectorTests
         Click("provServerButton");
         Assert.Equal(Res.provServer_Active, Label("provServerStateLabel"));
 
-        GenerateKey("Lab desktop", "Prov#1");
+        Select(Get<TreeNode>("securityTemplatesNode"));
+        Click("addSecurityTemplateButton");
+        GenerateKey("Lab desktop", "Prov#1", template: "New Template");
         string pid = Column("provisioningKeysListView", 0)[0];
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
         SelectKeys(pid);
@@ -219,12 +222,13 @@ public partial class DirectorTests
         AmtDevice device = AmtDevice.Find("127.0.0.7", 16992);
         device.HelloServer = new IPEndPoint(IPAddress.Loopback, form.helloServer.ListenPort);
         device.UsbSetupFile = file;
-        Assert.True(PanelDriver.WaitFor(() => ServerLog().Length == 3, 15));
-        Assert.Equal(new[] { "Hello from 127.0.0.7, PID " + pid, "Set up 127.0.0.7 with the key Lab desktop (" + pid + ")", "Added 127.0.0.7 to the network" }, ServerLog());
+        Assert.True(PanelDriver.WaitFor(() => ServerLog().Length == 4 && Network.Nodes[0].Nodes.Count > 0, 20));
+        Assert.Equal(new[] { "Hello from 127.0.0.7, PID " + pid, "Set up 127.0.0.7 with the key Lab desktop (" + pid + ")", "Added 127.0.0.7 to the network",
+            string.Format(Res.Config_With_Profile, "127.0.0.7", "New Template") }, ServerLog());
         Assert.EndsWith(" 1", File.ReadAllLines(file)[1]);
         File.Delete(file);
         Assert.Equal("127.0.0.7 / admin", Network.Nodes[0].Text);
-        Connect(0);
+        Select(Network.Nodes[0]);
         Assert.Equal(Res.ProvMode_Post_Setup, Label("provisioningStateLabel"));
 
         using (TcpClient client = new TcpClient(new IPEndPoint(IPAddress.Parse("127.0.0.9"), 0)))
@@ -232,8 +236,8 @@ public partial class DirectorTests
             client.Connect(IPAddress.Loopback, form.helloServer.ListenPort);
             client.GetStream().Write(new byte[24].Concat(System.Text.Encoding.ASCII.GetBytes("ZZZZ9999")).ToArray(), 0, 32);
         }
-        Assert.True(PanelDriver.WaitFor(() => ServerLog().Length == 5, 5));
-        Assert.Equal("No One-Touch key has the PID of 127.0.0.9", ServerLog()[4]);
+        Assert.True(PanelDriver.WaitFor(() => ServerLog().Length == 6, 5));
+        Assert.Equal("No One-Touch key has the PID of 127.0.0.9", ServerLog()[5]);
 
         Menu("provisioningServerToolStripMenuItem");
         HelloViewerForm viewer = Application.OpenForms.OfType<HelloViewerForm>().Single();

@@ -106,7 +106,12 @@ namespace ManageabilityDirectorTool
             }
             AddProvisioningServerLog(string.Format("Set up {0} with the key {1} ({2})", address, key.ConfigurationProfile, key.Pid));
             SecurityTemplate template = (SecurityTemplate)Invoke(new Func<string, SecurityTemplate>(GetSecurityTemplates), key.SecurityTemplate);
-            if (template != null) system.Tag = new ArrayList(new object[] { template });
+            if (template != null)
+            {
+                ArrayList changes = new ArrayList(new object[] { template });
+                if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
+                system.Tag = changes;
+            }
             else if (key.SecurityTemplate != null) AddProvisioningServerLog(string.Format("The security template {0} of the key is missing", key.SecurityTemplate));
             SafeAddComputer(system);
             Invoke(new MethodInvoker(SaveSettings));
