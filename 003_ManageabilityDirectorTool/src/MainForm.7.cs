@@ -36,6 +36,7 @@ namespace ManageabilityDirectorTool
         private void clearServerLogButton_Click(object sender, EventArgs e)
         {
             provisioningServerListView.Items.Clear();
+            helloMsgToolStripStatusLabel.Text = "";
             clearServerLogButton.Enabled = false;
         }
 
