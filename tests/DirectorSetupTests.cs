@@ -127,7 +127,8 @@ public partial class DirectorTests
 
         Reopen();
         Select(Node("certificatesNode"));
-        Assert.True(Certificates.Items.Cast<ListViewItem>().All(i => ((X509Certificate2)i.Tag).HasPrivateKey));
+        foreach (X509Certificate2 kept in Certificates.Items.Cast<ListViewItem>().Select(i => i.Tag))
+            Assert.Equal(kept.GetRSAPublicKey().ExportParameters(false).Modulus, kept.GetRSAPrivateKey().ExportParameters(true).Modulus);
     }
 
     /// <summary>

@@ -6,8 +6,8 @@ using ManageabilityStack;
 namespace ManageabilityDirectorTool
 {
     /// <summary>
-    /// Chooses the certificate that issues the TLS certificates of a security template (one of the owner's store with
-    /// an exportable private key; none selected: no TLS certificate), and what the issued ones say.
+    /// Chooses the certificate that issues the TLS certificates of a security template (a CA certificate of the owner's
+    /// store with an exportable private key; none selected: no TLS certificate), and what the issued ones say.
     /// </summary>
     public partial class CertificateEditForm : Form
     {
@@ -26,12 +26,21 @@ namespace ManageabilityDirectorTool
         {
             foreach (X509Certificate2 cert in ((MainForm)Owner).CertificateStore.Certificates)
             {
-                if (!CertificateOperations.IsKeyExportable(cert)) continue;
+                if (!IsAuthority(cert) || !CertificateOperations.IsKeyExportable(cert)) continue;
                 ListViewItem item = new ListViewItem(new string[] { CertificateOperations.GetCertificateString(cert.Subject), CertificateOperations.GetCertificateString(cert.Issuer) });
                 item.Tag = cert;
                 item.Selected = string.Compare(cert.Thumbprint, template.TLSCertificateIssuerTP, true) == 0;
                 issuerListView.Items.Add(item);
             }
+        }
+
+        /// <summary>
+        /// True for a certificate that may sign others (a CA certificate).
+        /// </summary>
+        internal static bool IsAuthority(X509Certificate2 cert)
+        {
+            X509BasicConstraintsExtension constraints = cert.Extensions["2.5.29.19"] as X509BasicConstraintsExtension;
+            return constraints != null && constraints.CertificateAuthority;
         }
 
         private void okButton_Click(object sender, EventArgs e)

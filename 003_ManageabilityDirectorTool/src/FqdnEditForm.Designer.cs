@@ -24,7 +24,7 @@ namespace ManageabilityDirectorTool
 			this.SuspendLayout();
 			this.label1.Location = new System.Drawing.Point(12, 9);
 			this.label1.Size = new System.Drawing.Size(318, 28);
-			this.label1.Text = "The domain names that the device trusts in setup servers' certificates, one a line:";
+			this.label1.Text = "The domain names of the clients that the device trusts, one a line:";
 			this.fqdnTextBox.AcceptsReturn = true;
 			this.fqdnTextBox.Location = new System.Drawing.Point(12, 40);
 			this.fqdnTextBox.Multiline = true;

@@ -39,8 +39,8 @@ namespace ManageabilityDirectorTool
             if (container != null && CertificateOperations.IsKeyExportable(cert))
             {
                 RSACryptoServiceProvider csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = container });
-                csp.PersistKeyInCsp = true;
                 csp.ImportParameters(cert.GetRSAPrivateKey().ExportParameters(true));
+                csp.PersistKeyInCsp = true;
             }
             store.Add(cert);
         }
@@ -151,7 +151,7 @@ namespace ManageabilityDirectorTool
         private void deleteCertButton_Click(object sender, EventArgs e)
         {
             if (certificatesListView.SelectedItems.Count == 0) return;
-            if (MessageBox.Show(this, Resources.RemoveSelectedItems, Resources.RemoveDialogTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+            if (MessageBox.Show(this, "Delete the selected certificates and their private keys?", Resources.RemoveDialogTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
             foreach (ListViewItem item in certificatesListView.SelectedItems)
             {
                 X509Certificate2 cert = (X509Certificate2)item.Tag;
@@ -245,7 +245,7 @@ namespace ManageabilityDirectorTool
         {
             TreeNode node = mainTreeView.SelectedNode;
             if (node == null || !(node.Tag is SecurityTemplate)) return;
-            if (MessageBox.Show(this, Resources.RemoveSelectedItems, Resources.RemoveDialogTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+            if (MessageBox.Show(this, "Remove the template " + node.Text + "?", Resources.RemoveDialogTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
             node.Remove();
             SaveProfiles();
             mainTreeView.SelectedNode = securityTemplatesNode;
@@ -262,11 +262,11 @@ namespace ManageabilityDirectorTool
             SecurityTemplate template = (SecurityTemplate)node.Tag;
             using (Form picker = new Form())
             {
-                CheckedListBox computers = new CheckedListBox { Name = "computersCheckedListBox", Location = new System.Drawing.Point(12, 12), Size = new System.Drawing.Size(300, 154), CheckOnClick = true };
+                CheckedListBox computers = new CheckedListBox { Location = new System.Drawing.Point(12, 28), Size = new System.Drawing.Size(300, 139), CheckOnClick = true };
                 foreach (TreeNode n in rootNode.Nodes) computers.Items.Add(n.Text);
                 Button ok = new Button { Text = "Apply", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(156, 174) };
                 Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(237, 174) };
-                picker.Controls.AddRange(new Control[] { computers, ok, cancel });
+                picker.Controls.AddRange(new Control[] { computers, ok, cancel, new Label { Text = "The computers to apply the template to:", Location = new System.Drawing.Point(12, 9), AutoSize = true } });
                 picker.Text = "Apply " + template.Name;
                 picker.ClientSize = new System.Drawing.Size(324, 209);
                 picker.FormBorderStyle = FormBorderStyle.FixedDialog;

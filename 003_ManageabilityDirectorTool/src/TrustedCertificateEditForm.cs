@@ -7,7 +7,7 @@ using ManageabilityStack;
 namespace ManageabilityDirectorTool
 {
     /// <summary>
-    /// Chooses the certificates of the owner's store that a security template makes the device trust.
+    /// Chooses the CA certificates of the owner's store that a security template makes the device trust.
     /// </summary>
     public partial class TrustedCertificateEditForm : Form
     {
@@ -24,6 +24,7 @@ namespace ManageabilityDirectorTool
             List<string> trusted = new List<string>(template.TrustedRootCertificatesTP ?? new string[0]);
             foreach (X509Certificate2 cert in ((MainForm)Owner).CertificateStore.Certificates)
             {
+                if (!CertificateEditForm.IsAuthority(cert)) continue;
                 ListViewItem item = new ListViewItem(new string[] { CertificateOperations.GetCertificateString(cert.Subject), CertificateOperations.GetCertificateString(cert.Issuer) });
                 item.Tag = cert;
                 item.Checked = trusted.Exists(tp => string.Compare(tp, cert.Thumbprint, true) == 0);

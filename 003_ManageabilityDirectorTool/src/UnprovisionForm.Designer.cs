@@ -26,7 +26,7 @@ namespace ManageabilityDirectorTool
 			this.fullRadioButton.Checked = true;
 			this.fullRadioButton.Location = new System.Drawing.Point(16, 12);
 			this.fullRadioButton.Size = new System.Drawing.Size(340, 20);
-			this.fullRadioButton.Text = "Full: every setting back to the factory's, in the mode:";
+			this.fullRadioButton.Text = "Full: clear the setup, the names and the interfaces, in the mode:";
 			this.fullRadioButton.CheckedChanged += new System.EventHandler(this.fullRadioButton_CheckedChanged);
 			this.modeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.modeComboBox.Location = new System.Drawing.Point(34, 36);
