@@ -306,6 +306,6 @@ public partial class DirectorTests
         AddByHand("localhost", "P@ssw0rd");
         Connect(1);
         Assert.Equal(Res.ProvisionEnterprise, Get<Label>("provisioningModeLabel").Text);
-        Assert.Equal(Res.ProvMode_In_Setup, Get<Label>("provisioningStateLabel").Text);
+        Assert.Equal(Res.ProvMode_Pre_Setup, Get<Label>("provisioningStateLabel").Text);
     }
 }

@@ -160,8 +160,8 @@ namespace ManageabilityStack
         }
 
         /// <summary>
-        /// Takes the device back to setup with all its settings as the device file gives them, in the mode given
-        /// (None: the mode it has).
+        /// Takes the device back to before setup, with all its settings as the device file gives them, in the mode
+        /// given (None: the mode it has).
         /// </summary>
         public AmtCallStatus Unprovision(ProvisioningMode mode)
         {
