@@ -1,8 +1,8 @@
 // Stand-in for the device's setup state, which security templates, unprovisioning and renaming change: the trusted
 // FQDNs and root certificates, the user accounts, the seed of its random numbers, its certificate store, its TLS
 // settings (TLS on the network moves it to the TLS port, 16993, from the next commit on), its host and domain name,
-// and whether it is set up. All start as the device file says: nothing trusted, no accounts, TLS when its port is
-// 16993, the names of its hostname and domain attributes.
+// and whether it is set up (a commit ends the setup of a device in setup). All start as the device file says:
+// nothing trusted, no accounts, TLS when its port is 16993, the names of its hostname and domain attributes.
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -95,14 +95,15 @@ namespace ManageabilityStack
         }
 
         /// <summary>
-        /// Takes the device back to setup with nothing trusted, no accounts and no TLS; a full unprovisioning also
-        /// brings back the device file's names and interfaces, and sets the mode unless it is None.
+        /// Clears the setup: nothing trusted, no accounts and no TLS. A partial unprovisioning leaves the device in
+        /// setup; a full one takes it back to before setup, with the device file's names and interfaces, in the mode
+        /// given unless that is None.
         /// </summary>
         public void Unprovision(bool full, AmtSecurityAdmin.ProvisioningMode mode)
         {
             lock (this)
             {
-                ProvisioningState = "In";
+                ProvisioningState = full ? "Pre" : "In";
                 if (full && mode != AmtSecurityAdmin.ProvisioningMode.None) ProvisioningMode = mode.ToString();
                 TrustedFqdn = new string[0];
                 TrustedRoots.Clear();

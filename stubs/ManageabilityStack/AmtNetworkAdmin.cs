@@ -1,6 +1,6 @@
 // Stand-in for the stack library's network settings of a managed system: the host and domain name the device is set
-// to (AmtDevice.Setup.cs) and its IPv6 settings per interface, which are the device's state (AmtDevice.Items,
-// the <Network><Ipv6 InstanceID="..."/> elements, and AmtDevice.Network.cs).
+// to (AmtDevice.Setup.cs) and its IPv6 settings per interface, which are the device's state (AmtDevice.Items, the
+// <Network><Ipv6 InstanceID="..."/> elements, and AmtDevice.Network.cs).
 using System.Collections.Generic;
 using System.Net;
 
