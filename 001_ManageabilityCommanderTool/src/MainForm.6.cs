@@ -22,10 +22,13 @@ namespace ManageabilityCommanderTool
         }
 
         /// <summary>
-        /// Selects the folder of a removed item, which shows the folder's panel.
+        /// Once the selected item is removed from the system, builds its folder again and selects it, which shows the
+        /// folder's panel.
         /// </summary>
-        private void SelectFolder(TreeNode folder)
+        private void SelectFolderOfRemoved(AmtSystem computer, Action<AmtSystem> updateTree)
         {
+            TreeNode folder = mainTreeView.SelectedNode.Parent;
+            updateTree(computer);
             mainTreeView.SelectedNode = folder;
             if (DisplayedNode != folder) mainTreeView_AfterSelect(this, new TreeViewEventArgs(folder));
         }
@@ -51,12 +54,9 @@ namespace ManageabilityCommanderTool
 
         private void removeFilterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            TreeNode node = mainTreeView.SelectedNode;
             AmtSystem computer = SelectedSystem();
-            computer.CircuitBreaker.RemoveFilter(((CircuitBreakerFilterInfoType)node.Tag).FilterCreationHandle);
-            TreeNode folder = node.Parent;
-            UpdateTreeFilters(computer);
-            SelectFolder(folder);
+            computer.CircuitBreaker.RemoveFilter(((CircuitBreakerFilterInfoType)mainTreeView.SelectedNode.Tag).FilterCreationHandle);
+            SelectFolderOfRemoved(computer, UpdateTreeFilters);
         }
 
         private void refreshPoliciesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -75,12 +75,9 @@ namespace ManageabilityCommanderTool
 
         private void removePolicyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            TreeNode node = mainTreeView.SelectedNode;
             AmtSystem computer = SelectedSystem();
-            computer.CircuitBreaker.RemovePolicy(((CircuitBreakerPolicyInfoType)node.Tag).PolicyCreationHandle);
-            TreeNode folder = node.Parent;
-            UpdateTreePolicies(computer);
-            SelectFolder(folder);
+            computer.CircuitBreaker.RemovePolicy(((CircuitBreakerPolicyInfoType)mainTreeView.SelectedNode.Tag).PolicyCreationHandle);
+            SelectFolderOfRemoved(computer, UpdateTreePolicies);
         }
 
         /// <summary>
@@ -114,12 +111,9 @@ namespace ManageabilityCommanderTool
 
         private void removeWatchdogToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            TreeNode node = mainTreeView.SelectedNode;
             AmtSystem computer = SelectedSystem();
-            computer.Watchdog.RemoveWatchdogAgent((AmtWatchdogAgent)node.Tag);
-            TreeNode folder = node.Parent;
-            UpdateTreeWatchdogs(computer);
-            SelectFolder(folder);
+            computer.Watchdog.RemoveWatchdogAgent((AmtWatchdogAgent)mainTreeView.SelectedNode.Tag);
+            SelectFolderOfRemoved(computer, UpdateTreeWatchdogs);
         }
     }
 }
