@@ -422,9 +422,8 @@ namespace ManageabilityCommanderTool
                 if (mainTreeView.SelectedNode != null) PasteNetworkItems(mainTreeView.SelectedNode);
                 return;
             }
-            AmtSerialSystemSettings one = (AmtSerialSystemSettings)Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings));
-            AmtSerialSystemSettings[] all = one != null ? new AmtSerialSystemSettings[] { one } : (AmtSerialSystemSettings[])Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings[]));
-            if (all == null) return;
+            AmtSerialSystemSettings[] all = FromClipboard<AmtSerialSystemSettings>();
+            if (all.Length == 0) return;
             foreach (AmtSerialSystemSettings s in all) AddSaved(s);
             rootNode.Expand();
             SaveSettings();

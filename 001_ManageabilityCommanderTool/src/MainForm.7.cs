@@ -110,7 +110,7 @@ namespace ManageabilityCommanderTool
         {
             T one = Utils.UnSerializeFromClipboard(typeof(T)) as T;
             T[] all = one != null ? new T[] { one } : Utils.UnSerializeFromClipboard(typeof(T[])) as T[];
-            string text = Clipboard.GetDataObject().GetData(typeof(string)) as string;
+            string text = Clipboard.GetDataObject()?.GetData(typeof(string)) as string;
             if (all != null || text == null) return all ?? new T[0];
             text = text.Replace("<CBFilter>", "<CircuitBreakerFilterType>").Replace("</CBFilter>", "</CircuitBreakerFilterType>");
             text = text.Replace("<CBRuleSet>", "<TotalCircuitBreakerPolicy>").Replace("</CBRuleSet>", "</TotalCircuitBreakerPolicy>");
