@@ -19,10 +19,7 @@ public partial class CommanderTests
     private TreeNode Connected()
     {
         Saved("localhost", "P@ssw0rd");
-        TreeNode system = Node(Root, "localhost / admin");
-        Click(system);
-        Edit("connectToolStripMenuItem");
-        Assert.True(PanelDriver.WaitFor(() => system.Nodes.Count > 0, 5));
+        TreeNode system = Connect(Node(Root, "localhost / admin"));
         system.ExpandAll();
         return system;
     }
@@ -48,7 +45,7 @@ public partial class CommanderTests
         f.DialogResult = DialogResult.OK;
     });
 
-    private string[] Rows(int column) => PanelDriver.Get<ListView>(Panel, "listView").Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
+    private string[] Rows(int column) => Column(PanelDriver.Get<ListView>(Panel, "listView"), column);
 
     private string Row(string property) => PanelDriver.Get<ListView>(Panel, "listView").Items.Cast<ListViewItem>().Single(i => i.Text == property).SubItems[1].Text;
 
@@ -179,9 +176,7 @@ public partial class CommanderTests
         PanelDriver.Click(PanelDriver.Get<Button>(Panel, "editButton"));
         Assert.True(PanelDriver.WaitFor(() => system.Nodes.Count == 0, 5));
 
-        Click(system);
-        Edit("connectToolStripMenuItem");
-        Assert.True(PanelDriver.WaitFor(() => system.Nodes.Count > 0, 5));
+        Connect(system);
         Click(Node(system, "Networking"));
         Assert.Equal(new[] { "Enabled" }, Rows(1));
         string address = null;

@@ -218,10 +218,7 @@ public partial class CommanderTests : IDisposable
     public void C6_ConnectsShowsTheSystemAndDisconnects()
     {
         Saved("localhost", "P@ssw0rd", "127.0.0.1", "wrong");
-        TreeNode node = Node(Root, "localhost / admin");
-        Click(node);
-        Edit("connectToolStripMenuItem");
-        Assert.True(PanelDriver.WaitFor(() => node.Nodes.Count > 0, 5));
+        TreeNode node = Connect(Node(Root, "localhost / admin"));
         Assert.Equal(new[] { "Hardware Asset", "Networking", "Data Storage", "Event Log", "Audit Log" }, Texts(node));
         Assert.Equal(new[] { "Filters", "Policies", "Watchdogs", "Heuristics" }, Texts(Node(node, "Networking")));
         Assert.Equal(16, node.ImageIndex);
