@@ -33,14 +33,4 @@ namespace ManageabilityStack
         /// </summary>
         public string DisplayName { get { return string.IsNullOrEmpty(name) && ipAddress != null ? ipAddress.ToString() : name; } }
     }
-
-    public partial class AmtSystem
-    {
-        private AmtNetworkIdentity hostNameIdentity;
-
-        /// <summary>
-        /// The system's host name and forced IP version.
-        /// </summary>
-        public AmtNetworkIdentity HostNameIdentity { get { return hostNameIdentity ?? (hostNameIdentity = new AmtNetworkIdentity(host, forceIPOption, ipAddress)); } }
-    }
 }

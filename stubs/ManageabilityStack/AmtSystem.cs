@@ -96,14 +96,11 @@ namespace ManageabilityStack
 
         private static Dictionary<string, X509Certificate2[]> tlsCertificateCache = new Dictionary<string, X509Certificate2[]>();
 
-        private string host;
         private int port;
         private string username;
         private string password;
         private bool rememberPassword;
         private bool autoFetchCache;
-        private ForceIPOption forceIPOption;
-        private IPAddress ipAddress;
         private AmtSystemObjState state = AmtSystemObjState.Disconnected;
         private AmtDevice device;
 
@@ -114,14 +111,12 @@ namespace ManageabilityStack
 
         public AmtSystem(string host, int port, string username, string password, bool rememberPassword, bool autoFetchCache, ForceIPOption forceIPOption, IPAddress ipAddress)
         {
-            this.host = host;
+            HostNameIdentity = new AmtNetworkIdentity(host, forceIPOption, ipAddress);
             this.port = port;
             this.username = username;
             this.password = password;
             this.rememberPassword = rememberPassword;
             this.autoFetchCache = autoFetchCache;
-            this.forceIPOption = forceIPOption;
-            this.ipAddress = ipAddress;
             Watchdog = new AmtWatchdogManager(this);
             Info = new AmtGeneralInfo(this);
             Assets = new AmtHardwareAssets(this);
@@ -146,7 +141,12 @@ namespace ManageabilityStack
         /// </summary>
         public bool AutoFetchCache { get { return autoFetchCache; } set { autoFetchCache = value; } }
 
-        public IPAddress IPAddress { get { return ipAddress; } }
+        /// <summary>
+        /// The system's host name and forced IP version.
+        /// </summary>
+        public AmtNetworkIdentity HostNameIdentity { get; private set; }
+
+        public IPAddress IPAddress { get { return HostNameIdentity.IPAddress; } }
 
         internal int Port { get { return port; } }
 
@@ -220,7 +220,8 @@ namespace ManageabilityStack
             }
             ThreadPool.QueueUserWorkItem(delegate
             {
-                IPAddress parsed;
+                IPAddress parsed, ipAddress = HostNameIdentity.IPAddress;
+                string host = HostNameIdentity.DefaultName;
                 AmtDevice d = AmtDevice.Find(ipAddress != null ? ipAddress.ToString() : host, ConnectPort);
                 lock (this)
                 {
