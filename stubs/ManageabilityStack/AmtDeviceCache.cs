@@ -18,15 +18,7 @@ namespace ManageabilityStack
         /// <summary>
         /// The connected device; throws while disconnected.
         /// </summary>
-        public AmtDevice Device
-        {
-            get
-            {
-                AmtDevice d = system.Device;
-                if (d == null) throw new InvalidOperationException("The system is not connected.");
-                return d;
-            }
-        }
+        public AmtDevice Device { get { return system.ConnectedDevice; } }
 
         public T[] Get<T>(string group, string name) where T : new()
         {

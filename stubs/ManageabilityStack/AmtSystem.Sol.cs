@@ -1,6 +1,5 @@
 // Stand-in for the stack library's serial-over-LAN session of a managed system: the console end of the connected
 // device's link (AmtDevice.Sol.cs), a TCP connection to its redirection port opened with the system's account.
-using System;
 using System.IO;
 using System.Net.Sockets;
 
@@ -15,8 +14,7 @@ namespace ManageabilityStack
         /// </summary>
         public Stream OpenSerialConsole()
         {
-            AmtDevice d = Device;
-            if (d == null) throw new InvalidOperationException("The system is not connected.");
+            AmtDevice d = ConnectedDevice;
             TcpClient client = new TcpClient(d.Address, d.RedirectionPort);
             NetworkStream s = client.GetStream();
             BinaryWriter w = new BinaryWriter(s);

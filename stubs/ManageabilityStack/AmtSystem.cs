@@ -208,6 +208,11 @@ namespace ManageabilityStack
         internal AmtDevice Device { get { return device; } }
 
         /// <summary>
+        /// The device; throws while disconnected.
+        /// </summary>
+        internal AmtDevice ConnectedDevice { get { return device ?? throw new InvalidOperationException("The system is not connected."); } }
+
+        /// <summary>
         /// Starts connecting and returns at once: the state goes to Connecting, then to Connected when the device
         /// answers at the address and takes the account, or back to Disconnected.
         /// </summary>
