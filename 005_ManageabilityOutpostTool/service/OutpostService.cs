@@ -62,11 +62,7 @@ namespace ManageabilityOutpostToolService
         private AmtSystem amtSystem = null;
         private AmtWatchdogLocal watchdogs = new AmtWatchdogLocal();
         /// <summary>
-        /// The serial-over-LAN port the serial agent uses; null when none is found.
-        /// </summary>
-        private string serialPort = null;
-        /// <summary>
-        /// The serial agent's driver on that port, while the agent is on.
+        /// The serial agent's driver on the serial-over-LAN port, while the agent is on.
         /// </summary>
         private SerialHighDriver serialAgent = null;
         private int[] permissions = new int[8];
@@ -218,13 +214,12 @@ namespace ManageabilityOutpostToolService
         private void SetSerialAgent(bool enable)
         {
             CloseSerialAgent();
-            serialPort = null;
             if (enable)
             {
                 Stream port = null;
                 try
                 {
-                    serialPort = DevDriCtlClass.GetSOLPortName();
+                    string serialPort = DevDriCtlClass.GetSOLPortName();
                     if (serialPort != null)
                     {
                         SerialPort sp = new SerialPort(serialPort);
