@@ -34,7 +34,11 @@ namespace ManageabilityControlsExample
             tree.Dock = DockStyle.Left;
             tree.Width = 220;
             foreach (AmtDevice device in AmtDevice.Devices)
-                tree.Nodes.Add(new TreeNode(device.Address + ":" + device.Port) { Tag = new AmtSystem(device.Address, device.Port, device.Username, device.Password, false, false) });
+            {
+                AmtSystem system = new AmtSystem(device.Address, device.Port, device.Username, device.Password, false, false);
+                system.OnStateChanged += delegate { form.BeginInvoke((MethodInvoker)ShowState); };
+                tree.Nodes.Add(new TreeNode(device.Address + ":" + device.Port) { Tag = system });
+            }
             tree.AfterSelect += delegate { ShowState(); };
             results.Multiline = true;
             results.ReadOnly = true;
@@ -46,7 +50,7 @@ namespace ManageabilityControlsExample
             buttons.FlowDirection = FlowDirection.TopDown;
             status.AutoSize = true;
             buttons.Controls.Add(status);
-            Add(buttons, "Connect", false, s => { s.OnStateChanged += delegate { form.BeginInvoke((MethodInvoker)ShowState); }; s.Connect(); });
+            Add(buttons, "Connect", false, s => s.Connect());
             Add(buttons, "Disconnect", false, s =>
             {
                 SerialHighDriver link;
