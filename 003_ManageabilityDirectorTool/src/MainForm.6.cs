@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Net;
-using System.Security.Cryptography.X509Certificates;
-using System.Threading;
 using System.Windows.Forms;
 using ManageabilityControls;
 using ManageabilityStack;

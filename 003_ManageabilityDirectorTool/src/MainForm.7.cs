@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Windows.Forms;
 using ManageabilityStack;
 
@@ -107,12 +106,7 @@ namespace ManageabilityDirectorTool
             }
             AddProvisioningServerLog(string.Format("Set up {0} with the key {1} ({2})", address, key.ConfigurationProfile, key.Pid));
             SecurityTemplate template = (SecurityTemplate)Invoke(new Func<string, SecurityTemplate>(GetSecurityTemplates), key.SecurityTemplate);
-            if (template != null)
-            {
-                ArrayList changes = new ArrayList(new object[] { template });
-                if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
-                system.Tag = changes;
-            }
+            if (template != null) QueueTemplate(system, template);
             else if (key.SecurityTemplate != null) AddProvisioningServerLog(string.Format("The security template {0} of the key is missing", key.SecurityTemplate));
             SafeAddComputer(system);
             Invoke(new MethodInvoker(SaveSettings));

@@ -252,8 +252,18 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
-        /// Applies the selected template to the computers the user picks: each gets the template and, when the
-        /// template sets one, its administrator account, applied on connection.
+        /// Queues the template on the system and, when the template sets one, its administrator account.
+        /// </summary>
+        private static void QueueTemplate(AmtSystem system, SecurityTemplate template)
+        {
+            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
+            changes.Add(template);
+            if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
+            system.Tag = changes;
+        }
+
+        /// <summary>
+        /// Applies the selected template to the computers the user picks, on connection.
         /// </summary>
         private void setSecurityProfileButton_Click(object sender, EventArgs e)
         {
@@ -277,10 +287,7 @@ namespace ManageabilityDirectorTool
                 foreach (int i in computers.CheckedIndices)
                 {
                     AmtSystem system = (AmtSystem)rootNode.Nodes[i].Tag;
-                    ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
-                    changes.Add(template);
-                    if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
-                    system.Tag = changes;
+                    QueueTemplate(system, template);
                     launchSetTemplate(system);
                 }
             }
