@@ -82,11 +82,6 @@ namespace ManageabilityStack
                 Screen = new Size(int.Parse(Get(e, "width", "1024")), int.Parse(Get(e, "height", "768")));
             }
 
-            private static string Get(XmlElement e, string name, string fallback)
-            {
-                return e != null && e.HasAttribute(name) ? e.GetAttribute(name) : fallback;
-            }
-
             /// <summary>
             /// Takes a key event of the session; Delete pressed while Ctrl and Alt are down counts as Ctrl+Alt+Del.
             /// </summary>

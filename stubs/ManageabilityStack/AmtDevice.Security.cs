@@ -20,11 +20,11 @@ namespace ManageabilityStack
                 {
                     if (interfaces == null)
                     {
-                        XmlElement e = Element == null ? null : Element["Security"];
+                        XmlElement e = Child("Security");
                         interfaces = new AmtSecurityAdmin.EnabledInterfaces();
-                        interfaces.WebUI = e != null && e.GetAttribute("webUI") == "true";
-                        interfaces.SerialOverLAN = e != null && e.GetAttribute("serialOverLAN") == "true";
-                        interfaces.IdeRedirection = e != null && e.GetAttribute("ideRedirection") == "true";
+                        interfaces.WebUI = Get(e, "webUI", "false") == "true";
+                        interfaces.SerialOverLAN = Get(e, "serialOverLAN", "false") == "true";
+                        interfaces.IdeRedirection = Get(e, "ideRedirection", "false") == "true";
                     }
                     return interfaces;
                 }

@@ -41,7 +41,7 @@ namespace ManageabilityStack
         /// <summary>
         /// The domain the device is set to, empty for none.
         /// </summary>
-        public string DomainName { get { lock (this) return domainName ?? (Element == null ? "" : Element.GetAttribute("domain")); } set { lock (this) domainName = value; } }
+        public string DomainName { get { lock (this) return domainName ?? Get(Element, "domain", ""); } set { lock (this) domainName = value; } }
 
         public uint AddCertificate(X509Certificate2 cert)
         {

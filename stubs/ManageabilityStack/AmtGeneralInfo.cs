@@ -49,15 +49,7 @@ namespace ManageabilityStack
             return AmtCallStatus.Ok;
         }
 
-        private AmtDevice Device
-        {
-            get
-            {
-                AmtDevice d = system.Device;
-                if (d == null) throw new InvalidOperationException("The system is not connected.");
-                return d;
-            }
-        }
+        private AmtDevice Device { get { return new AmtDeviceCache(system).Device; } }
 
         public void ClearCache()
         {

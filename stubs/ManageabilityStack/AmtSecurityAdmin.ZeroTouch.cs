@@ -8,8 +8,6 @@ namespace ManageabilityStack
 {
     public partial class AmtSecurityAdmin
     {
-        private AmtSystem system;
-
         /// <summary>
         /// The device's security settings as they are now.
         /// </summary>
@@ -26,7 +24,7 @@ namespace ManageabilityStack
             s.AdminAclEntry = d.Username;
             lock (d) s.TrustedFqdnCN = d.TrustedFqdn;
             lock (d) s.TrustedRootCertificates = d.TrustedRoots.ToArray();
-            s.CoreVersionDec = d.AmtRev + d.AmtRevMin / 10f;
+            s.CoreVersionDec = (float)system.CoreVersion;
             d.ReadPower(s);
             return s;
         }

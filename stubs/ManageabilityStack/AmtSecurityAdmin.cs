@@ -68,6 +68,7 @@ namespace ManageabilityStack
             }
         }
 
+        private AmtSystem system;
         private AmtDeviceCache cache;
 
         public AmtSecurityAdmin(AmtSystem system)

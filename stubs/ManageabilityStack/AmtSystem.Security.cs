@@ -35,8 +35,8 @@ namespace ManageabilityStack
         {
             get
             {
-                AmtHardwareComputerSystem[] cs = new AmtDeviceCache(this).Get<AmtHardwareComputerSystem>("Hardware", "ComputerSystem");
-                return cs.Length > 0 ? cs[0].UUID : Guid.Empty;
+                AmtHardwareComputerSystem cs = Assets.GetComputerSystem();
+                return cs == null ? Guid.Empty : cs.UUID;
             }
         }
 

@@ -93,15 +93,10 @@ namespace ManageabilityStack
         /// Issues a certificate for the names, the first of them its common name; all of them are its subject's
         /// alternative names when it serves TLS.
         /// </summary>
-        public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type)
-        {
-            return IssueSignedCert(root, names, organization, country, keySize, type, SignatureAlgorithm.sha256WithRSAEncryption);
-        }
-
-        private static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type, SignatureAlgorithm algorithm)
+        public static X509Certificate2 IssueSignedCert(X509Certificate2 root, string[] names, string organization, string country, int keySize, IssueCertType type, SignatureAlgorithm algorithm = SignatureAlgorithm.sha256WithRSAEncryption)
         {
             Org.BouncyCastle.X509.X509Certificate issuer = new X509CertificateParser().ReadCertificate(root.RawData);
-            AsymmetricKeyParameter issuerKey = DotNetUtilities.GetRsaKeyPair(root.GetRSAPrivateKey().ExportParameters(true)).Private;
+            AsymmetricKeyParameter issuerKey = PrivateKey(root);
             AsymmetricCipherKeyPair keys = NewKeys(keySize);
             X509V3CertificateGenerator gen = NewGenerator(issuer.SubjectDN, MakeName(names[0], organization, country), keys.Public, type == IssueCertType.SUB_CA ? 10 : 5);
             gen.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new AuthorityKeyIdentifierStructure(issuer));
