@@ -35,7 +35,7 @@ public partial class CommanderTests
         PanelDriver.WhenShown<StorageEnterpriseForm>(f =>
         {
             Button add = PanelDriver.Get<Button>(f, "addButton");
-            AnswerMessage(said);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
             PanelDriver.Click(add);
             foreach (string name in new[] { "Acme", "Globex", "Initech" })
             {
@@ -47,7 +47,7 @@ public partial class CommanderTests
             PanelDriver.Click(PanelDriver.Get<Button>(f, "closeButton"));
         });
         Edit("addEditEnterprisesToolStripMenuItem");
-        Assert.Equal("Type the name of the enterprise to add.", said[0]);
+        Assert.Contains("Type the name of the enterprise to add.", said[0]);
         Assert.Equal(new[] { "Acme", "Globex" }, Texts(storage));
 
         Click(Node(storage, "Acme"));
@@ -57,13 +57,13 @@ public partial class CommanderTests
             PanelDriver.Get<TextBox>(f, "blockTextBox").Text = "Config";
             NumericUpDown size = PanelDriver.Get<NumericUpDown>(f, "sizeNumericUpDown");
             size.Value = 300000;
-            AnswerMessage(said);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, said);
             PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
             size.Value = 4096;
             PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
         });
         Edit("allocateBlockToolStripMenuItem");
-        Assert.Equal("The block is larger than the space left (196608 bytes).", said[0]);
+        Assert.Contains("The block is larger than the space left (196608 bytes).", said[0]);
         Click(Node(Node(Node(storage, "Acme"), "Inventory Agent"), "Config"));
         Assert.Equal(new[] { "4096 bytes", "Inventory Agent" }, Rows(1).Take(2));
 
@@ -227,7 +227,7 @@ public partial class CommanderTests
         system.UseTls = true;
         Connect(node);
         string[] said = new string[1];
-        AnswerMessage(said);
+        PanelDriver.AnswerMessageBox(DialogResult.OK, said);
         Edit("openWebInterfaceToolStripMenuItem");
         Assert.Contains("https://127.0.0.3:16993/", said[0]);
 

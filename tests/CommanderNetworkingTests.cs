@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ManageabilityCommanderTool;
 using ManageabilityStack;
@@ -36,15 +35,6 @@ public partial class CommanderTests
         return PanelDriver.Get<ToolStripMenuItem>(form, item).Checked;
     }
 
-    /// <summary>
-    /// Answers the next message box with OK and keeps its message (which Mono's message box draws itself).
-    /// </summary>
-    private static void AnswerMessage(string[] text) => PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f =>
-    {
-        text[0] = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-        f.DialogResult = DialogResult.OK;
-    });
-
     private string[] Rows(int column) => Column(PanelDriver.Get<ListView>(Panel, "listView"), column);
 
     private string Row(string property) => PanelDriver.Get<ListView>(Panel, "listView").Items.Cast<ListViewItem>().Single(i => i.Text == property).SubItems[1].Text;
@@ -77,12 +67,12 @@ public partial class CommanderTests
         PanelDriver.WhenShown<AddFilterForm>(f =>
         {
             Button ok = PanelDriver.Get<Button>(f, "okButton");
-            AnswerMessage(noName);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, noName);
             PanelDriver.Click(ok);
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = "Web from lab";
             PanelDriver.Get<ComboBox>(f, "ipVersionComboBox").SelectedItem = "IPv6";
             PanelDriver.Get<TextBox>(f, "addressTextBox").Text = "fe80::zz";
-            AnswerMessage(badAddress);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, badAddress);
             PanelDriver.Click(ok);
             PanelDriver.Get<TextBox>(f, "addressTextBox").Text = "fe80::10";
             PanelDriver.Click(ok);

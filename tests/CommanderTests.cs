@@ -96,18 +96,6 @@ public partial class CommanderTests : IDisposable
         Application.DoEvents();
     }
 
-    private static void AnswerAddSystem(string host, string password)
-    {
-        PanelDriver.WhenShown<AddSystemForm>(f =>
-        {
-            if (host != null) PanelDriver.Get<TextBox>(f, "hostnameTextBox").Text = host;
-            PanelDriver.Get<TextBox>(f, "usernameTextBox").Text = "admin";
-            PanelDriver.Get<PasswordControl>(f, "passwordControl").Text = password;
-            PanelDriver.Get<CheckBox>(f, "rememberPasswordCheckBox").Checked = true;
-            PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
-        });
-    }
-
     private void AddMps(string host)
     {
         Click(Root);
@@ -180,11 +168,11 @@ public partial class CommanderTests : IDisposable
     {
         ListView found = Scan("127.0.0.1", "127.0.0.5");
         found.Items.Cast<ListViewItem>().Single(i => i.Text.StartsWith("mobile-lab")).Selected = true;
-        AnswerAddSystem(null, "Secret#2");
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
         PanelDriver.Click(PanelDriver.Get<Button>(PanelDriver.Get<DiscoveryPanel>(form, "discoverypanel"), "addDiscoveredButton"));
 
         Click(Root);
-        AnswerAddSystem("localhost", "P@ssw0rd");
+        PanelDriver.AnswerAddSystem("localhost", "P@ssw0rd");
         Edit("addAMTSystemToolStripMenuItem");
         Assert.Equal(new[] { "localhost / admin", "mobile-lab / admin" }, Texts(Root));
 
@@ -250,7 +238,7 @@ public partial class CommanderTests : IDisposable
         Click(mps);
         Assert.IsType<MpsPanel>(Panel);
         string guid = "4c4c4544-0042-3510-8051-c4c04f4d3132";
-        AnswerAddSystem(guid, "P@ssw0rd");
+        PanelDriver.AnswerAddSystem(guid, "P@ssw0rd");
         Edit("addAMTSystemToolStripMenuItem");
         Assert.Equal(new[] { guid + " / admin" }, Texts(mps));
 

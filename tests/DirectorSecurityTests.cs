@@ -17,22 +17,13 @@ public partial class DirectorTests
 {
     private string Label(string name) => Get<Label>(name).Text;
 
-    /// <summary>
-    /// Answers the next message box and returns its message through the holder.
-    /// </summary>
-    private static void AnswerMessage(DialogResult result, string[] text) => PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f =>
-    {
-        text[0] = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
-        f.DialogResult = result;
-    });
-
     private string[] Column(string list, int column) => Get<ListView>(list).Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
 
     private void AddTlsDevice()
     {
         Discover("127.0.0.3", "127.0.0.3");
         Get<ListView>("discoveryListView").Items[0].Selected = true;
-        AnswerAddSystem(null, "Secret#2");
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
         Click("addDiscoveredButton");
         Connect(0);
     }
@@ -74,7 +65,7 @@ public partial class DirectorTests
         {
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
             PanelDriver.Get<TextBox>(f, "hashTextBox").Text = hash;
-            if (message != null) AnswerMessage(DialogResult.OK, message);
+            if (message != null) PanelDriver.AnswerMessageBox(DialogResult.OK, message);
             PanelDriver.Get<Button>(f, "okButton").PerformClick();
             if (message != null) f.Close();
         });
@@ -116,7 +107,7 @@ public partial class DirectorTests
         Assert.DoesNotContain("Backup CA", Column("ztcCertHashListView", 0));
 
         SelectHash("*Example Trust Root");
-        PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f => { AnswerMessage(DialogResult.OK, message); f.DialogResult = DialogResult.Yes; });
+        PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f => { PanelDriver.AnswerMessageBox(DialogResult.OK, message); f.DialogResult = DialogResult.Yes; });
         Click("removeZtcHashButton");
         Assert.Contains(Res.MsgBox_Del_Hash_Err + AmtCallStatus.NotPermitted, message[0]);
         Assert.Contains("*Example Trust Root", Column("ztcCertHashListView", 0));
@@ -129,7 +120,7 @@ public partial class DirectorTests
         {
             if (message != null)
             {
-                AnswerMessage(DialogResult.OK, message);
+                PanelDriver.AnswerMessageBox(DialogResult.OK, message);
                 PanelDriver.Get<Button>(f, "okButton").PerformClick();
             }
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
@@ -183,7 +174,7 @@ public partial class DirectorTests
         string[][] read = null;
         PanelDriver.WhenShown<UsbSetupViewerForm>(f =>
         {
-            AnswerFileDialog(PanelDriver.Get<OpenFileDialog>(f, "openFileDialog"), file);
+            PanelDriver.AnswerFileDialog(file, "Open");
             PanelDriver.Get<Button>(f, "openButton").PerformClick();
             read = PanelDriver.Get<ListView>(f, "keysListView").Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
             f.Close();

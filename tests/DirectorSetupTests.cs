@@ -67,15 +67,6 @@ public partial class DirectorTests
         Click(button);
     }
 
-    /// <summary>
-    /// Answers the next message box with OK and gives back its message through the holder.
-    /// </summary>
-    private static void AnswerMessage(string[] text) => PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f =>
-    {
-        text[0] = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-        f.DialogResult = DialogResult.OK;
-    });
-
     private static void Press(Form f, string button) => PanelDriver.Get<Button>(f, button).PerformClick();
 
     [Fact]
@@ -104,13 +95,13 @@ public partial class DirectorTests
         Assert.Equal(issued.Subject, subject[0]);
 
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pfx");
-        AnswerFileDialog(Get<SaveFileDialog>("saveFileDialog"), file);
+        PanelDriver.AnswerFileDialog(file, "Save");
         Click("exportCertButton");
         PanelDriver.AnswerMessageBox(DialogResult.Yes);
         Click("deleteCertButton");
         Assert.Single(Certificates.Items);
 
-        AnswerFileDialog(Get<OpenFileDialog>("openFileDialog"), file);
+        PanelDriver.AnswerFileDialog(file, "Open");
         Click("importCertButton");
         ListViewItem back = Certificates.Items.Cast<ListViewItem>().Single(i => ((X509Certificate2)i.Tag).Thumbprint == issued.Thumbprint);
         Assert.True(((X509Certificate2)back.Tag).HasPrivateKey);
@@ -145,7 +136,7 @@ public partial class DirectorTests
         Edit<RenameProfileForm>("renameProfileButton", f =>
         {
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = "New Template";
-            AnswerMessage(text);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, text);
             Press(f, "okButton");
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = "Office";
             Press(f, "okButton");
@@ -166,7 +157,7 @@ public partial class DirectorTests
         {
             PanelDriver.Get<CheckBox>(f, "setAdminCheckBox").Checked = true;
             PanelDriver.Get<TextBox>(f, "passwordTextBox").Text = PanelDriver.Get<TextBox>(f, "confirmTextBox").Text = "password";
-            AnswerMessage(text);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, text);
             Press(f, "okButton");
             PanelDriver.Get<TextBox>(f, "passwordTextBox").Text = PanelDriver.Get<TextBox>(f, "confirmTextBox").Text = "N3w#Secret";
             Press(f, "okButton");
@@ -251,13 +242,13 @@ public partial class DirectorTests
 
         string[] text = new string[1];
         Get<MaskedTextBox>("adminPasswordMaskedTextBox").Text = "weak";
-        PanelDriver.WhenShown<ExportRemoteSetupForm>(f => { AnswerMessage(text); Press(f, "exportButton"); f.Close(); });
+        PanelDriver.WhenShown<ExportRemoteSetupForm>(f => { PanelDriver.AnswerMessageBox(DialogResult.OK, text); Press(f, "exportButton"); f.Close(); });
         Click("exportRemoteConfigButton");
         Assert.Contains("too weak", text[0]);
 
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         Get<MaskedTextBox>("adminPasswordMaskedTextBox").Text = "Zero#T0uch";
-        PanelDriver.WhenShown<ExportRemoteSetupForm>(f => { AnswerFileDialog(PanelDriver.Get<SaveFileDialog>(f, "saveFileDialog"), file); Press(f, "exportButton"); });
+        PanelDriver.WhenShown<ExportRemoteSetupForm>(f => { PanelDriver.AnswerFileDialog(file, "Save"); Press(f, "exportButton"); });
         Click("exportRemoteConfigButton");
         XmlDocument doc = new XmlDocument();
         doc.Load(file);
@@ -276,14 +267,14 @@ public partial class DirectorTests
     {
         Discover("127.0.0.3", "127.0.0.3");
         Get<ListView>("discoveryListView").Items[0].Selected = true;
-        AnswerAddSystem(null, "Secret#2");
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
         Click("addDiscoveredButton");
         Connect(0);
         Edit<EditComputerNameForm>("editComputerNameButton", f =>
         {
             PanelDriver.Get<TextBox>(f, "hostTextBox").Text = "lab.01";
             string[] text = new string[1];
-            AnswerMessage(text);
+            PanelDriver.AnswerMessageBox(DialogResult.OK, text);
             Press(f, "okButton");
             Assert.Contains("one word", text[0]);
             PanelDriver.Get<TextBox>(f, "hostTextBox").Text = "lab-01";

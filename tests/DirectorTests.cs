@@ -76,35 +76,11 @@ public partial class DirectorTests : IDisposable
 
     private AmtSystem Computer(int i) => (AmtSystem)Network.Nodes[i].Tag;
 
-    private static void AnswerAddSystem(string host, string password)
-    {
-        PanelDriver.WhenShown<AddSystemForm>(f =>
-        {
-            if (host != null) PanelDriver.Get<TextBox>(f, "hostnameTextBox").Text = host;
-            PanelDriver.Get<TextBox>(f, "usernameTextBox").Text = "admin";
-            PanelDriver.Get<PasswordControl>(f, "passwordControl").Text = password;
-            PanelDriver.Get<CheckBox>(f, "rememberPasswordCheckBox").Checked = true;
-            PanelDriver.Get<Button>(f, "okButton").PerformClick();
-        });
-    }
-
     private void AddByHand(string host, string password)
     {
         Select(Network);
-        AnswerAddSystem(host, password);
+        PanelDriver.AnswerAddSystem(host, password);
         Click("manualAddButton");
-    }
-
-    /// <summary>
-    /// Answers the next file dialog of the form with the path.
-    /// </summary>
-    private static void AnswerFileDialog(FileDialog dialog, string path)
-    {
-        PanelDriver.WhenShown<Form>(f => f.GetType().Name.Contains("Dialog") && !(f is AddSystemForm), f =>
-        {
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
-            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
-        });
     }
 
     private void Discover(string start, string end)
@@ -181,7 +157,7 @@ public partial class DirectorTests : IDisposable
 
         found.Items[1].Selected = true;
         Application.DoEvents();
-        AnswerAddSystem(null, "Secret#2");
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
         Click("addDiscoveredButton");
         Assert.Equal("mobile-lab / admin", Network.Nodes[0].Text);
         Assert.True(Computer(0).UseTls);
@@ -249,7 +225,7 @@ public partial class DirectorTests : IDisposable
     {
         Discover("127.0.0.3", "127.0.0.3");
         Get<ListView>("discoveryListView").Items[0].Selected = true;
-        AnswerAddSystem(null, "Secret#2");
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
         Click("addDiscoveredButton");
         Connect(0);
         Assert.Equal("mobile-lab.lab.example", Get<Label>("computerNameDomainLabel").Text);
@@ -261,7 +237,7 @@ public partial class DirectorTests : IDisposable
         Assert.Contains("CN=mobile-lab", subject[0]);
 
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cer");
-        AnswerFileDialog(Get<SaveFileDialog>("saveFileDialog"), file);
+        PanelDriver.AnswerFileDialog(file, "Save");
         Get<ToolStripMenuItem>("saveCertificateToolStripMenuItem").PerformClick();
         Assert.Equal(Computer(0).GetTlsCertificates()[0].RawData, File.ReadAllBytes(file));
         File.Delete(file);
@@ -272,13 +248,13 @@ public partial class DirectorTests : IDisposable
     {
         AddByHand("localhost", "P@ssw0rd");
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-        AnswerFileDialog(Get<SaveFileDialog>("saveFileDialog"), file);
+        PanelDriver.AnswerFileDialog(file, "Save");
         Menu("saveIntelAMTComputersToolStripMenuItem");
         Assert.Contains("<Hostname>localhost</Hostname>", File.ReadAllText(file));
 
         PanelDriver.AnswerMessageBox(DialogResult.OK);
         Menu("clearAllEntriesToolStripMenuItem");
-        AnswerFileDialog(Get<OpenFileDialog>("openFileDialog"), file);
+        PanelDriver.AnswerFileDialog(file, "Open");
         Menu("loadIntelAMTComputersToolStripMenuItem");
         Assert.Equal("localhost / admin", Assert.Single(Network.Nodes.Cast<TreeNode>()).Text);
         File.Delete(file);

@@ -126,13 +126,30 @@ public class PanelDriver : IDisposable
     }
 
     /// <summary>
-    /// Answers the next message box with the given result and returns its title and buttons through the holder.
+    /// Fills the next add-computer dialog with the host (kept when null), the administrator and the password, and
+    /// presses OK.
+    /// </summary>
+    public static void AnswerAddSystem(string host, string password)
+    {
+        WhenShown<ManageabilityControls.AddSystemForm>(f =>
+        {
+            if (host != null) Get<TextBox>(f, "hostnameTextBox").Text = host;
+            Get<TextBox>(f, "usernameTextBox").Text = "admin";
+            Get<ManageabilityControls.PasswordControl>(f, "passwordControl").Text = password;
+            Get<CheckBox>(f, "rememberPasswordCheckBox").Checked = true;
+            Click(Get<Button>(f, "okButton"));
+        });
+    }
+
+    /// <summary>
+    /// Answers the next message box with the given result and returns its title, buttons and message (which Mono's
+    /// message box draws itself) through the holder.
     /// </summary>
     public static void AnswerMessageBox(DialogResult result, string[] text = null)
     {
         WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), f =>
         {
-            if (text != null) text[0] = AllText(f);
+            if (text != null) text[0] = AllText(f) + "\n" + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
             f.DialogResult = result;
         });
     }
