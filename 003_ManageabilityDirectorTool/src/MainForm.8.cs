@@ -49,7 +49,7 @@ namespace ManageabilityDirectorTool
         {
             Type mono = Type.GetType("Mono.Security.X509.X509Certificate, Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
             if (mono == null) return null;
-            return BitConverter.ToString((byte[])mono.GetProperty("Hash").GetValue(Activator.CreateInstance(mono, cert.RawData))).Replace("-", "");
+            return Utils.BytesToHex((byte[])mono.GetProperty("Hash").GetValue(Activator.CreateInstance(mono, cert.RawData)));
         }
 
         private void RefreshCertificates()

@@ -49,7 +49,7 @@ namespace ManageabilityStack
             return AmtCallStatus.Ok;
         }
 
-        private AmtDevice Device { get { return new AmtDeviceCache(system).Device; } }
+        private AmtDevice Device { get { return system.ConnectedDevice; } }
 
         public void ClearCache()
         {

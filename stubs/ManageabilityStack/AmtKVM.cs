@@ -1,6 +1,5 @@
 // Stand-in for the stack library's KVM settings of a system: each call reads or changes the KVM state of the
 // connected device stand-in (AmtDevice.Kvm.cs).
-using System;
 using System.Linq;
 
 namespace ManageabilityStack
@@ -24,15 +23,7 @@ namespace ManageabilityStack
         /// <summary>
         /// The connected device; throws while the system is not connected.
         /// </summary>
-        private AmtDevice Device
-        {
-            get
-            {
-                AmtDevice d = system.Device;
-                if (d == null) throw new InvalidOperationException("The system is not connected.");
-                return d;
-            }
-        }
+        private AmtDevice Device { get { return system.ConnectedDevice; } }
 
         private AmtDevice.KvmSettings Settings { get { return Device.Kvm; } }
 

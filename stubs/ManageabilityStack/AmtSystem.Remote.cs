@@ -1,7 +1,6 @@
 // Stand-in for the stack library's remote control of a managed system: the boot capabilities come from the
 // device's <BootCapabilities X="true|false" .../> element of the device file (an absent X is not reported); the
 // power commands change the power of the device's host (AmtDevice.Power.cs).
-using System;
 using System.Reflection;
 using System.Xml;
 using Intel.Manageability.Cim.Typed;
@@ -39,15 +38,7 @@ namespace ManageabilityStack
             this.system = system;
         }
 
-        private AmtDevice Device
-        {
-            get
-            {
-                AmtDevice d = system.Device;
-                if (d == null) throw new InvalidOperationException("The system is not connected.");
-                return d;
-            }
-        }
+        private AmtDevice Device { get { return system.ConnectedDevice; } }
 
         /// <summary>
         /// True while the system's host is on.
