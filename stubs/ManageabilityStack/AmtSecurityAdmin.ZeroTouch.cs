@@ -66,7 +66,7 @@ namespace ManageabilityStack
             List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
-                if (hashes.Exists(h => Utils.BytesToHex(h.Hash) == Utils.BytesToHex(hash))) return AmtCallStatus.InvalidParameter;
+                if (Find(hashes, hash) != null) return AmtCallStatus.InvalidParameter;
                 hashes.Add(new CertHashEntry.HashEntry { FriendlyName = friendlyName, Hash = hash, Active = active });
                 return AmtCallStatus.Ok;
             }
@@ -77,7 +77,7 @@ namespace ManageabilityStack
             List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
-                CertHashEntry.HashEntry h = hashes.Find(e => Utils.BytesToHex(e.Hash) == Utils.BytesToHex(entry.Entry.Hash));
+                CertHashEntry.HashEntry h = Find(hashes, entry.Entry.Hash);
                 if (h == null) return AmtCallStatus.InvalidParameter;
                 h.Active = active;
                 return AmtCallStatus.Ok;
@@ -92,12 +92,17 @@ namespace ManageabilityStack
             List<CertHashEntry.HashEntry> hashes = Device().Hashes;
             lock (hashes)
             {
-                CertHashEntry.HashEntry h = hashes.Find(e => Utils.BytesToHex(e.Hash) == Utils.BytesToHex(entry.Entry.Hash));
+                CertHashEntry.HashEntry h = Find(hashes, entry.Entry.Hash);
                 if (h == null) return AmtCallStatus.InvalidParameter;
                 if (h.Default) return AmtCallStatus.NotPermitted;
                 hashes.Remove(h);
                 return AmtCallStatus.Ok;
             }
+        }
+
+        private static CertHashEntry.HashEntry Find(List<CertHashEntry.HashEntry> hashes, byte[] hash)
+        {
+            return hashes.Find(h => Utils.BytesToHex(h.Hash) == Utils.BytesToHex(hash));
         }
 
         /// <summary>

@@ -69,17 +69,15 @@ namespace ManageabilityStack
         }
 
         private AmtSystem system;
-        private AmtDeviceCache cache;
 
         public AmtSecurityAdmin(AmtSystem system)
         {
             this.system = system;
-            cache = new AmtDeviceCache(system);
         }
 
         private AmtDevice Device()
         {
-            return cache.Device;
+            return system.ConnectedDevice;
         }
 
         public bool WebUiEnabled { get { return GetEnabledInterfaces().WebUI; } }
