@@ -96,14 +96,14 @@ namespace ManageabilityStack
             public CircuitBreakerFilterType[] Filters;
         }
 
-        private AmtDeviceCache cache;
+        private AmtSystem system;
 
         public AmtCircuitBreaker(AmtSystem system)
         {
-            cache = new AmtDeviceCache(system);
+            this.system = system;
         }
 
-        private AmtDevice Device { get { return cache.Device; } }
+        private AmtDevice Device { get { return system.ConnectedDevice; } }
 
         private XmlElement Element { get { return Device.Element == null ? null : Device.Element["CircuitBreaker"]; } }
 

@@ -39,16 +39,18 @@ namespace ManageabilityStack
     /// </summary>
     public class AmtNetworkAdmin
     {
-        private AmtDeviceCache cache;
+        private AmtSystem system;
 
         public AmtNetworkAdmin(AmtSystem system)
         {
-            cache = new AmtDeviceCache(system);
+            this.system = system;
         }
+
+        private AmtDevice Device { get { return system.ConnectedDevice; } }
 
         public string GetHostName()
         {
-            return cache.Device.HostName;
+            return Device.HostName;
         }
 
         /// <summary>
@@ -56,13 +58,13 @@ namespace ManageabilityStack
         /// </summary>
         public string GetDomainName()
         {
-            string domain = cache.Device.DomainName;
+            string domain = Device.DomainName;
             return domain.Length == 0 ? null : domain;
         }
 
         public AmtCallStatus SetHostName(string name)
         {
-            cache.Device.HostName = name;
+            Device.HostName = name;
             return AmtCallStatus.Ok;
         }
 
@@ -71,11 +73,11 @@ namespace ManageabilityStack
         /// </summary>
         public AmtCallStatus SetDomainName(string domain)
         {
-            cache.Device.DomainName = domain ?? "";
+            Device.DomainName = domain ?? "";
             return AmtCallStatus.Ok;
         }
 
-        private List<IPv6PortSettings> Ipv6 { get { return cache.Device.Items<IPv6PortSettings>("Network", "Ipv6"); } }
+        private List<IPv6PortSettings> Ipv6 { get { return Device.Items<IPv6PortSettings>("Network", "Ipv6"); } }
 
         /// <summary>
         /// The IPv6 settings of each interface of the device, as copies to change and set.
@@ -88,15 +90,15 @@ namespace ManageabilityStack
 
         public bool IsIpv6Enabled(string instanceId)
         {
-            lock (cache.Device.Ipv6Enabled) return cache.Device.Ipv6Enabled.Contains(instanceId);
+            lock (Device.Ipv6Enabled) return Device.Ipv6Enabled.Contains(instanceId);
         }
 
         public AmtCallStatus EnableIpv6(string instanceId, bool enable)
         {
-            lock (cache.Device.Ipv6Enabled)
+            lock (Device.Ipv6Enabled)
             {
-                if (enable) cache.Device.Ipv6Enabled.Add(instanceId);
-                else cache.Device.Ipv6Enabled.Remove(instanceId);
+                if (enable) Device.Ipv6Enabled.Add(instanceId);
+                else Device.Ipv6Enabled.Remove(instanceId);
             }
             return AmtCallStatus.Ok;
         }

@@ -56,16 +56,16 @@ namespace ManageabilityStack
     /// </summary>
     public class AmtRedirection
     {
-        private AmtDeviceCache cache;
+        private AmtSystem system;
 
         public AmtRedirection(AmtSystem system)
         {
-            cache = new AmtDeviceCache(system);
+            this.system = system;
         }
 
         public void SetRedirectionListenerState(bool enabled)
         {
-            cache.Device.Kvm.RedirectionPort = enabled;
+            system.ConnectedDevice.Kvm.RedirectionPort = enabled;
         }
     }
 }
