@@ -105,7 +105,7 @@ namespace ManageabilityStack
 
         private AmtDevice Device { get { return system.ConnectedDevice; } }
 
-        private XmlElement Element { get { return Device.Element == null ? null : Device.Element["CircuitBreaker"]; } }
+        private XmlElement Element { get { return Device.Child("CircuitBreaker"); } }
 
         private List<CircuitBreakerFilterInfoType> Filters { get { return Device.Items<CircuitBreakerFilterInfoType>("CircuitBreaker", "Filter"); } }
 

@@ -22,7 +22,7 @@ namespace ManageabilityStack
             {
                 lock (this)
                 {
-                    if (kvm == null) kvm = new KvmSettings(Element == null ? null : Element["Kvm"]);
+                    if (kvm == null) kvm = new KvmSettings(Child("Kvm"));
                     return kvm;
                 }
             }

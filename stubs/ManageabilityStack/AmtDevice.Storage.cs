@@ -21,7 +21,7 @@ namespace ManageabilityStack
                     if (storageApplications == null)
                     {
                         storageApplications = new List<AmtStorageApplication>();
-                        XmlElement s = Element == null ? null : Element["Storage"];
+                        XmlElement s = Child("Storage");
                         if (s != null)
                         {
                             foreach (XmlElement a in s.GetElementsByTagName("Application"))

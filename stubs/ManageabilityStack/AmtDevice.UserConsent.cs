@@ -45,7 +45,7 @@ namespace ManageabilityStack
                     if (consent == null)
                     {
                         consent = new ConsentState();
-                        XmlElement e = Element == null ? null : Element["UserConsent"];
+                        XmlElement e = Child("UserConsent");
                         if (e != null && e.HasAttribute("required")) consent.Required = (AmtUserConsent.OptInRequiredValues)Enum.Parse(typeof(AmtUserConsent.OptInRequiredValues), e.GetAttribute("required"));
                         if (e != null && e.HasAttribute("controlMode")) consent.ControlMode = (AmtUserConsent.ControlModes)Enum.Parse(typeof(AmtUserConsent.ControlModes), e.GetAttribute("controlMode"));
                     }

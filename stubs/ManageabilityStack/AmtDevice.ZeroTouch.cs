@@ -39,16 +39,6 @@ namespace ManageabilityStack
         public IPEndPoint HelloServer;
         public string UsbSetupFile;
 
-        private static string Get(XmlElement e, string name, string defaultValue)
-        {
-            return e != null && e.HasAttribute(name) ? e.GetAttribute(name) : defaultValue;
-        }
-
-        private XmlElement Child(string name)
-        {
-            return Element == null ? null : Element[name];
-        }
-
         private void ReadZeroTouch()
         {
             if (zeroTouchRead) return;

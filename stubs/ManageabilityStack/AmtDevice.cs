@@ -47,6 +47,22 @@ namespace ManageabilityStack
         public XmlElement Element;
 
         /// <summary>
+        /// The attribute of the device file's element, or the default when the element or the attribute is missing.
+        /// </summary>
+        internal static string Get(XmlElement e, string name, string defaultValue)
+        {
+            return e != null && e.HasAttribute(name) ? e.GetAttribute(name) : defaultValue;
+        }
+
+        /// <summary>
+        /// The device's element of the name in the device file, or null.
+        /// </summary>
+        internal XmlElement Child(string name)
+        {
+            return Element == null ? null : Element[name];
+        }
+
+        /// <summary>
         /// Last heartbeat of each local watchdog agent.
         /// </summary>
         public Dictionary<Guid, DateTime> WatchdogHeartbeats = new Dictionary<Guid, DateTime>();
@@ -124,7 +140,7 @@ namespace ManageabilityStack
                 if (!items.TryGetValue(group + "/" + name, out list))
                 {
                     List<T> read = new List<T>();
-                    XmlElement g = Element == null ? null : Element[group];
+                    XmlElement g = Child(group);
                     if (g != null)
                     {
                         foreach (XmlElement e in g.GetElementsByTagName(name))

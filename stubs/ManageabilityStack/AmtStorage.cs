@@ -106,7 +106,7 @@ namespace ManageabilityStack
         /// </summary>
         public uint GetTotalSize()
         {
-            string size = cache.Device.Element == null || cache.Device.Element["Storage"] == null ? "" : cache.Device.Element["Storage"].GetAttribute("size");
+            string size = AmtDevice.Get(cache.Device.Child("Storage"), "size", "");
             return size.Length == 0 ? 0 : uint.Parse(size);
         }
 

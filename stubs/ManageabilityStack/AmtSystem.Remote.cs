@@ -61,9 +61,8 @@ namespace ManageabilityStack
         /// </summary>
         public AMT_BootCapabilities GetBootCapabilities()
         {
-            AmtDevice d = Device;
             AMT_BootCapabilities bc = new AMT_BootCapabilities();
-            XmlElement e = d.Element == null ? null : d.Element["BootCapabilities"];
+            XmlElement e = Device.Child("BootCapabilities");
             if (e == null) return bc;
             foreach (XmlAttribute a in e.Attributes)
             {
