@@ -252,14 +252,22 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
+        /// Adds the change to those pending in the system's Tag, which launchSetTemplate applies.
+        /// </summary>
+        internal static void QueueChange(AmtSystem system, SecurityTemplateChange change)
+        {
+            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
+            changes.Add(change);
+            system.Tag = changes;
+        }
+
+        /// <summary>
         /// Queues the template on the system and, when the template sets one, its administrator account.
         /// </summary>
         private static void QueueTemplate(AmtSystem system, SecurityTemplate template)
         {
-            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
-            changes.Add(template);
-            if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
-            system.Tag = changes;
+            QueueChange(system, template);
+            if (template.AdminAclPassword != null) QueueChange(system, new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Windows.Forms;
 using ManageabilityStack;
 using ManageabilityDirectorTool.Properties;
@@ -32,9 +31,7 @@ namespace ManageabilityDirectorTool
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
-            changes.Add(new SecurityTemplateReset(fullRadioButton.Checked, modes[modeComboBox.SelectedIndex]));
-            system.Tag = changes;
+            MainForm.QueueChange(system, new SecurityTemplateReset(fullRadioButton.Checked, modes[modeComboBox.SelectedIndex]));
         }
     }
 }
