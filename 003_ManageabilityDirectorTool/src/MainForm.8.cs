@@ -57,14 +57,22 @@ namespace ManageabilityDirectorTool
             if (mainTreeView.SelectedNode == certificatesNode) mainTreeView_AfterSelect(this, null);
         }
 
-        private void createCertButton_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Creates a root certificate (trusted when the user asks), or with an issuer one that it signs, and stores it.
+        /// </summary>
+        private void CreateCertificate(X509Certificate2 issuer)
         {
-            CreateCertificateForm frm = new CreateCertificateForm(null);
+            CreateCertificateForm frm = new CreateCertificateForm(issuer);
             frm.SHA2Support = true;
             if (frm.ShowDialog(this) != DialogResult.OK) return;
             StoreCertificate(CertificateStore, frm.Certificate);
-            if (frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
+            if (issuer == null && frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
             RefreshCertificates();
+        }
+
+        private void createCertButton_Click(object sender, EventArgs e)
+        {
+            CreateCertificate(null);
         }
 
         private void createSignedCertButton_Click(object sender, EventArgs e)
@@ -75,11 +83,7 @@ namespace ManageabilityDirectorTool
                 MessageBox.Show(this, "Select a certificate with an exportable private key to issue the new certificate.", Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            CreateCertificateForm frm = new CreateCertificateForm(issuer);
-            frm.SHA2Support = true;
-            if (frm.ShowDialog(this) != DialogResult.OK) return;
-            StoreCertificate(CertificateStore, frm.Certificate);
-            RefreshCertificates();
+            CreateCertificate(issuer);
         }
 
         private void viewCertButton_Click(object sender, EventArgs e)
