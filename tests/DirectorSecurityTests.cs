@@ -19,15 +19,6 @@ public partial class DirectorTests
 
     private string[] Column(string list, int column) => Get<ListView>(list).Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
 
-    private void AddTlsDevice()
-    {
-        Discover("127.0.0.3", "127.0.0.3");
-        Get<ListView>("discoveryListView").Items[0].Selected = true;
-        PanelDriver.AnswerAddSystem(null, "Secret#2");
-        Click("addDiscoveredButton");
-        Connect(0);
-    }
-
     private static string[] CertificatesShownBy(Action open)
     {
         string[] names = null;
@@ -66,7 +57,7 @@ public partial class DirectorTests
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
             PanelDriver.Get<TextBox>(f, "hashTextBox").Text = hash;
             if (message != null) PanelDriver.AnswerMessageBox(DialogResult.OK, message);
-            PanelDriver.Get<Button>(f, "okButton").PerformClick();
+            Press(f, "okButton");
             if (message != null) f.Close();
         });
     }
@@ -121,12 +112,12 @@ public partial class DirectorTests
             if (message != null)
             {
                 PanelDriver.AnswerMessageBox(DialogResult.OK, message);
-                PanelDriver.Get<Button>(f, "okButton").PerformClick();
+                Press(f, "okButton");
             }
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = name;
             PanelDriver.Get<TextBox>(f, "passwordTextBox").Text = password;
             if (template != null) PanelDriver.Get<ComboBox>(f, "templateComboBox").SelectedItem = template;
-            PanelDriver.Get<Button>(f, "okButton").PerformClick();
+            Press(f, "okButton");
         });
         Click("generateKeyButton");
     }
@@ -142,7 +133,7 @@ public partial class DirectorTests
         PanelDriver.WhenShown<ExportSetupKeysForm>(f =>
         {
             PanelDriver.Get<TextBox>(f, "fileTextBox").Text = file;
-            PanelDriver.Get<Button>(f, "exportButton").PerformClick();
+            Press(f, "exportButton");
         });
         Click("exportKeysButton");
     }
@@ -175,7 +166,7 @@ public partial class DirectorTests
         PanelDriver.WhenShown<UsbSetupViewerForm>(f =>
         {
             PanelDriver.AnswerFileDialog(file, "Open");
-            PanelDriver.Get<Button>(f, "openButton").PerformClick();
+            Press(f, "openButton");
             read = PanelDriver.Get<ListView>(f, "keysListView").Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
             f.Close();
         });

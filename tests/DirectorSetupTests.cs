@@ -55,7 +55,7 @@ public partial class DirectorTests
         {
             if (signed) PanelDriver.Get<ComboBox>(f, "certTypeComboBox").SelectedIndex = 1;
             PanelDriver.Get<CheckBox>(f, "trustedCertCheckBox").Checked = trusted;
-            PanelDriver.Get<Button>(f, "generateButton").PerformClick();
+            Press(f, "generateButton");
         });
         if (signed) Listed(true).Selected = true;
         Click(signed ? "createSignedCertButton" : "createCertButton");
@@ -66,8 +66,6 @@ public partial class DirectorTests
         PanelDriver.WhenShown<T>(act);
         Click(button);
     }
-
-    private static void Press(Form f, string button) => PanelDriver.Get<Button>(f, button).PerformClick();
 
     [Fact]
     public void D10_CertificatesAreCreatedIssuedViewedExportedDeletedImportedAndTrusted()
@@ -265,11 +263,7 @@ public partial class DirectorTests
     [Fact]
     public void D13_ADeviceRenamedAndUnprovisionedPartlyAnotherFully()
     {
-        Discover("127.0.0.3", "127.0.0.3");
-        Get<ListView>("discoveryListView").Items[0].Selected = true;
-        PanelDriver.AnswerAddSystem(null, "Secret#2");
-        Click("addDiscoveredButton");
-        Connect(0);
+        AddTlsDevice();
         Edit<EditComputerNameForm>("editComputerNameButton", f =>
         {
             PanelDriver.Get<TextBox>(f, "hostTextBox").Text = "lab.01";

@@ -60,6 +60,8 @@ public partial class DirectorTests : IDisposable
 
     private void Click(string button) => PanelDriver.Click(Get<Button>(button));
 
+    private static void Press(Form f, string button) => PanelDriver.Get<Button>(f, button).PerformClick();
+
     private void Menu(string item)
     {
         Get<ToolStripMenuItem>(item).PerformClick();
@@ -98,6 +100,18 @@ public partial class DirectorTests : IDisposable
         Click("connectButton");
         Assert.True(PanelDriver.WaitFor(() => Computer(i).State == AmtSystemObjState.Connected && Network.Nodes[i].Nodes.Count > 0, 20));
         Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Discovers the device that takes TLS, adds it and connects it.
+    /// </summary>
+    private void AddTlsDevice()
+    {
+        Discover("127.0.0.3", "127.0.0.3");
+        Get<ListView>("discoveryListView").Items[0].Selected = true;
+        PanelDriver.AnswerAddSystem(null, "Secret#2");
+        Click("addDiscoveredButton");
+        Connect(0);
     }
 
     [Fact]
@@ -223,11 +237,7 @@ public partial class DirectorTests : IDisposable
     [Fact]
     public void D4_TheTlsPadlockShowsAndSavesTheDeviceCertificate()
     {
-        Discover("127.0.0.3", "127.0.0.3");
-        Get<ListView>("discoveryListView").Items[0].Selected = true;
-        PanelDriver.AnswerAddSystem(null, "Secret#2");
-        Click("addDiscoveredButton");
-        Connect(0);
+        AddTlsDevice();
         Assert.Equal("mobile-lab.lab.example", Get<Label>("computerNameDomainLabel").Text);
         Assert.True(Get<PictureBox>("padlockPictureBox").Visible);
 
@@ -276,7 +286,7 @@ public partial class DirectorTests : IDisposable
         PanelDriver.WhenShown<AddressResolveForm>(f =>
         {
             PanelDriver.Get<TextBox>(f, "nameTextBox").Text = "localhost";
-            PanelDriver.Get<Button>(f, "resolveButton").PerformClick();
+            Press(f, "resolveButton");
             resolved = PanelDriver.Get<ListView>(f, "resultListView").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
             f.Close();
         });
