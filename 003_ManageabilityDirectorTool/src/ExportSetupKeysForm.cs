@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using ManageabilityStack;
 
 namespace ManageabilityDirectorTool
 {
@@ -43,7 +44,7 @@ namespace ManageabilityDirectorTool
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Utils.FileErrorMessageBox(this, ex);
                 return;
             }
             DialogResult = DialogResult.OK;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using ManageabilityStack;
 
 namespace ManageabilityDirectorTool
 {
@@ -29,7 +30,7 @@ namespace ManageabilityDirectorTool
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Utils.FileErrorMessageBox(this, ex);
                 return;
             }
             if (lines.Length == 0 || lines[0] != ExportSetupKeysForm.Title)
