@@ -29,11 +29,11 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
-        /// Adds the certificate to the store with its private key. Mono's store keeps the certificate only, and finds
-        /// its key in the key container named after the certificate's hash (of its signed part, by the hash of its
-        /// signature), where this puts it.
+        /// Adds the certificate to CertificateStore with its private key. Mono's store keeps the certificate only, and
+        /// finds its key in the key container named after the certificate's hash (of its signed part, by the hash of
+        /// its signature), where this puts it.
         /// </summary>
-        private static void StoreCertificate(X509Store store, X509Certificate2 cert)
+        private void StoreCertificate(X509Certificate2 cert)
         {
             string container = MonoKeyContainer(cert);
             if (container != null && CertificateOperations.IsKeyExportable(cert))
@@ -42,7 +42,7 @@ namespace ManageabilityDirectorTool
                 csp.ImportParameters(cert.GetRSAPrivateKey().ExportParameters(true));
                 csp.PersistKeyInCsp = true;
             }
-            store.Add(cert);
+            CertificateStore.Add(cert);
         }
 
         private static string MonoKeyContainer(X509Certificate2 cert)
@@ -65,7 +65,7 @@ namespace ManageabilityDirectorTool
             CreateCertificateForm frm = new CreateCertificateForm(issuer);
             frm.SHA2Support = true;
             if (frm.ShowDialog(this) != DialogResult.OK) return;
-            StoreCertificate(CertificateStore, frm.Certificate);
+            StoreCertificate(frm.Certificate);
             if (issuer == null && frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
             RefreshCertificates();
         }
@@ -129,7 +129,7 @@ namespace ManageabilityDirectorTool
                     certs.Import(file.FullName, "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                 else
                     certs.Add(new X509Certificate2(file.FullName));
-                foreach (X509Certificate2 cert in certs) StoreCertificate(CertificateStore, cert);
+                foreach (X509Certificate2 cert in certs) StoreCertificate(cert);
             }
             catch (CryptographicException ex)
             {
