@@ -29,11 +29,11 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
-        /// Adds the certificate to the store with its private key. Mono's store keeps the certificate only, and finds
-        /// its key in the key container named after the certificate's hash (of its signed part, by the hash of its
-        /// signature), where this puts it.
+        /// Adds the certificate to CertificateStore with its private key. Mono's store keeps the certificate only, and
+        /// finds its key in the key container named after the certificate's hash (of its signed part, by the hash of
+        /// its signature), where this puts it.
         /// </summary>
-        private static void StoreCertificate(X509Store store, X509Certificate2 cert)
+        private void StoreCertificate(X509Certificate2 cert)
         {
             string container = MonoKeyContainer(cert);
             if (container != null && CertificateOperations.IsKeyExportable(cert))
@@ -42,7 +42,7 @@ namespace ManageabilityDirectorTool
                 csp.ImportParameters(cert.GetRSAPrivateKey().ExportParameters(true));
                 csp.PersistKeyInCsp = true;
             }
-            store.Add(cert);
+            CertificateStore.Add(cert);
         }
 
         private static string MonoKeyContainer(X509Certificate2 cert)
@@ -57,14 +57,22 @@ namespace ManageabilityDirectorTool
             if (mainTreeView.SelectedNode == certificatesNode) mainTreeView_AfterSelect(this, null);
         }
 
-        private void createCertButton_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Creates a root certificate (trusted when the user asks), or with an issuer one that it signs, and stores it.
+        /// </summary>
+        private void CreateCertificate(X509Certificate2 issuer)
         {
-            CreateCertificateForm frm = new CreateCertificateForm(null);
+            CreateCertificateForm frm = new CreateCertificateForm(issuer);
             frm.SHA2Support = true;
             if (frm.ShowDialog(this) != DialogResult.OK) return;
-            StoreCertificate(CertificateStore, frm.Certificate);
-            if (frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
+            StoreCertificate(frm.Certificate);
+            if (issuer == null && frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
             RefreshCertificates();
+        }
+
+        private void createCertButton_Click(object sender, EventArgs e)
+        {
+            CreateCertificate(null);
         }
 
         private void createSignedCertButton_Click(object sender, EventArgs e)
@@ -75,11 +83,7 @@ namespace ManageabilityDirectorTool
                 MessageBox.Show(this, "Select a certificate with an exportable private key to issue the new certificate.", Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            CreateCertificateForm frm = new CreateCertificateForm(issuer);
-            frm.SHA2Support = true;
-            if (frm.ShowDialog(this) != DialogResult.OK) return;
-            StoreCertificate(CertificateStore, frm.Certificate);
-            RefreshCertificates();
+            CreateCertificate(issuer);
         }
 
         private void viewCertButton_Click(object sender, EventArgs e)
@@ -125,7 +129,7 @@ namespace ManageabilityDirectorTool
                     certs.Import(file.FullName, "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                 else
                     certs.Add(new X509Certificate2(file.FullName));
-                foreach (X509Certificate2 cert in certs) StoreCertificate(CertificateStore, cert);
+                foreach (X509Certificate2 cert in certs) StoreCertificate(cert);
             }
             catch (CryptographicException ex)
             {
@@ -252,14 +256,22 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
+        /// Adds the change to those pending in the system's Tag, which launchSetTemplate applies.
+        /// </summary>
+        internal static void QueueChange(AmtSystem system, SecurityTemplateChange change)
+        {
+            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
+            changes.Add(change);
+            system.Tag = changes;
+        }
+
+        /// <summary>
         /// Queues the template on the system and, when the template sets one, its administrator account.
         /// </summary>
         private static void QueueTemplate(AmtSystem system, SecurityTemplate template)
         {
-            ArrayList changes = system.Tag as ArrayList ?? new ArrayList();
-            changes.Add(template);
-            if (template.AdminAclPassword != null) changes.Add(new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
-            system.Tag = changes;
+            QueueChange(system, template);
+            if (template.AdminAclPassword != null) QueueChange(system, new SecurityTemplateAdminChange(template.AdminAclEntry, template.AdminAclPassword));
         }
 
         /// <summary>
