@@ -111,7 +111,7 @@ namespace ManageabilityDirectorTool
             Application.UserAppDataRegistry.SetValue("ToolTips", mainToolTip.Active.ToString());
         }
 
-        private void aboutIntelAMTManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             new AboutForm(Application.ProductName, "Sets up and provisions the managed computers of a network").ShowDialog(this);
         }

@@ -455,7 +455,7 @@ namespace ManageabilityDirectorTool
 			this.ManageabilityDTKSupportForumsToolStripMenuItem.Text = "Support Forums";
 			this.ManageabilityDTKSupportForumsToolStripMenuItem.Click += new System.EventHandler(this.ManageabilityDTKSupportForumsToolStripMenuItem_Click);
 			this.aboutIntelAMTManagerToolStripMenuItem.Text = "&About...";
-			this.aboutIntelAMTManagerToolStripMenuItem.Click += new System.EventHandler(this.aboutIntelAMTManagerToolStripMenuItem_Click);
+			this.aboutIntelAMTManagerToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
 			this.discoveryContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.addComputerToolStripMenuItem,
 			this.resolveNamesToolStripMenuItem});
