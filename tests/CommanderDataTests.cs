@@ -197,7 +197,7 @@ public partial class CommanderTests
     }
 
     [Fact]
-    public void C20_ListsTheCertificatesAndExportsTheTrustedRoots()
+    public void C20_CreatesListsAndIssuesCertificatesAndExportsTheTrustedRoots()
     {
         X509Certificate2 root = CertificateOperations.CreateSelfSignedCert("Commander Test Root", null, null, 1024, CertificateOperations.SignatureAlgorithm.sha256WithRSAEncryption);
         X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
@@ -206,15 +206,34 @@ public partial class CommanderTests
         string pem = Path.Combine(Application.StartupPath, "Trusted Root Certificates.pem");
         File.Delete(pem);
         string[] listed = null;
+        string[] issuers = null;
         PanelDriver.WhenShown<CertificateManagerForm>(f =>
         {
-            listed = Column(PanelDriver.Get<ListView>(f, "certificateListView"), 1);
+            ListView list = PanelDriver.Get<ListView>(f, "certificateListView");
+            foreach (string name in new[] { "Commander Test CA", "Commander Test Site" })
+            {
+                // The second is issued by the first, whose private key the personal store must have kept
+                PanelDriver.WhenShown<CreateCertificateForm>(c =>
+                {
+                    PanelDriver.Get<TextBox>(c, "commonNameTextBox").Text = name;
+                    PanelDriver.Click(PanelDriver.Get<Button>(c, "generateButton"));
+                });
+                PanelDriver.Click(PanelDriver.Get<Button>(f, "createButton"));
+                list.Items.Cast<ListViewItem>().First(i => i.Text == "Personal" && i.SubItems[1].Text == name).Selected = true;
+            }
+            listed = Column(list, 1);
+            issuers = Column(list, 2);
             PanelDriver.Click(PanelDriver.Get<Button>(f, "closeButton"));
         });
         Menu("certificateManagerToolStripMenuItem");
         store.Remove(root);
         store.Close();
+        X509Store personal = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+        personal.Open(OpenFlags.ReadWrite);
+        foreach (X509Certificate2 c in personal.Certificates.Cast<X509Certificate2>().Where(c => c.Subject.Contains("Commander Test")).ToArray()) personal.Remove(c);
+        personal.Close();
         Assert.Contains("Commander Test Root", listed);
+        Assert.Equal("Commander Test CA", issuers[Array.IndexOf(listed, "Commander Test Site")]);
         Assert.Contains(Convert.ToBase64String(root.RawData).Substring(0, 64), File.ReadAllText(pem));
     }
 

@@ -65,7 +65,7 @@ namespace ManageabilityCommanderTool
         private static void Add(StoreName name, X509Certificate2 certificate)
         {
             X509Store store = Open(name);
-            store.Add(certificate);
+            CertificateOperations.AddToStore(store, certificate);
             store.Close();
         }
 

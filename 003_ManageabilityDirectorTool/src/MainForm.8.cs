@@ -28,30 +28,6 @@ namespace ManageabilityDirectorTool
             get { return certificatesListView.SelectedItems.Count == 0 ? null : (X509Certificate2)certificatesListView.SelectedItems[0].Tag; }
         }
 
-        /// <summary>
-        /// Adds the certificate to CertificateStore with its private key. Mono's store keeps the certificate only, and
-        /// finds its key in the key container named after the certificate's hash (of its signed part, by the hash of
-        /// its signature), where this puts it.
-        /// </summary>
-        private void StoreCertificate(X509Certificate2 cert)
-        {
-            string container = MonoKeyContainer(cert);
-            if (container != null && CertificateOperations.IsKeyExportable(cert))
-            {
-                RSACryptoServiceProvider csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = container });
-                csp.ImportParameters(cert.GetRSAPrivateKey().ExportParameters(true));
-                csp.PersistKeyInCsp = true;
-            }
-            CertificateStore.Add(cert);
-        }
-
-        private static string MonoKeyContainer(X509Certificate2 cert)
-        {
-            Type mono = Type.GetType("Mono.Security.X509.X509Certificate, Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
-            if (mono == null) return null;
-            return Utils.BytesToHex((byte[])mono.GetProperty("Hash").GetValue(Activator.CreateInstance(mono, cert.RawData)));
-        }
-
         private void RefreshCertificates()
         {
             if (mainTreeView.SelectedNode == certificatesNode) mainTreeView_AfterSelect(this, null);
@@ -65,7 +41,7 @@ namespace ManageabilityDirectorTool
             CreateCertificateForm frm = new CreateCertificateForm(issuer);
             frm.SHA2Support = true;
             if (frm.ShowDialog(this) != DialogResult.OK) return;
-            StoreCertificate(frm.Certificate);
+            CertificateOperations.AddToStore(CertificateStore, frm.Certificate);
             if (issuer == null && frm.TrustedRoot()) CertificateRootStore.Add(new X509Certificate2(frm.Certificate.RawData));
             RefreshCertificates();
         }
@@ -129,7 +105,7 @@ namespace ManageabilityDirectorTool
                     certs.Import(file.FullName, "", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                 else
                     certs.Add(new X509Certificate2(file.FullName));
-                foreach (X509Certificate2 cert in certs) StoreCertificate(cert);
+                foreach (X509Certificate2 cert in certs) CertificateOperations.AddToStore(CertificateStore, cert);
             }
             catch (CryptographicException ex)
             {
@@ -161,11 +137,7 @@ namespace ManageabilityDirectorTool
                 X509Certificate2 cert = (X509Certificate2)item.Tag;
                 CertificateStore.Remove(cert);
                 if (IsTrusted(cert)) CertificateRootStore.Remove(cert);
-                string container = MonoKeyContainer(cert);
-                if (container == null || !cert.HasPrivateKey) continue;
-                RSACryptoServiceProvider csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = container });
-                csp.PersistKeyInCsp = false;
-                csp.Clear();
+                CertificateOperations.DeleteStoredKey(cert);
             }
             RefreshCertificates();
         }

@@ -281,6 +281,42 @@ namespace ManageabilityStack
             return PrivateKeyInfoFactory.CreatePrivateKeyInfo(PrivateKey(cert)).ParsePrivateKey().GetDerEncoded();
         }
 
+        /// <summary>
+        /// Adds the certificate to the store with its private key. Mono's store keeps the certificate only, and finds
+        /// its key in the key container named after the certificate's hash (of its signed part, by the hash of its
+        /// signature), where this puts it.
+        /// </summary>
+        public static void AddToStore(X509Store store, X509Certificate2 cert)
+        {
+            string container = MonoKeyContainer(cert);
+            if (container != null && IsKeyExportable(cert))
+            {
+                RSACryptoServiceProvider csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = container });
+                csp.ImportParameters(cert.GetRSAPrivateKey().ExportParameters(true));
+                csp.PersistKeyInCsp = true;
+            }
+            store.Add(cert);
+        }
+
+        /// <summary>
+        /// Deletes the private key that AddToStore kept for the certificate under Mono.
+        /// </summary>
+        public static void DeleteStoredKey(X509Certificate2 cert)
+        {
+            string container = MonoKeyContainer(cert);
+            if (container == null || !cert.HasPrivateKey) return;
+            RSACryptoServiceProvider csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = container });
+            csp.PersistKeyInCsp = false;
+            csp.Clear();
+        }
+
+        private static string MonoKeyContainer(X509Certificate2 cert)
+        {
+            Type mono = Type.GetType("Mono.Security.X509.X509Certificate, Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
+            if (mono == null) return null;
+            return Utils.BytesToHex((byte[])mono.GetProperty("Hash").GetValue(Activator.CreateInstance(mono, cert.RawData)));
+        }
+
         private static AsymmetricKeyParameter PrivateKey(X509Certificate2 cert)
         {
             return DotNetUtilities.GetRsaKeyPair(cert.GetRSAPrivateKey().ExportParameters(true)).Private;
