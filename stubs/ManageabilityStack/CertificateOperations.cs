@@ -1,5 +1,6 @@
 // Stand-in for the stack library's certificate helpers: creates and issues real X.509 certificates with
-// BouncyCastle, since Mono has no CertificateRequest.
+// BouncyCastle, since Mono has no CertificateRequest, and stores a certificate with its private key, which Mono's
+// store keeps apart.
 using System;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
