@@ -145,8 +145,14 @@ public partial class CommanderTests : IDisposable
     public void C2_DiagViewerOptionOpensTheDiagnosticViewerAndDebugWritesTheLog()
     {
         bool shown = false;
-        PanelDriver.WhenShown<DiagnosticViewerForm>(f => { shown = true; f.Close(); });
+        // The start runs on its own, without the test's window, and its message loop is ended as a thread's: after
+        // earlier tests' windows on this thread, closing the viewer alone at times left Mono's loop waiting for a
+        // quit that it never posted
+        form.Close();
+        form.Dispose();
+        PanelDriver.WhenShown<DiagnosticViewerForm>(f => { shown = true; Application.ExitThread(); });
         typeof(ManageabilityCommanderTool.Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "-debug", "-diagviewer" } });
+        Open();
         Assert.True(shown);
         Assert.True(File.Exists("DebugLog-Commander.txt"));
     }
