@@ -2,12 +2,14 @@
 // BouncyCastle, since Mono has no CertificateRequest, and stores a certificate with its private key, which Mono's
 // store keeps apart.
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -129,11 +131,20 @@ namespace ManageabilityStack
             return Finish(gen, issuerKey, algorithm, keys.Private);
         }
 
+        /// <summary>
+        /// A new key pair whose private values fill their whole length: Mono pads a shorter one with zeros when it
+        /// exports the key, and its own PKCS#12 reader then refuses the key as malformed, so an exported key was lost.
+        /// </summary>
         private static AsymmetricCipherKeyPair NewKeys(int keySize)
         {
             RsaKeyPairGenerator kpg = new RsaKeyPairGenerator();
             kpg.Init(new KeyGenerationParameters(random, keySize));
-            return kpg.GenerateKeyPair();
+            while (true)
+            {
+                AsymmetricCipherKeyPair keys = kpg.GenerateKeyPair();
+                RsaPrivateCrtKeyParameters key = (RsaPrivateCrtKeyParameters)keys.Private;
+                if (key.Exponent.BitLength > keySize - 8 && new[] { key.P, key.Q, key.DP, key.DQ, key.QInv }.All(v => v.BitLength > keySize / 2 - 8)) return keys;
+            }
         }
 
         private static X509Name MakeName(string commonName, string organization, string country)
