@@ -197,11 +197,13 @@ namespace ManageabilityDirectorTool
         }
 
         /// <summary>
-        /// Applies the changes pending in the system's Tag, on a thread of its own.
+        /// Applies the changes pending in the system's Tag, on a thread of its own that starts once the window has
+        /// handled its current event: a caller that refreshes the view right after reads the computer before the
+        /// thread changes or disconnects it.
         /// </summary>
         private void launchSetTemplate(AmtSystem system)
         {
-            new Thread(new ParameterizedThreadStart(launchSetTemplateEx)).Start(system);
+            BeginInvoke(new MethodInvoker(delegate { new Thread(new ParameterizedThreadStart(launchSetTemplateEx)).Start(system); }));
         }
 
         /// <summary>
