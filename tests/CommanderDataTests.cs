@@ -49,6 +49,7 @@ public partial class CommanderTests
         Edit("addEditEnterprisesToolStripMenuItem");
         Assert.Contains("Type the name of the enterprise to add.", said[0]);
         Assert.Equal(new[] { "Acme", "Globex" }, Texts(storage));
+        Assert.Equal(new[] { "Acme", "Globex" }, Rows(0));
 
         Click(Node(storage, "Acme"));
         PanelDriver.WhenShown<AllocateStorageForm>(f =>

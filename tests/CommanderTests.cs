@@ -243,16 +243,26 @@ public partial class CommanderTests : IDisposable
         TreeNode mps = Node(Root, "mps.example");
         Click(mps);
         Assert.IsType<MpsPanel>(Panel);
-        string guid = "4c4c4544-0042-3510-8051-c4c04f4d3132";
-        PanelDriver.AnswerAddSystem(guid, "P@ssw0rd");
-        Edit("addAMTSystemToolStripMenuItem");
-        Assert.Equal(new[] { guid + " / admin" }, Texts(mps));
+        string guid = "4c4c4544-0042-3510-8051-c4c04f4d3132", unknown = "ffffffff-0000-0000-0000-000000000000";
+        foreach (string system in new[] { guid, unknown })
+        {
+            PanelDriver.AnswerAddSystem(system, "P@ssw0rd");
+            Edit("addAMTSystemToolStripMenuItem");
+        }
+        Assert.Equal(new[] { guid + " / admin", unknown + " / admin" }, Texts(mps));
+        Assert.Equal(new[] { guid, unknown }, Column(PanelDriver.Get<ListView>(Panel, "systemsListView"), 0));
 
-        Menu("refreshPanelToolStripMenuItem");
-        Assert.Equal(guid, PanelDriver.Get<ListView>(Panel, "systemsListView").Items[0].Text);
-
+        // Restored behind the server, the system connects to the device of its platform GUID
         Reopen();
-        Assert.Equal(new[] { guid + " / admin" }, Texts(Node(Root, "mps.example")));
+        mps = Node(Root, "mps.example");
+        Connect(Node(mps, guid + " / admin"));
+        ListView info = PanelDriver.Get<ListView>(Panel, "infoListView");
+        Assert.Equal(new[] { "3.2", "InSetupMode", "SmallBusiness" }, Column(info, 1).Skip(1).Take(3));
+
+        Click(Node(mps, unknown + " / admin"));
+        PanelDriver.Click(PanelDriver.Get<Button>(Panel, "connectButton"));
+        Label state = PanelDriver.Get<Label>(Panel, "stateLabel");
+        Assert.True(PanelDriver.WaitFor(() => state.Text.StartsWith("Not connected"), 5));
     }
 
     [Fact]

@@ -347,8 +347,10 @@ namespace ManageabilityCommanderTool
                     foreach (AmtStorageBlock block in computer.Storage.GetBlocks(application)) AddNode(a, block.Name, block);
                 }
             }
-            // The page of an entry of the storage shows it again, or the storage once the entry is gone
-            if (shown != null && DisplayedNode != storage) mainTreeView.SelectedNode = Utils.GetNodeWithTagRec(storage, DisplayedNode.Tag) ?? storage;
+            // The storage's page is filled again (its Setup fetches the storage, which leads back here); the page of
+            // an entry of the storage shows it again, or the storage once the entry is gone
+            if (DisplayedNode == storage) CurrentPanelControl.UpdatePanel();
+            else if (shown != null) mainTreeView.SelectedNode = Utils.GetNodeWithTagRec(storage, DisplayedNode.Tag) ?? storage;
         }
 
         //
@@ -367,6 +369,7 @@ namespace ManageabilityCommanderTool
             if (mps != null) mps.AddComputer(computer);
             AddComputer(computer, node);
             node.Expand();
+            if (mps != null) mainTreeView_AfterSelect(this, null);
             SaveSettings();
         }
 

@@ -128,6 +128,20 @@ namespace ManageabilityStack
         }
 
         /// <summary>
+        /// The device whose platform UUID is the GUID given, or null: a system behind an MPS server is named by it.
+        /// </summary>
+        public static AmtDevice FindByPlatform(string guid)
+        {
+            Guid uuid;
+            if (!Guid.TryParse(guid, out uuid)) return null;
+            foreach (AmtDevice d in Devices)
+            {
+                foreach (AmtHardwareComputerSystem platform in d.Items<AmtHardwareComputerSystem>("Hardware", "ComputerSystem")) if (platform.UUID == uuid) return d;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// The device's list of T (its hardware, filters, storage entries, ...): read on first use from the elements
         /// named name under the element named group of the device's element, each attribute giving the field of its
         /// name. The calls that change the device change this list.

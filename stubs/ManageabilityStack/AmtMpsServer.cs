@@ -34,16 +34,18 @@ namespace ManageabilityStack
         public AmtSystem[] Computers { get { lock (computers) return computers.ToArray(); } }
 
         /// <summary>
-        /// Adds a system reached through this server.
+        /// Adds a system reached through this server: it connects to the device whose platform UUID is its GUID.
         /// </summary>
         public void AddComputer(AmtSystem computer)
         {
             lock (computers) computers.Add(computer);
+            computer.Mps = this;
         }
 
         public void RemoveComputer(AmtSystem computer)
         {
             lock (computers) computers.Remove(computer);
+            computer.Mps = null;
         }
     }
 }

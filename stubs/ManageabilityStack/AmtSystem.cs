@@ -104,6 +104,11 @@ namespace ManageabilityStack
         private AmtSystemObjState state = AmtSystemObjState.Disconnected;
         private AmtDevice device;
 
+        /// <summary>
+        /// The MPS server that the system is reached through, or null.
+        /// </summary>
+        internal AmtMpsServer Mps;
+
         public AmtSystem(string host, int port, string username, string password, bool rememberPassword, bool autoFetchCache)
             : this(host, port, username, password, rememberPassword, autoFetchCache, ForceIPOption.ForceNone, null)
         {
@@ -227,7 +232,7 @@ namespace ManageabilityStack
             {
                 IPAddress parsed, ipAddress = HostNameIdentity.IPAddress;
                 string host = HostNameIdentity.DefaultName;
-                AmtDevice d = AmtDevice.Find(ipAddress != null ? ipAddress.ToString() : host, ConnectPort);
+                AmtDevice d = Mps != null ? AmtDevice.FindByPlatform(host) : AmtDevice.Find(ipAddress != null ? ipAddress.ToString() : host, ConnectPort);
                 lock (this)
                 {
                     if (state != AmtSystemObjState.Connecting) return;
@@ -237,7 +242,7 @@ namespace ManageabilityStack
                         IsMobile = d.Mobile;
                         AmtRev = d.AmtRev;
                         AmtRevMin = d.AmtRevMin;
-                        bool byName = !IPAddress.TryParse(host, out parsed);
+                        bool byName = Mps == null && !IPAddress.TryParse(host, out parsed);
                         Warnings = byName && !string.Equals(host, d.HostName, StringComparison.OrdinalIgnoreCase) ? AmtConnectWarnings.NameMismatch : AmtConnectWarnings.None;
                     }
                 }
