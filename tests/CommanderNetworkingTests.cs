@@ -155,18 +155,40 @@ public partial class CommanderTests
     public void C11_EnablesIpv6WithAStaticAddressAndShowsItOnReopening()
     {
         TreeNode system = Connected();
+        // The port stores a manual interface ID of nine hex digits, more than the dialog takes
+        AmtNetworkAdmin network = ((AmtSystem)system.Tag).Network;
+        IPv6PortSettings port = network.GetIpv6PortSettings()[0];
+        port.InterfaceID = IPv6PortSettings.InterfaceIDType.Manual;
+        port.ManualInterfaceID = "123456789";
+        network.SetIpv6Settings(port);
+        network.EnableIpv6(port.InstanceID, false);
         Click(Node(system, "Networking"));
+        string[] idMessage = new string[1], addressMessage = new string[1];
+        bool enabledAfterIdMessage = true;
         PanelDriver.WhenShown<ManagedIpv6InterfaceEditForm>(f =>
         {
+            Button ok = PanelDriver.Get<Button>(f, "okButton");
             PanelDriver.Get<CheckBox>(f, "ipv6EnableCheckBox").Checked = true;
+            PanelDriver.AnswerMessageBox(DialogResult.OK, idMessage);
+            PanelDriver.Click(ok);
+            enabledAfterIdMessage = network.IsIpv6Enabled(port.InstanceID);
+            PanelDriver.Get<TextBox>(f, "ipv6IntfIdManualTextBox").Text = "1234";
+            // A mistyped address is reported after the disconnect is confirmed, and the dialog stays open
+            PanelDriver.Get<TextBox>(f, "ipv6StaticAddrTextBox").Text = "2001:db8::zz";
+            PanelDriver.WhenShown<Form>(b => b.GetType().Name.Contains("MessageBox"), b => { PanelDriver.AnswerMessageBox(DialogResult.OK, addressMessage); b.DialogResult = DialogResult.Yes; });
+            PanelDriver.Click(ok);
             PanelDriver.Get<TextBox>(f, "ipv6StaticAddrTextBox").Text = "2001:db8::10";
             PanelDriver.AnswerMessageBox(DialogResult.Yes);
-            PanelDriver.Click(PanelDriver.Get<Button>(f, "okButton"));
+            PanelDriver.Click(ok);
         });
         PanelDriver.Click(PanelDriver.Get<Button>(Panel, "editButton"));
         Assert.True(PanelDriver.WaitFor(() => system.Nodes.Count == 0, 5));
+        Assert.Contains("up to eight digits", idMessage[0]);
+        Assert.False(enabledAfterIdMessage);
+        Assert.Contains("static address is not a valid", addressMessage[0]);
 
         Connect(system);
+        Assert.Equal("00001234", network.GetIpv6PortSettings()[0].ManualInterfaceID);
         Click(Node(system, "Networking"));
         Assert.Equal(new[] { "Enabled" }, Rows(1));
         string address = null;

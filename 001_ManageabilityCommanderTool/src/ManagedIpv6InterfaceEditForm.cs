@@ -151,7 +151,8 @@ namespace ManageabilityCommanderTool
 
         private void ipv6IntfIdComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (String.Compare((string)ipv6IntfIdComboBox.SelectedItem,
+            // While IPv6 is off the manual box stays disabled, as the check box left it.
+            if (ipv6EnableCheckBox.Checked && String.Compare((string)ipv6IntfIdComboBox.SelectedItem,
                                   IPv6PortSettings.InterfaceIDType.Manual.ToString(), true) == 0)
             {
                     ipv6IntfIdManualTextBox.Enabled = true;
@@ -195,7 +196,7 @@ namespace ManageabilityCommanderTool
             catch (Exception)
             {
                 // Overflow lands here and leaves the text as typed. MaxLength 8 limits typing and
-                // pasting, but not the value Load assigns.
+                // pasting, but not the value Load assigns; OK reports such a value.
                 return;
             }
 
@@ -206,6 +207,15 @@ namespace ManageabilityCommanderTool
         private void okButton_Click(object sender, EventArgs e)
         {
             AmtCallStatus status = AmtCallStatus.Success;
+
+            // An interface ID that does not fit in eight hex digits, as a stored one may not, is
+            // reported before anything is written.
+            uint manualInterfaceId;
+            if (ipv6EnableCheckBox.Checked && !UInt32.TryParse(ipv6IntfIdManualTextBox.Text, System.Globalization.NumberStyles.HexNumber, null, out manualInterfaceId))
+            {
+                MessageBox.Show(this, "The manual interface ID must be a hexadecimal number of up to eight digits.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
 
             // Only without ForceIP does saving disconnect, so only then is the user asked to
             // confirm.
@@ -253,8 +263,8 @@ namespace ManageabilityCommanderTool
             IPv6PortSettings.ManualInterfaceID = String.Format("{0:X8}", Convert.ToUInt32(ipv6IntfIdManualTextBox.Text, 16));
             try
             {
-                // An empty or unparsable entry is sent as "::". The failure goes only to
-                // Debug.Print, which is compiled out of release builds, so the user is not told.
+                // An empty entry is sent as "::". One that does not parse is reported, and the
+                // dialog stays open with nothing more written.
                 if (String.IsNullOrEmpty(ipv6StaticAddrTextBox.Text))
                 {
                     IPv6PortSettings.IPv6Address = IPAddress.Parse("::");
@@ -268,7 +278,8 @@ namespace ManageabilityCommanderTool
             {
                 Debug.Print("EXCEPTION: {0} (type {1})", exception.Message, exception.GetType());
                 Debug.Print("EXCEPTION STACK: {0}", exception.StackTrace);
-                IPv6PortSettings.IPv6Address = IPAddress.Parse("::");
+                MessageBox.Show(this, "The static address is not a valid IPv6 address.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
             try
@@ -286,7 +297,8 @@ namespace ManageabilityCommanderTool
             {
                 Debug.Print("EXCEPTION: {0} (type {1})", exception.Message, exception.GetType());
                 Debug.Print("EXCEPTION STACK: {0}", exception.StackTrace);
-                IPv6PortSettings.PrimaryDNS = IPAddress.Parse("::");
+                MessageBox.Show(this, "The preferred DNS is not a valid IPv6 address.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
             try
@@ -304,7 +316,8 @@ namespace ManageabilityCommanderTool
             {
                 Debug.Print("EXCEPTION: {0} (type {1})", exception.Message, exception.GetType());
                 Debug.Print("EXCEPTION STACK: {0}", exception.StackTrace);
-                IPv6PortSettings.SecondaryDNS = IPAddress.Parse("::");
+                MessageBox.Show(this, "The alternate DNS is not a valid IPv6 address.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
             try
@@ -322,7 +335,8 @@ namespace ManageabilityCommanderTool
             {
                 Debug.Print("EXCEPTION: {0} (type {1})", exception.Message, exception.GetType());
                 Debug.Print("EXCEPTION STACK: {0}", exception.StackTrace);
-                IPv6PortSettings.DefaultRouter = IPAddress.Parse("::");
+                MessageBox.Show(this, "The gateway address is not a valid IPv6 address.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
             // A failure here is reported, but the port settings are still sent and the dialog

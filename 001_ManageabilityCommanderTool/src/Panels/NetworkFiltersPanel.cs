@@ -209,7 +209,8 @@ namespace ManageabilityCommanderTool.Panels {
                 // Takes the computer from the grandparent node's Tag, not the panel's field, so
                 // the dialog targets the computer that owns the selected filters node.
                 ManageabilityStack.AmtSystem computer = (ManageabilityStack.AmtSystem)mainTreeView.SelectedNode.Parent.Parent.Tag;
-                System.Windows.Forms.DialogResult result = new AddFilterForm( computer ).ShowDialog( this );
+                System.Windows.Forms.DialogResult result;
+                using (AddFilterForm form = new AddFilterForm( computer )) result = form.ShowDialog( this );
                 // The tree is refreshed only when the dialog returns OK; a cancel leaves it
                 // unchanged.
                 if (result == System.Windows.Forms.DialogResult.OK) {
