@@ -37,6 +37,8 @@ public partial class DirectorTests
         Assert.Equal(new[] { "mobile-lab", "2", "provisioning.lab.example" }, new[] { Label("spTlsCertLabel"), Label("spTrustedCertLabel"), Label("trustedFqdnLabel") });
         Assert.Equal("1024, 2048" + Res.Label_bytes, Label("spSupportedKeyLengthsLabel"));
         Assert.Equal(new[] { "2", "65" }, new[] { Label("spActivePowerPackLabel"), Label("spWonSleepTimerLabel2") });
+        PanelDriver.Show(Get<GroupBox>("powerSavingGroupBox3"));
+        Assert.True(Get<GroupBox>("powerSavingGroupBox3").Visible);
 
         AmtSystem other = new AmtSystem("127.0.0.3", 16993, "admin", "Secret#2", false, false);
         other.Connect();

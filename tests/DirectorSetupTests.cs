@@ -219,6 +219,18 @@ public partial class DirectorTests
         Assert.Equal("1", Get<Label>("spTrustedCertLabel").Text);
         Assert.Equal("admin", Get<Label>("spAdminAclLabel").Text);
         Assert.Contains(string.Format(Res.Config_With_Profile, "localhost", "Office"), Get<ListView>("provisioningServerListView").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+        // With TLS but no certificate to issue, a template leaves a device without TLS, and its connection, as they were
+        AddByHand("127.0.0.7", "Setup#7");
+        Connect(0);
+        Select(Node("securityTemplatesNode"));
+        Click("addSecurityTemplateButton");
+        Edit<TlsAuthForm>("localTlsAuthEditButton", f => { PanelDriver.Get<RadioButton>(f, "tlsRadioButton").Checked = true; Press(f, "okButton"); });
+        PanelDriver.WhenShown<Form>(f => f.Text == "Apply New Template", f => { ((CheckedListBox)f.Controls[0]).SetItemChecked(0, true); f.AcceptButton.PerformClick(); });
+        Click("setSecurityProfileButton");
+        Assert.True(PanelDriver.WaitFor(() => Computer(0).State != AmtSystemObjState.Connected, 20));
+        Assert.True(PanelDriver.WaitFor(() => Computer(0).State == AmtSystemObjState.Connected && Network.Nodes[0].Nodes.Count > 0, 20));
+        Assert.False(Computer(0).UseTls);
     }
 
     [Fact]
@@ -258,6 +270,12 @@ public partial class DirectorTests
         X509Certificate2 back = new X509Certificate2(Convert.FromBase64String(exported.InnerText), "Zero#T0uch");
         Assert.Equal(cert.Thumbprint, back.Thumbprint);
         Assert.True(back.HasPrivateKey);
+
+        // The password comes back at the next start, but is not kept as text
+        object stored = saved.GetValue("ZtcAdminPassword");
+        Assert.DoesNotContain("Zero#T0uch", stored as string ?? System.Text.Encoding.UTF8.GetString((byte[])stored));
+        Reopen();
+        Assert.Equal("Zero#T0uch", Get<MaskedTextBox>("adminPasswordMaskedTextBox").Text);
     }
 
     [Fact]

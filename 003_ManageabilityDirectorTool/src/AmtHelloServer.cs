@@ -25,10 +25,11 @@ namespace ManageabilityDirectorTool
         public event HelloHandler HelloEvent;
 
         private TcpListener tcpListener = null;		// TCP listener for the server
-        private ArrayList tcpClients = new ArrayList();
-        private Hashtable tcpBufList = new Hashtable();
-        private Hashtable tcpEpList = new Hashtable();
-        private Hashtable tcpHelloList = new Hashtable();
+        // The accept and read callbacks of several clients run on different pool threads.
+        private ArrayList tcpClients = ArrayList.Synchronized(new ArrayList());
+        private Hashtable tcpBufList = Hashtable.Synchronized(new Hashtable());
+        private Hashtable tcpEpList = Hashtable.Synchronized(new Hashtable());
+        private Hashtable tcpHelloList = Hashtable.Synchronized(new Hashtable());
         private ushort port;							// TCP port to listen on
 
         /// <summary>
@@ -175,7 +176,7 @@ namespace ManageabilityDirectorTool
                 tcpListener.Stop();
                 tcpListener = null;
             }
-            foreach (TcpClient client in tcpClients) client.Close();
+            foreach (TcpClient client in tcpClients.ToArray()) client.Close();
             tcpClients.Clear();
             tcpBufList.Clear();
             if (StateChangeEvent != null) StateChangeEvent(this);
@@ -183,20 +184,33 @@ namespace ManageabilityDirectorTool
 
         private void ListenerEvent(IAsyncResult r)
         {
-            if (tcpListener == null) return;
-            TcpClient client;
-            try { client = tcpListener.EndAcceptTcpClient(r); }
+            // Stop may clear tcpListener on another thread meanwhile.
+            TcpListener listener = tcpListener;
+            if (listener == null) return;
+            TcpClient client = null;
+            try
+            {
+                client = listener.EndAcceptTcpClient(r);
+                tcpEpList.Add(client, (IPEndPoint)client.Client.RemoteEndPoint);
+                tcpClients.Add(client);
+            }
             catch (ObjectDisposedException) { return; }
-
-            tcpEpList.Add(client, (IPEndPoint)client.Client.RemoteEndPoint);
-            tcpClients.Add(client);
-            tcpListener.BeginAcceptTcpClient(new AsyncCallback(ListenerEvent), this);
+            catch (SocketException)     // A peer reset while being accepted; the others are still accepted.
+            {
+                if (client != null) client.Close();
+                client = null;
+            }
+            try { listener.BeginAcceptTcpClient(new AsyncCallback(ListenerEvent), this); }
+            catch (InvalidOperationException) { }     // Stopped meanwhile.
+            if (client == null) return;
             if (StateChangeEvent != null) StateChangeEvent(this);
 
             // Start a read operation, if there is data, we will be actually reading something.
             byte[] buf = new byte[1024];
             tcpBufList[client] = buf;
-            client.GetStream().BeginRead(buf, 0, 1024, new AsyncCallback(ReadEvent), client);
+            try { client.GetStream().BeginRead(buf, 0, 1024, new AsyncCallback(ReadEvent), client); }
+            catch (InvalidOperationException) { CloseTcp(client); }
+            catch (System.IO.IOException) { CloseTcp(client); }
         }
 
         private void ReadEvent(IAsyncResult r)

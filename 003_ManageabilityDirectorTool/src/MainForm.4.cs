@@ -1,3 +1,4 @@
+extern alias SystemSecurity;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -286,7 +287,11 @@ namespace ManageabilityDirectorTool
                 frm.ProfileName = securityTemplate.Name;
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (ztcProfileLabel.Text.Equals(securityTemplate.Name)) ztcProfileLabel.Text = frm.ProfileName;
+                    if (ztcProfileLabel.Text.Equals(securityTemplate.Name))
+                    {
+                        ztcProfileLabel.Text = frm.ProfileName;
+                        Application.UserAppDataRegistry.SetValue("ZtcSecurityProfile", ztcProfileLabel.Text);
+                    }
                     securityTemplate.Name = frm.ProfileName;
                     mainTreeView.SelectedNode.Text = frm.ProfileName;
                     SaveProfiles();
@@ -415,7 +420,7 @@ namespace ManageabilityDirectorTool
 
         private void adminpasswordMaskedTextBox_TextChanged(object sender, EventArgs e)
         {
-            Application.UserAppDataRegistry.SetValue("ZtcAdminPassword", adminPasswordMaskedTextBox.Text);
+            Application.UserAppDataRegistry.SetValue("ZtcAdminPassword", SystemSecurity::System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(adminPasswordMaskedTextBox.Text), null, SystemSecurity::System.Security.Cryptography.DataProtectionScope.CurrentUser));
             exportRemoteConfigButton.Enabled = (remoteConfigCertListView.CheckedItems.Count > 0 && adminPasswordMaskedTextBox.Text.Length > 0);
         }
 
@@ -457,7 +462,7 @@ namespace ManageabilityDirectorTool
 
         private void zeroTouchAuthCertListView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            exportRemoteConfigButton.Enabled = (adminPasswordMaskedTextBox.Text.Length > 0);
+            exportRemoteConfigButton.Enabled = (remoteConfigCertListView.CheckedItems.Count > 0 && adminPasswordMaskedTextBox.Text.Length > 0);
         }
 
         private void exportRemoteConfigButton_Click(object sender, EventArgs e)
@@ -523,10 +528,11 @@ namespace ManageabilityDirectorTool
                         a.Add(new AmtSerialSystemSettings((AmtSystem)i.Tag));
                 }
                 AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])a.ToArray(typeof(AmtSerialSystemSettings));
-                FileStream fs = new FileStream(saveFileDialog.FileName, FileMode.Create);
-                byte[] xml = System.Text.Encoding.UTF8.GetBytes(Utils.Serialize(computers, typeof(AmtSerialSystemSettings[])));
-                fs.Write(xml, 0, xml.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(saveFileDialog.FileName, FileMode.Create))
+                {
+                    byte[] xml = System.Text.Encoding.UTF8.GetBytes(Utils.Serialize(computers, typeof(AmtSerialSystemSettings[])));
+                    fs.Write(xml, 0, xml.Length);
+                }
             }
         }
 
@@ -538,10 +544,12 @@ namespace ManageabilityDirectorTool
             openFileDialog.Filter = ManageabilityDirectorTool.Properties.Resources.XmlFileFilter;
             if (openFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open);
-                byte[] xml = new byte[fs.Length];
-                fs.Read(xml, 0, (int)fs.Length);
-                fs.Close();
+                byte[] xml;
+                using (FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open))
+                {
+                    xml = new byte[fs.Length];
+                    fs.Read(xml, 0, (int)fs.Length);
+                }
                 String xmlStr = System.Text.Encoding.UTF8.GetString(xml);
                 AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])Utils.Unserialize(xmlStr, typeof(AmtSerialSystemSettings[]));
                 foreach (AmtSerialSystemSettings system in computers)

@@ -33,9 +33,10 @@ namespace ManageabilityDirectorTool
                         // certificate without a private key.
                         byte[] certBytes = certs[0].Export(X509ContentType.Cert);
                         // FileMode.Create overwrites an existing file of the same name.
-                        FileStream certFile = new FileStream(saveFileDialog.FileName, FileMode.Create);
-                        certFile.Write(certBytes, 0, certBytes.Length);
-                        certFile.Close();
+                        using (FileStream certFile = new FileStream(saveFileDialog.FileName, FileMode.Create))
+                        {
+                            certFile.Write(certBytes, 0, certBytes.Length);
+                        }
                     }
                 }
             }

@@ -1,3 +1,4 @@
+extern alias SystemSecurity;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -31,7 +32,8 @@ namespace ManageabilityDirectorTool
 		bool disposing = false;
 		/// <summary>
 		/// This returns the admin password text box contents as typed, in clear text. The same
-		/// value is loaded from the "ZtcAdminPassword" registry entry in MainForm_Load.
+		/// value is kept, encrypted for the current user, in the "ZtcAdminPassword" registry entry
+		/// and loaded in MainForm_Load.
 		/// </summary>
 		public string GetZtcPassword
 		{
@@ -442,7 +444,10 @@ namespace ManageabilityDirectorTool
 
 			this.Text = Utils.FilterStrEx(this.Text);
 			
-			this.adminPasswordMaskedTextBox.Text = (string)Application.UserAppDataRegistry.GetValue("ZtcAdminPassword", "");
+			// The password is kept encrypted for the current user; a value that does not decrypt is not read.
+			byte[] ztcAdminPassword = Application.UserAppDataRegistry.GetValue("ZtcAdminPassword") as byte[];
+			try { if (ztcAdminPassword != null) this.adminPasswordMaskedTextBox.Text = System.Text.Encoding.UTF8.GetString(SystemSecurity::System.Security.Cryptography.ProtectedData.Unprotect(ztcAdminPassword, null, SystemSecurity::System.Security.Cryptography.DataProtectionScope.CurrentUser)); }
+			catch (CryptographicException) { }
 			// The designer text of the label is kept as the "no profile" placeholder. It is also
 			// used as the default when no profile name is stored.
 			this.RemoteConfigNoProfileLabel = this.ztcProfileLabel.Text;

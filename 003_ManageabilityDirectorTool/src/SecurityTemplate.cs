@@ -214,9 +214,9 @@ namespace ManageabilityDirectorTool
                     {
                         status = system.SecurityAdmin.SetTlsCredentials(certHandle, true);
                     }
-                    // The old certificate is removed even when adding or binding the new one
-                    // failed; the status from that removal is not kept.
-                    if (found)
+                    // The old certificate is removed only once the new one is bound; the status from
+                    // that removal is not kept.
+                    if (found && status == ManageabilityStack.AmtCallStatus.Ok)
                     {
                         system.SecurityAdmin.CertStoreRemoveCertificate(currentCertHandle);
                     }
@@ -232,8 +232,11 @@ namespace ManageabilityDirectorTool
                 system.SecurityAdmin.SetTlsOptions(TlsAthenticationLocal, TlsAthenticationRemote);
             }
             // The connection mode is switched only after a successful commit, matching what the
-            // device now expects on its next session.
-            if (system.SecurityAdmin.CommitChanges() == ManageabilityStack.AmtCallStatus.Ok)
+            // device now expects on its next session, and only when the TLS options were set: with
+            // no issuer and TLS on either side the device keeps its TLS setup.
+            ManageabilityStack.AmtCallStatus commitStatus = system.SecurityAdmin.CommitChanges();
+            if (commitStatus == ManageabilityStack.AmtCallStatus.Ok &&
+                (TLSCertificateIssuerTP != null || (TlsAthenticationLocal == TlsAthenticationType.None && TlsAthenticationRemote == TlsAthenticationType.None)))
             {
                 if (system.UseTls && TlsAthenticationRemote == TlsAthenticationType.None)
                 {
@@ -249,8 +252,8 @@ namespace ManageabilityDirectorTool
                 }
             }
 
-            // This returns the last step's status, not the commit result.
-            return status;
+            // A failed commit is returned; otherwise the last step's status.
+            return commitStatus != ManageabilityStack.AmtCallStatus.Ok ? commitStatus : status;
         }
     }
 }
