@@ -211,7 +211,7 @@ namespace ManageabilityCommanderTool
             // An interface ID that does not fit in eight hex digits, as a stored one may not, is
             // reported before anything is written.
             uint manualInterfaceId;
-            if (ipv6EnableCheckBox.Checked && !UInt32.TryParse(ipv6IntfIdManualTextBox.Text, System.Globalization.NumberStyles.HexNumber, null, out manualInterfaceId))
+            if (!UInt32.TryParse(ipv6IntfIdManualTextBox.Text, System.Globalization.NumberStyles.HexNumber, null, out manualInterfaceId) && ipv6EnableCheckBox.Checked)
             {
                 MessageBox.Show(this, "The manual interface ID must be a hexadecimal number of up to eight digits.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -260,7 +260,7 @@ namespace ManageabilityCommanderTool
                 (string)ipv6IntfIdComboBox.SelectedItem);
             // The box holds lowercase hex without padding; this stores eight uppercase digits, so
             // "ff" becomes "000000FF". This runs whatever the interface ID type is.
-            IPv6PortSettings.ManualInterfaceID = String.Format("{0:X8}", Convert.ToUInt32(ipv6IntfIdManualTextBox.Text, 16));
+            IPv6PortSettings.ManualInterfaceID = String.Format("{0:X8}", manualInterfaceId);
             try
             {
                 // An empty entry is sent as "::". One that does not parse is reported, and the
