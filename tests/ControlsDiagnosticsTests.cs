@@ -88,6 +88,19 @@ public class ControlsDiagnosticsTests
             Assert.Equal(rows, Rows(PanelDriver.Get<ListView>(form, "customListView")));
         }
         File.Delete(file);
+
+        // An agent whose provider answers its query list with no strings lists no queries.
+        SerialHighDriver serial = new SerialHighDriver(new MemoryStream());
+        using (DiagnosticViewerForm form = new DiagnosticViewerForm(serial, null, null))
+        {
+            form.Show();
+            foreach (SOLResponse reply in new[] { new SOLResponse(10000, 0, new[] { "Provider" }, null), new SOLResponse(10001, 0, null, null) })
+            {
+                byte[] block = Encoding.ASCII.GetBytes("\x1bP" + Convert.ToBase64String(Encoding.UTF8.GetBytes("DIAG")) + ";" + Convert.ToBase64String(reply.Serialize()) + "\x1b\\");
+                serial.ProcessData(block, 0, block.Length);
+            }
+            Assert.Empty(PanelDriver.Get<ComboBox>(form, "customRequestComboBox").Items);
+        }
     }
 
     [Fact]
@@ -106,6 +119,13 @@ public class ControlsDiagnosticsTests
 
         Assert.Equal("Hello", new string(terminal.screen, 4 * 80 + 9, 5));
         Assert.Equal(new char[8], terminal.screen.Take(8).ToArray());
+
+        // "ESC[m", with no parameters, resets the colours as "ESC[0m" does.
+        data = Encoding.ASCII.GetBytes("\x1b[31;44mR\x1b[mN");
+        serial.ProcessData(data, 0, data.Length);
+        Application.DoEvents();
+        byte[] foreground = PanelDriver.Get<byte[]>(terminal, "screenFColor"), background = PanelDriver.Get<byte[]>(terminal, "screenBColor");
+        Assert.Equal(new byte[] { 1, 4, 7, 0 }, new[] { foreground[4 * 80 + 14], background[4 * 80 + 14], foreground[4 * 80 + 15], background[4 * 80 + 15] });
         TerminalForm.DisposeRemotingForm(system);
         Assert.True(form.IsDisposed);
     }

@@ -290,9 +290,8 @@ namespace ManageabilityControls
 
         private void AddMpsForm_Load(object sender, EventArgs e)
         {
-            // Setting Text raises TextChanged, which re-runs UpdateInfo and resets the IP option
-            // to default for any non-address host. A ForceIPOption set before the form loads is
-            // therefore overwritten unless the host is a literal address.
+            // Setting Text raises TextChanged, which re-runs UpdateInfo. A ForceIPOption set before
+            // the form loads is kept unless the host is a literal address.
             hostnameTextBox.Text = global::ManageabilityControls.Properties.Settings.Default.MpsHost;
             httpNumericUpDown.Value = global::ManageabilityControls.Properties.Settings.Default.MpsHttpPort;
             socksNumericUpDown.Value = global::ManageabilityControls.Properties.Settings.Default.MpsSocksPort;
@@ -356,10 +355,12 @@ namespace ManageabilityControls
             // Assigning the trimmed text raises TextChanged once more, but that pass finds nothing
             // left to trim, so the recursion stops after one level.
             hostnameTextBox.Text = hostnameTextBox.Text.Trim();
+            bool wasIPAddress = !useDefaultRadioButton.Enabled;
             System.Net.IPAddress address;
             bool isIPAddress = System.Net.IPAddress.TryParse(Hostname, out address);
             // A literal address fixes the family, so the options are locked and the matching one
-            // is checked.
+            // is checked. Once the host is no longer one, the default option comes back; a host
+            // name keeps the chosen option.
             forceIPv4RadioButton.Enabled = !isIPAddress;
             forceIPv6RadioButton.Enabled = !isIPAddress;
             useDefaultRadioButton.Enabled = !isIPAddress;
@@ -370,7 +371,7 @@ namespace ManageabilityControls
                 else if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
                     forceIPv6RadioButton.Checked = true;
             }
-            else
+            else if (wasIPAddress)
             {
                 useDefaultRadioButton.Checked = true;
             }
@@ -410,7 +411,7 @@ namespace ManageabilityControls
             if (InvokeRequired) { BeginInvoke(new System.AsyncCallback(GetHostAddressesCallback), ar); return; }
             if (ar.IsCompleted)
             {
-                _ResolveForm.Hide();
+                _ResolveForm.Close();
 
                 // Counts addresses of the forced family only; each match overwrites IPAddress.
                 int matchCount = 0;

@@ -70,8 +70,8 @@ namespace ManageabilityControls
         public DiagnosticViewerForm(SerialHighDriver serial, string title, AmtSystem computer)
         {
             local = false;
-            if (title != null) this.Text = this.Text + " - " + title;
             InitializeComponent();
+            if (title != null) this.Text = this.Text + " - " + title;
             possibleQueries = new ArrayList(customRequestComboBox.Items);
 
             // This form is bound to one remote link, so the actions that would switch it to local
@@ -193,8 +193,9 @@ namespace ManageabilityControls
                 if ((10000 < x.Sequence) && (x.Sequence < 11000) && (AF_Providers != null))
                 {
                     // Example: sequence 10003 stores its list under AF_Providers[2]. Replies at
-                    // 11000 or above are not treated as query lists.
-                    AF_ProvidersQueries[AF_Providers[x.Sequence - 10001]] = x.StringData;
+                    // 11000 or above are not treated as query lists. A reply with no strings counts
+                    // as an empty list.
+                    AF_ProvidersQueries[AF_Providers[x.Sequence - 10001]] = x.StringData ?? new string[0];
                     // The list is rebuilt only when the reply for the last provider index arrives.
                     if ((x.Sequence - 10001 == AF_Providers.Length - 1)) UpdateComboBox();
                     return;
@@ -216,8 +217,8 @@ namespace ManageabilityControls
         }
 
         /// <summary>
-        /// Each call counts as one answered request and lowers PendingRequests, including the call
-        /// New makes to clear the table.
+        /// Each call counts as one answered request and lowers PendingRequests; New raises the count
+        /// for the call it makes to clear the table.
         /// </summary>
         private void DisplayManagementDataEx(ManagementData mdata)
         {
@@ -361,7 +362,9 @@ namespace ManageabilityControls
             customRequestComboBox.Enabled = true;
             UpdateStatusLabel();
 
-            // Call the new display function with no data to clear the form
+            // Call the new display function with no data to clear the form; it lowers the count
+            // raised here.
+            PendingRequests++;
             DisplayManagementDataEx(null);
         }
 
@@ -435,9 +438,9 @@ namespace ManageabilityControls
                 customQuery = "WMI|" + wmiQuery;
                 PendingRequests++; UpdateStatusLabel();
 
-                // The worker reads customQuery from the field, so it has to be assigned before the
-                // thread starts.
-                new Thread(WmiLocalRead).Start();
+                // The worker is handed the query, so a later selection cannot change it before it
+                // is read.
+                new Thread(WmiLocalRead).Start(customQuery);
                 return;
             }
 
@@ -493,13 +496,15 @@ namespace ManageabilityControls
         }
 
         /// <summary>
-        /// Runs on a worker thread. A null result leaves the table unchanged.
+        /// Runs on a worker thread. A null result leaves the table unchanged and only ends the
+        /// pending request.
         /// </summary>
-        void WmiLocalRead()
+        void WmiLocalRead(object query)
         {
                 // Perform a local WMI query
-                ManagementData md = ManagementData.GetWmiQuery(customQuery);
+                ManagementData md = ManagementData.GetWmiQuery((string)query);
                 if (md != null) DisplayManagementData(md);
+                else this.Invoke((MethodInvoker)delegate { PendingRequests--; UpdateStatusLabel(); });
         }
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
@@ -562,6 +567,7 @@ namespace ManageabilityControls
             if (serial != null)
             {
                 SOLQuery x = new SOLQuery("IntelDP.Win32ServiceInfo", "Get All Win32 Service Information", null);
+                PendingRequests++; UpdateStatusLabel();
                 serial.WriteDataBlock("DIAG", x.Serialize());
             }
         }

@@ -437,6 +437,8 @@ namespace ManageabilityControls
             else
             {
                 OptInCheckBox.Checked = false;
+                // Loaded here too, because OK writes the timeout back whether opt-in is on or not.
+                numericUpDownOptInTimeout.Value = (decimal)(ushort)system.KVM.KVMOptInTimeout;
                 numericUpDownOptInTimeout.Enabled = false;
                 OptInTimeoutLabel.Enabled = false;
             }
@@ -517,8 +519,8 @@ namespace ManageabilityControls
             }
             // Reads the state back after the port writes to see what the device accepted. A
             // mismatch only warns. retValue stays true, so this step never stops the dialog from
-            // closing.
-            if (system.KVM.KVMState != newState)
+            // closing. A combo locked by MEBx changes nothing, so it is not checked.
+            if (KvmStateComboBox.Enabled && system.KVM.KVMState != newState)
             {
                 // The resource string gets the selected item text as {0} and line breaks as {1}
                 // and {2}.

@@ -76,7 +76,8 @@ namespace ManageabilityControls {
         #region Constructor
         public KVMViewer(AmtSystem system, KVMViewer.ConnectionType type, string Password) {
             // Only one Redirection viewer may be open at a time. The static flag is cleared here
-            // and set again only in KVMViewer_FormClosed. Standard viewers are never limited.
+            // once the viewer is initialized, and set again only in KVMViewer_FormClosed.
+            // Standard viewers are never limited.
             if (type == ConnectionType.Redirection && !_RedirectFormAvailable) {
                 throw new Exception("Redirection KVM Viewer already opened");
             }
@@ -84,15 +85,15 @@ namespace ManageabilityControls {
             _connectionType = type;
             _RFBPassword = Password;
 
+            InitializeComponent();
+
+            InitViewer();
+            UpdateUI();
 
             if (_connectionType == ConnectionType.Redirection) {
                 _RedirectFormAvailable = false;
             }
 
-            InitializeComponent();
-
-            InitViewer();
-            UpdateUI();
             // Reading Handle creates the window handle now, so the BeginInvoke calls in the SDK
             // callbacks can marshal even if a callback arrives before the form is shown.
             IntPtr con = Handle; //Causes OnHandleCreated

@@ -288,7 +288,9 @@ namespace ManageabilityControls
                     break;
                 case SerialHighDriver.EscCode.m:
                     // Arguments apply in order; for example "0;1;31" resets, then brightens colour
-                    // 7 to 15, and then 31 keeps the bright flag and gives 1 + 8 = 9.
+                    // 7 to 15, and then 31 keeps the bright flag and gives 1 + 8 = 9. No arguments
+                    // means 0, a reset.
+                    if (args.Length == 0) args = new int[] { 0 };
                     for (int i = 0; i < args.Length; i++)
                     {
                         if (args[i] == 0)
@@ -560,6 +562,7 @@ namespace ManageabilityControls
                     k--;
                 }
             }
+            format.Dispose();
         }
 
         /// <summary>
@@ -578,7 +581,7 @@ namespace ManageabilityControls
             if (Thread.CurrentThread.CurrentUICulture.Equals(new CultureInfo("zh-CHS")))
             {
                 if (os.Version.Major == 6)
-                    fontfamily = "MSYH";
+                    fontfamily = "Microsoft YaHei";
                 else if (os.Version.Major == 5)
                     fontfamily = "SimSun";
                 else
@@ -657,6 +660,7 @@ namespace ManageabilityControls
                 size += 0.5f;
                 f = new Font(TermFont.FontFamily, size, TermFont.Style);
                 textSize = TextRenderer.MeasureText("M", f);
+                f.Dispose();
             } while ((textSize.Width / 2) <= fontScaleX && textSize.Height <= fontScaleY);
             // If 0.5 already overflows, the result is 1.0 - 0.5 = 0.5, because a Font of size 0
             // throws.

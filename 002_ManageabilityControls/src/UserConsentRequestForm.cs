@@ -108,7 +108,7 @@ namespace ManageabilityControls
             {
 
                 // Ask the user.
-                new UserConsentRequestForm(system, false).ShowDialog(owner);
+                using (UserConsentRequestForm form = new UserConsentRequestForm(system, false)) form.ShowDialog(owner);
             }
 
             // The state is read again after the dialog closes, so the result reflects the system
@@ -408,6 +408,8 @@ namespace ManageabilityControls
             AmtUserConsent.OptInRequiredValues? optInRequired;
             AmtUserConsent.OptInStates? optInState;
             AmtUserConsent userConsent = _system.UserConsent;
+            bool dirty;
+            lock (this) dirty = _dirty;
 
             // Get fresh data
             lock (userConsent)
@@ -422,8 +424,10 @@ namespace ManageabilityControls
             {
                 _optInRequired = optInRequired;
                 _optInState = optInState;
-                // Clearing the flag under the same lock releases the wait in updateForm.
-                _dirty = false;
+                // Clearing the flag under the same lock releases the wait in updateForm. Only a poll
+                // that began after the flag was set clears it, so a poll already under way when
+                // Request set it does not release the wait with the old state.
+                if (dirty) _dirty = false;
             }
         }
 
