@@ -233,7 +233,8 @@ namespace ManageabilityOutpostTool
         public static Boolean GetClassDescriptionEx(ref Guid ClassGuid, ref String ClassDescription,
                                                     String MachineName)
         {
-            Byte[] DescriptionBuffer = new Byte[256];
+            // 256 characters of two bytes each, as the size argument counts characters.
+            Byte[] DescriptionBuffer = new Byte[512];
             Int32 RequiredSize = 0;
 
 
@@ -369,7 +370,10 @@ namespace ManageabilityOutpostTool
                 UInt32 tulProblemNumber = 0;
                 // If any device's status cannot be read, the whole listing fails with false.
                 if (CM_Get_DevNode_Status_Ex(ref tulStatus, ref tulProblemNumber, DeviceInfoData.DevInst, 0, IntPtr.Zero) != 0)
+                {
+                    SetupDiDestroyDeviceInfoList(deviceInfoSet);
                     return false;
+                }
 
                 DeviceInfoStatusList[memberIndex].DeviceName = friendlyName;
                 DeviceInfoStatusList[memberIndex].pulStatus = tulStatus;
@@ -395,7 +399,7 @@ namespace ManageabilityOutpostTool
             DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
             if(!SetupDiEnumDeviceInfo(deviceInfoSet, (Int32)DeviceIndex, 
                                       ref DeviceInfoData)
-              ) return false;
+              ) { SetupDiDestroyDeviceInfoList(deviceInfoSet); return false; }
 
             SP_PROPCHANGE_PARAMS PropChange = new SP_PROPCHANGE_PARAMS();
  
@@ -455,6 +459,7 @@ namespace ManageabilityOutpostTool
                   }
                 }
             }
+            SetupDiDestroyDeviceInfoList(deviceInfoSet);
             return true;
         }
  
@@ -475,7 +480,7 @@ namespace ManageabilityOutpostTool
             DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
             if (!SetupDiEnumDeviceInfo(deviceInfoSet, (Int32)DeviceIndex, 
                                        ref DeviceInfoData)
-                ) return false;
+                ) { SetupDiDestroyDeviceInfoList(deviceInfoSet); return false; }
             SP_REMOVEDEVICE_PARAMS remove = new SP_REMOVEDEVICE_PARAMS();
             SP_DEVINSTALL_PARAMS devparams = new SP_DEVINSTALL_PARAMS();
  
@@ -493,6 +498,7 @@ namespace ManageabilityOutpostTool
  
             if ( ret != 0 )
             {
+               SetupDiDestroyDeviceInfoList(deviceInfoSet);
                return true;
             }
 
@@ -520,6 +526,7 @@ namespace ManageabilityOutpostTool
                }
             }
          }
+            SetupDiDestroyDeviceInfoList(deviceInfoSet);
             return true;
         }
  
