@@ -421,24 +421,23 @@ namespace ManageabilityControls
             }
 
             //get opt in 
+            // The timeout is loaded whether opt-in is on or not, because OK writes it back either
+            // way. The device value must lie in 10..4095, the NumericUpDown range. Outside it,
+            // setting Value throws ArgumentOutOfRangeException.
+            ushort timeout = (ushort)system.KVM.KVMOptInTimeout;
+            numericUpDownOptInTimeout.Value = (decimal)timeout;
             if (system.KVM.KVMOptInRequired.Value)
             {
                 // Setting Checked raises CheckedChanged, which is wired in InitializeComponent.
                 // The explicit Enabled lines still matter because no event fires when the value
                 // does not change.
                 OptInCheckBox.Checked = true;
-                // The device value must lie in 10..4095, the NumericUpDown range. Outside it,
-                // setting Value throws ArgumentOutOfRangeException.
-                ushort timeout = (ushort)system.KVM.KVMOptInTimeout;
-                numericUpDownOptInTimeout.Value = (decimal)timeout;
                 numericUpDownOptInTimeout.Enabled = true;
                 OptInTimeoutLabel.Enabled = true;
             }
             else
             {
                 OptInCheckBox.Checked = false;
-                // Loaded here too, because OK writes the timeout back whether opt-in is on or not.
-                numericUpDownOptInTimeout.Value = (decimal)(ushort)system.KVM.KVMOptInTimeout;
                 numericUpDownOptInTimeout.Enabled = false;
                 OptInTimeoutLabel.Enabled = false;
             }
