@@ -408,7 +408,7 @@ namespace ManageabilityCommanderTool
         }
 
         /// <summary>
-        /// Copies a system, or all the systems and MPS servers of the root, or network items (MainForm.7.cs).
+        /// Copies a system, or all the systems and MPS servers of the root, or network items (MainForm.SystemActions.cs).
         /// </summary>
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
