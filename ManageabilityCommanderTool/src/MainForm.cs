@@ -139,7 +139,7 @@ namespace ManageabilityCommanderTool
                 {
                     canTakeControl = false;
                 }
-                else if (amt.UseTls && amt.Warnings != 0)
+                else if (amt.UseTls && amt.Warnings != AmtSystem.AmtConnectWarnings.NoWarnings)
                 {
                     canTakeControl = false;
                 }
