@@ -44,8 +44,8 @@ namespace ManageabilityCommanderTool
 
         private void AddAlert(IPEndPoint endPoint, AmtAlert alert)
         {
-            AmtEventRecord e = alert.Event;
-            alertListView.Items.Insert(0, new ListViewItem(new string[] { e.Time.ToString("G"), alert.TrapSource.ToString(), alert.SequenceNumber.ToString(), e.Source + ", " + e.Severity, e.Description }));
+            AmtEventRecord record = alert.Event;
+            alertListView.Items.Insert(0, new ListViewItem(new string[] { record.Time.ToString("G"), alert.TrapSource.ToString(), alert.SequenceNumber.ToString(), record.Source + ", " + record.Severity, record.Description }));
         }
 
         private void AlertViewer_FormClosed(object sender, FormClosedEventArgs e)

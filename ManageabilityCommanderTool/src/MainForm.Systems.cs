@@ -290,20 +290,20 @@ namespace ManageabilityCommanderTool
         {
             TreeNode assets = FolderNode(computer, Resources.TreeNode_Hardware_Asset);
             if (assets == null) return;
-            AmtHardwareAssets a = computer.Assets;
+            AmtHardwareAssets hardware = computer.Assets;
             assets.Nodes.Clear();
-            AddNode(assets, Resources.TreeNode_Computer_System, a.GetComputerSystem());
+            AddNode(assets, Resources.TreeNode_Computer_System, hardware.GetComputerSystem());
             TreeNode banks = new TreeNode(Resources.TreeNode_Memory_Banks, 4, 5);
             assets.Nodes.Add(banks);
-            foreach (AmtHardwareMemoryModule m in a.GetMemoryModules()) AddNode(banks, Resources.TreeNode_System_Memory, m);
+            foreach (AmtHardwareMemoryModule m in hardware.GetMemoryModules()) AddNode(banks, Resources.TreeNode_System_Memory, m);
             TreeNode modules = new TreeNode(Resources.TreeNode_Hardware_Modules, 4, 5);
             assets.Nodes.Add(modules);
-            foreach (AmtHardwareModule m in a.GetModules()) AddNode(modules, m.DeviceIdStr, m);
-            foreach (AmtHardwareMediaDevice m in a.GetMediaDevices()) AddNode(assets, Resources.TreeNode_Media_Device, m);
-            AddNode(assets, Resources.TreeNode_System_Motherboard, a.GetBaseBoard());
-            AddNode(assets, Resources.TreeNode_System_BIOS, a.GetBios());
-            foreach (AmtHardwareProcessor p in a.GetProcessors()) AddNode(assets, Resources.TreeNode_System_Processor, p);
-            foreach (AmtHardwareBattery b in a.GetBatteries()) AddNode(assets, Resources.TreeNode_System_Battery, b);
+            foreach (AmtHardwareModule m in hardware.GetModules()) AddNode(modules, m.DeviceIdStr, m);
+            foreach (AmtHardwareMediaDevice m in hardware.GetMediaDevices()) AddNode(assets, Resources.TreeNode_Media_Device, m);
+            AddNode(assets, Resources.TreeNode_System_Motherboard, hardware.GetBaseBoard());
+            AddNode(assets, Resources.TreeNode_System_BIOS, hardware.GetBios());
+            foreach (AmtHardwareProcessor p in hardware.GetProcessors()) AddNode(assets, Resources.TreeNode_System_Processor, p);
+            foreach (AmtHardwareBattery b in hardware.GetBatteries()) AddNode(assets, Resources.TreeNode_System_Battery, b);
         }
 
         public void UpdateTreeFilters(AmtSystem computer)
@@ -340,11 +340,11 @@ namespace ManageabilityCommanderTool
             storage.Nodes.Clear();
             foreach (AmtEnterprise enterprise in computer.Storage.GetEnterpriseEntries())
             {
-                TreeNode e = AddNode(storage, enterprise.Name, enterprise);
+                TreeNode enterpriseNode = AddNode(storage, enterprise.Name, enterprise);
                 foreach (AmtApplication application in computer.Storage.GetApplications(enterprise))
                 {
-                    TreeNode a = AddNode(e, application.ApplicationName, application);
-                    foreach (AmtStorageBlock block in computer.Storage.GetBlocks(application)) AddNode(a, block.Name, block);
+                    TreeNode applicationNode = AddNode(enterpriseNode, application.ApplicationName, application);
+                    foreach (AmtStorageBlock block in computer.Storage.GetBlocks(application)) AddNode(applicationNode, block.Name, block);
                 }
             }
             // The storage's page is filled again (its Setup fetches the storage, which leads back here); the page of

@@ -20,19 +20,19 @@ namespace ManageabilityCommanderTool
         /// </summary>
         public static void SaveHardwareAssetToFile(AmtSystem system, string fileName, string directory)
         {
-            AmtHardwareAssets a = system.Assets;
+            AmtHardwareAssets assets = system.Assets;
             string name = WebUtility.HtmlEncode(system.HostNameIdentity.DisplayName);
             string header = Path.Combine(directory, "HardwareAssetHeader.htm");
             StringBuilder sb = new StringBuilder("<html><head><meta charset=\"utf-8\"><title>" + Resources.TreeNode_Hardware_Asset + " - " + name + "</title></head><body>\r\n");
             sb.Append(File.Exists(header) ? File.ReadAllText(header, HTMLFileEncoding.GetEncoding(header)) : "<h1>" + name + "</h1>\r\n");
-            Append(sb, Resources.TreeNode_Computer_System, a.GetComputerSystem());
-            Append(sb, Resources.TreeNode_System_Memory, a.GetMemoryModules());
-            Append(sb, Resources.TreeNode_Hardware_Device, a.GetModules());
-            Append(sb, Resources.TreeNode_Media_Device, a.GetMediaDevices());
-            Append(sb, Resources.TreeNode_System_Motherboard, a.GetBaseBoard());
-            Append(sb, Resources.TreeNode_System_BIOS, a.GetBios());
-            Append(sb, Resources.TreeNode_System_Processor, a.GetProcessors());
-            Append(sb, Resources.TreeNode_System_Battery, a.GetBatteries());
+            Append(sb, Resources.TreeNode_Computer_System, assets.GetComputerSystem());
+            Append(sb, Resources.TreeNode_System_Memory, assets.GetMemoryModules());
+            Append(sb, Resources.TreeNode_Hardware_Device, assets.GetModules());
+            Append(sb, Resources.TreeNode_Media_Device, assets.GetMediaDevices());
+            Append(sb, Resources.TreeNode_System_Motherboard, assets.GetBaseBoard());
+            Append(sb, Resources.TreeNode_System_BIOS, assets.GetBios());
+            Append(sb, Resources.TreeNode_System_Processor, assets.GetProcessors());
+            Append(sb, Resources.TreeNode_System_Battery, assets.GetBatteries());
             sb.Append("</body></html>\r\n");
             File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
         }

@@ -192,19 +192,19 @@ namespace ManageabilityCommanderTool.Panels
             Utils.FilterIpAddress(discoveryStartAddrTextBox);
             Utils.FilterIpAddress(discoveryEndAddrTextBox);
 
-            IPAddress a1 = null;
-            IPAddress a2 = null;
+            IPAddress start = null;
+            IPAddress end = null;
             try
             {
-                a1 = IPAddress.Parse(discoveryStartAddrTextBox.Text);
-                a2 = IPAddress.Parse(discoveryEndAddrTextBox.Text);
+                start = IPAddress.Parse(discoveryStartAddrTextBox.Text);
+                end = IPAddress.Parse(discoveryEndAddrTextBox.Text);
             }
             catch (Exception)
             {
                 startDiscoveryButton.Enabled = false;
                 return false;
             }
-            long diff = ManageabilityStack.AmtDiscovery.GetAddressDiff(a1, a2);
+            long diff = ManageabilityStack.AmtDiscovery.GetAddressDiff(start, end);
             // A negative difference or one above 65536 addresses disables Start, which keeps each
             // scan bounded.
             if (diff < 0 || diff > 65536)

@@ -14,19 +14,19 @@ namespace ManageabilityCommanderTool.Panels
 
         protected override void Fill()
         {
-            HcbOptionsType o = computer.CircuitBreaker.GetHeuristicOptions();
-            if (o == null)
+            HcbOptionsType options = computer.CircuitBreaker.GetHeuristicOptions();
+            if (options == null)
             {
                 Add(null, "Connection rate rules", "None");
                 return;
             }
-            Add(null, "Fast connection rate", o.FastConnectionRate == null ? "Off" : string.Format("{0} connections in {1} ms", o.FastConnectionRate.Threshold, o.FastConnectionRate.ClearTime));
-            Add(null, "Slow connection rate", o.SlowConnectionRate == null ? "Off" : string.Format("{0} connections in {1} s", o.SlowConnectionRate.Threshold, o.SlowConnectionRate.ClearTime / 1000));
-            Add(null, "Block all traffic", o.BlockAll.ToString());
-            Add(null, "Block the offending port", o.BlockOffensivePort.ToString());
-            CircuitBreakerPolicyInfoType policy = o.PolicyCreationHandleSpecified ? Array.Find(computer.CircuitBreaker.GetCircuitBreakerPolicies(), p => p.PolicyCreationHandle == o.PolicyCreationHandle) : null;
+            Add(null, "Fast connection rate", options.FastConnectionRate == null ? "Off" : string.Format("{0} connections in {1} ms", options.FastConnectionRate.Threshold, options.FastConnectionRate.ClearTime));
+            Add(null, "Slow connection rate", options.SlowConnectionRate == null ? "Off" : string.Format("{0} connections in {1} s", options.SlowConnectionRate.Threshold, options.SlowConnectionRate.ClearTime / 1000));
+            Add(null, "Block all traffic", options.BlockAll.ToString());
+            Add(null, "Block the offending port", options.BlockOffensivePort.ToString());
+            CircuitBreakerPolicyInfoType policy = options.PolicyCreationHandleSpecified ? Array.Find(computer.CircuitBreaker.GetCircuitBreakerPolicies(), p => p.PolicyCreationHandle == options.PolicyCreationHandle) : null;
             Add(null, "Policy to activate", policy == null ? "None" : policy.Policy.PolicyName);
-            Add(null, "Encounter timeout", o.EncounterTimeout == 0 ? "Stop at once" : o.EncounterTimeout + " s");
+            Add(null, "Encounter timeout", options.EncounterTimeout == 0 ? "Stop at once" : options.EncounterTimeout + " s");
         }
 
         protected override void Edit()

@@ -11,15 +11,15 @@ namespace ManageabilityCommanderTool.Panels
 
         protected override void Fill()
         {
-            CircuitBreakerFilterType f = ((CircuitBreakerFilterInfoType)item).Filter;
-            titleLabel.Text = f.FilterName;
-            Add(null, "Direction", f.FilterDirection.ToString());
-            Add(null, "Action", f.FilterProfile.ToString());
-            Add(null, "Event on match", f.ActionEventOnMatch.ToString());
-            Add(null, "IP version", f.IPv6 ? "IPv6" : "IPv4");
-            Add(null, "Address", f.Address.Length > 0 ? f.Address + "/" + f.PrefixLength : "Any");
-            Add(null, "Protocol", f.Protocol.ToString());
-            Add(null, "Port", f.Port != 0 ? f.Port.ToString() : "Any");
+            CircuitBreakerFilterType filter = ((CircuitBreakerFilterInfoType)item).Filter;
+            titleLabel.Text = filter.FilterName;
+            Add(null, "Direction", filter.FilterDirection.ToString());
+            Add(null, "Action", filter.FilterProfile.ToString());
+            Add(null, "Event on match", filter.ActionEventOnMatch.ToString());
+            Add(null, "IP version", filter.IPv6 ? "IPv6" : "IPv4");
+            Add(null, "Address", filter.Address.Length > 0 ? filter.Address + "/" + filter.PrefixLength : "Any");
+            Add(null, "Protocol", filter.Protocol.ToString());
+            Add(null, "Port", filter.Port != 0 ? filter.Port.ToString() : "Any");
         }
     }
 }

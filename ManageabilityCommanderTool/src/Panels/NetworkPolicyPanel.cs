@@ -12,15 +12,15 @@ namespace ManageabilityCommanderTool.Panels
         protected override void Fill()
         {
             uint handle = ((CircuitBreakerPolicyInfoType)item).PolicyCreationHandle, total, used;
-            AmtCircuitBreaker.TotalCircuitBreakerPolicy p = computer.CircuitBreaker.GetTotalPolicy(handle);
-            if (p == null) return;
+            AmtCircuitBreaker.TotalCircuitBreakerPolicy policy = computer.CircuitBreaker.GetTotalPolicy(handle);
+            if (policy == null) return;
             int nics = computer.CircuitBreaker.GetCircuitBreakerCapabilities(out total, out used).Length;
-            titleLabel.Text = p.Policy.PolicyName;
-            Add(null, "Precedence", p.Policy.PolicyPrecedence.ToString());
-            Add(null, "Anti-spoofing", p.Policy.AntiSpoofingSupport.ToString());
+            titleLabel.Text = policy.Policy.PolicyName;
+            Add(null, "Precedence", policy.Policy.PolicyPrecedence.ToString());
+            Add(null, "Anti-spoofing", policy.Policy.AntiSpoofingSupport.ToString());
             Add(null, "Wired NIC", NetworkPolicies.Active(computer.CircuitBreaker, handle, 0, nics));
             if (nics > 1) Add(null, "Wireless NIC", NetworkPolicies.Active(computer.CircuitBreaker, handle, 1, nics));
-            foreach (CircuitBreakerFilterType f in p.Filters) Add(null, "Filter", f.FilterName);
+            foreach (CircuitBreakerFilterType f in policy.Filters) Add(null, "Filter", f.FilterName);
         }
     }
 }

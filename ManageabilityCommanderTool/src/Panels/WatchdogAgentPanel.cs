@@ -13,13 +13,13 @@ namespace ManageabilityCommanderTool.Panels
 
         protected override void Fill()
         {
-            AmtCompleteWatchdogAgent a = computer.Watchdog.GetCompleteWatchdogAgent((AmtWatchdogAgent)item);
-            titleLabel.Text = a.Agent.Name;
-            Add(null, "Agent ID", a.Agent.AgentID.ToString());
-            Add(null, "Timeout", a.Agent.TimeoutInterval + " s");
-            Add(null, "State", computer.Watchdog.GetAgentState(a.Agent).ToString());
+            AmtCompleteWatchdogAgent agent = computer.Watchdog.GetCompleteWatchdogAgent((AmtWatchdogAgent)item);
+            titleLabel.Text = agent.Agent.Name;
+            Add(null, "Agent ID", agent.Agent.AgentID.ToString());
+            Add(null, "Timeout", agent.Agent.TimeoutInterval + " s");
+            Add(null, "State", computer.Watchdog.GetAgentState(agent.Agent).ToString());
             foreach (CircuitBreakerPolicyInfoType p in computer.CircuitBreaker.GetCircuitBreakerPolicies())
-                if (Array.IndexOf(a.ExpiredPolicies, p.PolicyCreationHandle) >= 0) Add(null, "Policy on expiry", p.Policy.PolicyName);
+                if (Array.IndexOf(agent.ExpiredPolicies, p.PolicyCreationHandle) >= 0) Add(null, "Policy on expiry", p.Policy.PolicyName);
         }
     }
 }
