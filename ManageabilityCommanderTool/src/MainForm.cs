@@ -49,13 +49,13 @@ namespace ManageabilityCommanderTool
                 // at any other depth.
                 AmtSystem amt = ((AmtSystem)selectedNode.Parent.Parent.Parent.Tag);
 
-                uint Id;
-                uint erc;
-                CircuitBreakerCapabilitiesType[] filter = amt.CircuitBreaker.GetCircuitBreakerCapabilities(out Id, out erc);
+                uint totalRecords;
+                uint usedRecords;
+                CircuitBreakerCapabilitiesType[] capabilities = amt.CircuitBreaker.GetCircuitBreakerCapabilities(out totalRecords, out usedRecords);
                 // The capabilities array has one entry per NIC, so one entry shows only the wired
                 // choice and two or more also show the wireless choice.
-                wiredNICToolStripMenuItem.Tag = filter.Length > 0;
-                wirelessNICToolStripMenuItem.Tag = filter.Length > 1;
+                wiredNICToolStripMenuItem.Tag = capabilities.Length > 0;
+                wirelessNICToolStripMenuItem.Tag = capabilities.Length > 1;
 
                 // Interface 0 is the wired NIC and interface 1 the wireless NIC, matching the two
                 // items above, so each check mark shows whether the policy is active on that NIC.
