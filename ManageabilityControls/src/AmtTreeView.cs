@@ -26,7 +26,7 @@ namespace ManageabilityControls
             // AmtTreeView
             this.DrawMode = System.Windows.Forms.TreeViewDrawMode.OwnerDrawText;
             this.LineColor = System.Drawing.Color.Black;
-            this.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.TreeViewEx_DrawNode);
+            this.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.AmtTreeView_DrawNode);
             this.ResumeLayout(false);
 
         }
@@ -45,7 +45,7 @@ namespace ManageabilityControls
 
 
 
-        private void TreeViewEx_DrawNode(object sender, DrawTreeNodeEventArgs e)
+        private void AmtTreeView_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
             // Untagged nodes keep the standard drawing.
             if (e.Node.Tag == null)

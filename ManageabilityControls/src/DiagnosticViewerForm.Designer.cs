@@ -283,7 +283,7 @@ namespace ManageabilityControls
             this.MainMenuStrip = this.mainMenuStrip;
             this.Name = "DiagnosticViewerForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DiagnosticViewerForm_FormClosing);
-            this.Load += new System.EventHandler(this.WindowsManagementForm_Load);
+            this.Load += new System.EventHandler(this.DiagnosticViewerForm_Load);
             this.mainMenuStrip.ResumeLayout(false);
             this.mainMenuStrip.PerformLayout();
             this.mainStatusStrip.ResumeLayout(false);

@@ -113,7 +113,7 @@ namespace ManageabilityControls
             if (computer.State != AmtSystemObjState.Online) Close();
         }
 
-        private void WindowsManagementForm_Load(object sender, EventArgs e)
+        private void DiagnosticViewerForm_Load(object sender, EventArgs e)
         {
             if (this.Owner != null) this.Icon = this.Owner.Icon;
             UpdateStatusLabel();

@@ -56,7 +56,7 @@ namespace ManageabilityControls
             this.closeButton.TabIndex = 1007;
             this.closeButton.Text = "Close";
             this.closeButton.UseVisualStyleBackColor = true;
-            this.closeButton.Click += new System.EventHandler(this.okButton_Click);
+            this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
             // consentCodeTextBox
             // 

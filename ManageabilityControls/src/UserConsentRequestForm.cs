@@ -147,11 +147,11 @@ namespace ManageabilityControls
         }
 
         /// <summary>
-        /// Handles a click of the OK button.
+        /// Handles a click of the Close button.
         /// </summary>
         /// <param name="sender">Object that raised the event.</param>
         /// <param name="e">Arguments describing the event.</param>
-        private void okButton_Click(object sender, EventArgs e)
+        private void closeButton_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.OK;
         }
