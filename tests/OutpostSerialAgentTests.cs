@@ -108,7 +108,7 @@ public class OutpostSerialAgentTests : IDisposable
         Select(Permissions.RunWmiQueries);
         panel.Click("denyButton");
         Choose("SELECT * FROM Win32_OperatingSystem");
-        PanelDriver.Get<ToolStripMenuItem>(viewer, "xToolStripMenuItem").PerformClick();
+        PanelDriver.Get<ToolStripMenuItem>(viewer, "getAllServiceInformationToolStripMenuItem").PerformClick();
         Assert.True(Shows("SELECT * FROM Win32_Service"));
         lock (answers) Assert.Equal(new[] { "DIAG " + OutpostService.E_ACCESSDENIED, "WMIQ", "DIAG " + OutpostService.E_ACCESSDENIED, "DIAG 0" }, answers);
     }

@@ -29,7 +29,7 @@ namespace ManageabilityControls
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.testToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.xToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getAllServiceInformationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mainStatusStrip = new System.Windows.Forms.StatusStrip();
             this.mainToolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.treeImageList = new System.Windows.Forms.ImageList(this.components);
@@ -123,15 +123,15 @@ namespace ManageabilityControls
             // testToolStripMenuItem
             // 
             this.testToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.xToolStripMenuItem});
+            this.getAllServiceInformationToolStripMenuItem});
             this.testToolStripMenuItem.Name = "testToolStripMenuItem";
             resources.ApplyResources(this.testToolStripMenuItem, "testToolStripMenuItem");
             // 
-            // xToolStripMenuItem
+            // getAllServiceInformationToolStripMenuItem
             // 
-            this.xToolStripMenuItem.Name = "xToolStripMenuItem";
-            resources.ApplyResources(this.xToolStripMenuItem, "xToolStripMenuItem");
-            this.xToolStripMenuItem.Click += new System.EventHandler(this.xToolStripMenuItem_Click);
+            this.getAllServiceInformationToolStripMenuItem.Name = "getAllServiceInformationToolStripMenuItem";
+            resources.ApplyResources(this.getAllServiceInformationToolStripMenuItem, "getAllServiceInformationToolStripMenuItem");
+            this.getAllServiceInformationToolStripMenuItem.Click += new System.EventHandler(this.getAllServiceInformationToolStripMenuItem_Click);
             // 
             // mainStatusStrip
             // 
@@ -313,6 +313,6 @@ namespace ManageabilityControls
         private System.Windows.Forms.ToolStripMenuItem intelAgentFondationToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
         private System.Windows.Forms.ToolStripMenuItem testToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem xToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getAllServiceInformationToolStripMenuItem;
     }
 }

@@ -562,7 +562,7 @@ namespace ManageabilityControls
             intelAgentFondationToolStripMenuItem.Checked = true;
         }
 
-        private void xToolStripMenuItem_Click(object sender, EventArgs e)
+        private void getAllServiceInformationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (serial != null)
             {
