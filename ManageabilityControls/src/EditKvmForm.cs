@@ -425,7 +425,7 @@ namespace ManageabilityControls
             // way. The device value must lie in 10..4095, the NumericUpDown range. Outside it,
             // setting Value throws ArgumentOutOfRangeException.
             ushort timeout = (ushort)system.KVM.KVMOptInTimeout;
-            numericUpDownOptInTimeout.Value = (decimal)timeout;
+            numericUpDownOptInTimeout.Value = timeout;
             if (system.KVM.KVMOptInRequired.Value)
             {
                 // Setting Checked raises CheckedChanged, which is wired in InitializeComponent.
@@ -471,7 +471,7 @@ namespace ManageabilityControls
             //get session timeout
             ushort sessionTimeout = system.KVM.KVMSessionTimeout.Value;
             // Must lie in 0..255, or setting Value throws ArgumentOutOfRangeException.
-            numericUpDownTCPSessionTimeout.Value = (decimal)sessionTimeout;
+            numericUpDownTCPSessionTimeout.Value = sessionTimeout;
 
             //get KVM RFB password
             if(passwordControl.Text == String.Empty)
@@ -589,11 +589,11 @@ namespace ManageabilityControls
                 // checked, nothing is written.
                 if (Monitor0RadiotButton.Checked)
                 {
-                    system.KVM.KVMDefaultScreen = (ushort)0;
+                    system.KVM.KVMDefaultScreen = 0;
                 }
                 else if (Monitor1RadioButton.Checked)
                 {
-                    system.KVM.KVMDefaultScreen = (ushort)1;
+                    system.KVM.KVMDefaultScreen = 1;
                 }
             }
             catch (Exception)

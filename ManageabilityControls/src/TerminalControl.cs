@@ -647,8 +647,8 @@ namespace ManageabilityControls
 
             // This is the per-cell pixel budget; a target of 800×450 allows 10 by 18 pixels per
             // cell.
-            int fontScaleX = (int)(targetsize.Width / 80);
-            int fontScaleY = (int)(targetsize.Height / 25);
+            int fontScaleX = targetsize.Width / 80;
+            int fontScaleY = targetsize.Height / 25;
             Font f;
             Size textSize;
             float size = 0.0f;
@@ -722,7 +722,7 @@ namespace ManageabilityControls
                     if (utf8accumulatorCount > 0)
                     {
                         utf8accumulator <<= 6;
-                        utf8accumulator += (char)(ushort)(c & 0x3f);
+                        utf8accumulator += (char)(c & 0x3f);
                         utf8accumulatorCount--;
                         handled = (0 != utf8accumulatorCount);
                     }
@@ -753,10 +753,10 @@ namespace ManageabilityControls
                 // 24 and 25 are stored as arrow glyphs; other control codes not handled below are
                 // stored but never drawn, since OnPaint skips anything up to ' '.
                 case (char)24:
-                    c = (char)('\u2191');
+                    c = '\u2191';
                     break;
                 case (char)25:
-                    c = (char)('\u2193');
+                    c = '\u2193';
                     break;
             }
 
