@@ -393,8 +393,7 @@ namespace ManageabilityControls
             // thread.
             if (this.InvokeRequired)
             {
-                ReenableButtonsCallback cb = new ReenableButtonsCallback(ReenableButtons);
-                this.Invoke(cb);
+                this.Invoke(new ReenableButtonsCallback(ReenableButtons));
             }
             else
             {

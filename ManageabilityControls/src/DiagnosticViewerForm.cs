@@ -99,9 +99,7 @@ namespace ManageabilityControls
             try
             {
                 // Recall with an udpate status
-                AmtSystem.ObjectStateHandler x = new AmtSystem.ObjectStateHandler(SystemStateChangedHandlerEx);
-                object[] args = new object[] { computer };
-                this.Invoke(x, args);
+                this.Invoke(new AmtSystem.ObjectStateHandler(SystemStateChangedHandlerEx), new object[] { computer });
             }
             catch (Exception) { }
         }
@@ -138,9 +136,7 @@ namespace ManageabilityControls
             // Recall with an udpate status
             if (disposed == false)
             {
-                SerialHighDriver.ProcessDataBlockHandler x = new SerialHighDriver.ProcessDataBlockHandler(ProcessDataBlockHandlerEx);
-                object[] args = new object[] { sender, name, data };
-                this.Invoke(x, args);
+                this.Invoke(new SerialHighDriver.ProcessDataBlockHandler(ProcessDataBlockHandlerEx), new object[] { sender, name, data });
             }
         }
 
@@ -211,9 +207,7 @@ namespace ManageabilityControls
         private void DisplayManagementData(ManagementData mdata)
         {
             // Recall to make sure this executes in the GUI's thread
-                DisplayManagementDataHandler x = new DisplayManagementDataHandler(DisplayManagementDataEx);
-                object[] args = new object[] { mdata };
-                this.Invoke(x, args);
+                this.Invoke(new DisplayManagementDataHandler(DisplayManagementDataEx), new object[] { mdata });
         }
 
         /// <summary>
@@ -433,8 +427,7 @@ namespace ManageabilityControls
                 // Normalised to "WMI|<prefix>|<query>". For example, "Select * from Win32_BIOS"
                 // becomes "WMI||Select * from Win32_BIOS", and "a|b" becomes "WMI|a|b".
                 String wmiQuery = customRequestComboBox.Text;
-                int i = wmiQuery.IndexOf('|');
-                if (i < 0) wmiQuery = "|" + wmiQuery;
+                if (wmiQuery.IndexOf('|') < 0) wmiQuery = "|" + wmiQuery;
                 customQuery = "WMI|" + wmiQuery;
                 PendingRequests++; UpdateStatusLabel();
 
@@ -469,8 +462,7 @@ namespace ManageabilityControls
                     // Interactive mode, custom command
                     PendingRequests++; UpdateStatusLabel();
 
-                    int i = customRequestComboBox.Text.IndexOf("|");
-                    if (i >= 0)
+                    if (customRequestComboBox.Text.IndexOf("|") >= 0)
                     {
                         customQuery = "WMI|" + customRequestComboBox.Text;
                     }

@@ -64,8 +64,7 @@ namespace ManageabilityControls
             permissionComboBox.Items.Add(new DropDownItem("Same Enterprise & Vendor", -15, null));
             if (Store != null)
             {
-                AmtStorageApplication[] list = Store.GetApplications();
-                foreach (AmtStorageApplication app in list)
+                foreach (AmtStorageApplication app in Store.GetApplications())
                 {
                     // Each application entry carries its own handle as the value Member returns.
                     permissionComboBox.Items.Add(new DropDownItem(string.Format("{0}, {1} (Handle {2})", app.Vendor, app.Application, app.Handle), (int)app.Handle, null));

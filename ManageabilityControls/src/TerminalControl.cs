@@ -518,10 +518,9 @@ namespace ManageabilityControls
                         }
                         r = new Rectangle(x * fontx, yy + y * fonty, fontx * k, fonty); // calculate the positon to draw
                         // Draw the color background and clip
-                        Rectangle rc = e.ClipRectangle;
                         // Runs outside the clip rectangle are skipped, so a partial invalidate
                         // only repaints what it covers.
-                        if (rc.IntersectsWith(r))
+                        if (e.ClipRectangle.IntersectsWith(r))
                             e.Graphics.FillRectangle(colors[fc], r);
                     }
                     // Draw the character

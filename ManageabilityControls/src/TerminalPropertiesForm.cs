@@ -44,8 +44,7 @@ namespace ManageabilityControls
             {
                 // State changes may be raised off the UI thread, so the real work is marshalled
                 // through Invoke, which blocks until the form has handled it.
-                AmtSystem.ObjectStateHandler _handler = new AmtSystem.ObjectStateHandler( SystemStateChangedHandlerEx );
-                this.Invoke( _handler, new object[] { computer} );
+                this.Invoke( new AmtSystem.ObjectStateHandler( SystemStateChangedHandlerEx ), new object[] { computer} );
             }
             catch( Exception ) 
             { 
