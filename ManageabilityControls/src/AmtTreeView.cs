@@ -60,14 +60,14 @@ namespace ManageabilityControls
                 AmtSystem mySystem = (AmtSystem)e.Node.Tag;
                 // The local computer entry keeps the standard look with no IP icon.
                 if (mySystem.MyComputer) { e.DrawDefault = true; return; }
-                Icon n = null;
+                Icon ipIcon = null;
                 // With any other option value the icon stays null, and the text is still drawn
                 // shifted.
                 switch (mySystem.HostNameIdentity.ForceIPOption)
                 {
-                    case ForceIPOption.ForceNone: n = Properties.Resources.IPUseAny; break;
-                    case ForceIPOption.ForceIPv4: n = Properties.Resources.IPv4Icon; break;
-                    case ForceIPOption.ForceIPv6: n = Properties.Resources.IPv6Icon; break;
+                    case ForceIPOption.ForceNone: ipIcon = Properties.Resources.IPUseAny; break;
+                    case ForceIPOption.ForceIPv4: ipIcon = Properties.Resources.IPv4Icon; break;
+                    case ForceIPOption.ForceIPv6: ipIcon = Properties.Resources.IPv6Icon; break;
                 }
 
                 Font nodeFont = e.Node.NodeFont;
@@ -86,7 +86,7 @@ namespace ManageabilityControls
                 Rectangle drawableBounds = new Rectangle(e.Node.Bounds.X, e.Node.Bounds.Y, 16, 16);
 
                 e.Graphics.FillRectangle(Brushes.White, deleteBound);
-                if (n != null) e.Graphics.DrawIcon(n, drawableBounds);
+                if (ipIcon != null) e.Graphics.DrawIcon(ipIcon, drawableBounds);
 
 
                 // Only the focused node is highlighted; selected but unfocused nodes draw as plain
@@ -114,13 +114,13 @@ namespace ManageabilityControls
             else if (e.Node.Tag.GetType() == typeof(AmtMpsServer))
             {
                 AmtTreeView myTreeView = sender as AmtTreeView;
-                AmtMpsServer mySystem = (AmtMpsServer)e.Node.Tag;
-                Icon n = null;
-                switch (mySystem.NetworkNameIdentity.ForceIPOption)
+                AmtMpsServer myServer = (AmtMpsServer)e.Node.Tag;
+                Icon ipIcon = null;
+                switch (myServer.NetworkNameIdentity.ForceIPOption)
                 {
-                    case ForceIPOption.ForceNone: n = Properties.Resources.IPUseAny; break;
-                    case ForceIPOption.ForceIPv4: n = Properties.Resources.IPv4Icon; break;
-                    case ForceIPOption.ForceIPv6: n = Properties.Resources.IPv6Icon; break;
+                    case ForceIPOption.ForceNone: ipIcon = Properties.Resources.IPUseAny; break;
+                    case ForceIPOption.ForceIPv4: ipIcon = Properties.Resources.IPv4Icon; break;
+                    case ForceIPOption.ForceIPv6: ipIcon = Properties.Resources.IPv6Icon; break;
                 }
 
                 Font nodeFont = e.Node.NodeFont;
@@ -134,7 +134,7 @@ namespace ManageabilityControls
                 Rectangle drawableBounds = new Rectangle(e.Node.Bounds.X, e.Node.Bounds.Y, 16, 16);
 
                 e.Graphics.FillRectangle(Brushes.White, deleteBound);
-                if (n != null) e.Graphics.DrawIcon(n, drawableBounds);
+                if (ipIcon != null) e.Graphics.DrawIcon(ipIcon, drawableBounds);
 
 
                 if ((e.State & TreeNodeStates.Focused) == 0)

@@ -118,11 +118,11 @@ namespace ManageabilityControls
             disposed = false;
             if (serial != null)
             {
-                SOLQuery x = new SOLQuery("DiagnosticAgent", "GetNames", null);
+                SOLQuery query = new SOLQuery("DiagnosticAgent", "GetNames", null);
                 // 10000 marks the provider-name request; replies use the same number, and
                 // per-provider query lists use 10001 and up.
-                x.Sequence = 10000;
-                serial.WriteDataBlock("DIAG", x.Serialize());
+                query.Sequence = 10000;
+                serial.WriteDataBlock("DIAG", query.Serialize());
             }
         }
 
@@ -149,51 +149,51 @@ namespace ManageabilityControls
             }
             else if (name.Equals("DIAG"))
             {
-                SOLResponse x = new SOLResponse(data);
+                SOLResponse response = new SOLResponse(data);
                 // A failed response is dropped silently, so the pending count is not lowered for
                 // it.
-                if (x.HRESULT != 0) return;
+                if (response.HRESULT != 0) return;
 
                 // Check if it's a WMI response
-                if ((x.XmlData != null) && (x.XmlData.Length > 0))
+                if ((response.XmlData != null) && (response.XmlData.Length > 0))
                 {
                     // This is checked before the sequence, so any successful reply that carries
                     // XML data is shown as a result, whatever its sequence.
-                    DisplayManagementData(x.XmlData[0]);
+                    DisplayManagementData(response.XmlData[0]);
                     return;
                 }
 
                 // Check if we got the software list
-                if ((x.Sequence == 10000) && (x.StringData != null) && (x.StringData.Length > 0))
+                if ((response.Sequence == 10000) && (response.StringData != null) && (response.StringData.Length > 0))
                 {
                     // Clear al our state
                     AF_ProvidersQueries.Clear();
 
                     // Save the Outpost Tools Guardpost software names in a variable
-                    AF_Providers = x.StringData;
+                    AF_Providers = response.StringData;
 
                     // Get the Outpost Tools Guardpost software queries
                     for (int i=0; i<AF_Providers.Length; i++)
                     {
-                        SOLQuery y = new SOLQuery(AF_Providers[i], "GetQueries", null);
+                        SOLQuery query = new SOLQuery(AF_Providers[i], "GetQueries", null);
                         // The provider at index i is asked with sequence 10001 + i, and the reply
                         // is mapped back by subtracting 10001.
-                        y.Sequence = (ushort)(10001 + i);
-                        serial.WriteDataBlock("DIAG", y.Serialize());
+                        query.Sequence = (ushort)(10001 + i);
+                        serial.WriteDataBlock("DIAG", query.Serialize());
                     }
 
                     return;
                 }
 
                 // Check if we got a set of queries
-                if ((10000 < x.Sequence) && (x.Sequence < 11000) && (AF_Providers != null))
+                if ((10000 < response.Sequence) && (response.Sequence < 11000) && (AF_Providers != null))
                 {
                     // Example: sequence 10003 stores its list under AF_Providers[2]. Replies at
                     // 11000 or above are not treated as query lists. A reply with no strings counts
                     // as an empty list.
-                    AF_ProvidersQueries[AF_Providers[x.Sequence - 10001]] = x.StringData ?? new string[0];
+                    AF_ProvidersQueries[AF_Providers[response.Sequence - 10001]] = response.StringData ?? new string[0];
                     // The list is rebuilt only when the reply for the last provider index arrives.
-                    if ((x.Sequence - 10001 == AF_Providers.Length - 1)) UpdateComboBox();
+                    if ((response.Sequence - 10001 == AF_Providers.Length - 1)) UpdateComboBox();
                     return;
                 }
             }
@@ -249,8 +249,8 @@ namespace ManageabilityControls
                 customListView.Items.Clear();
                 // Columns come from the first row's keys. A later row that lacks one of those keys
                 // shows a null cell, and keys that appear only in later rows are not shown.
-                Hashtable hashtable1 = mdata.Data[0];
-                foreach (string key in hashtable1.Keys)
+                Hashtable firstRow = mdata.Data[0];
+                foreach (string key in firstRow.Keys)
                 {
                     ColumnHeader col = new ColumnHeader();
                     col.Text = key; col.Width = 150;
@@ -289,12 +289,12 @@ namespace ManageabilityControls
 
         private void UpdateStatusLabel()
         {
-            string m = "";
-            if (local == true) { m = "Local Mode"; }
-            else if (this.serial != null) m = "Interactive Mode"; else m = "Offline Mode";
-            if (PendingRequests == 1) { m += ", 1 pending request."; }
-            if (PendingRequests > 1) { m += string.Format(", {0} pending requests.", PendingRequests); }
-            mainToolStripStatusLabel.Text = m;
+            string status = "";
+            if (local == true) { status = "Local Mode"; }
+            else if (this.serial != null) status = "Interactive Mode"; else status = "Offline Mode";
+            if (PendingRequests == 1) { status += ", 1 pending request."; }
+            if (PendingRequests > 1) { status += string.Format(", {0} pending requests.", PendingRequests); }
+            mainToolStripStatusLabel.Text = status;
             // Pumps messages so the label repaints right away, even while the caller keeps the UI
             // thread busy.
             Application.DoEvents();
@@ -304,40 +304,40 @@ namespace ManageabilityControls
         {
             if (openFileDialog.ShowDialog(this) != DialogResult.OK) return;
 
-            ManagementData[] r = null;
+            ManagementData[] snapshots = null;
             FileInfo f = new FileInfo(this.openFileDialog.FileName);
-            // The extension match is case-sensitive. Any other extension leaves r null, and the
+            // The extension match is case-sensitive. Any other extension leaves snapshots null, and the
             // current mode and cache stay as they were.
             if (f.Extension.Equals(".xml"))
             {
                 // Load the local XML file
-                FileStream f2 = null;
-                try { f2 = new FileStream(this.openFileDialog.FileName, FileMode.Open); }
+                FileStream stream = null;
+                try { stream = new FileStream(this.openFileDialog.FileName, FileMode.Open); }
                 catch (Exception ex) { Utils.FileErrorMessageBox(this, ex); return; }
 
-                byte[] buf = new byte[f2.Length];
-                f2.Read(buf, 0, buf.Length);
-                f2.Close();
+                byte[] buf = new byte[stream.Length];
+                stream.Read(buf, 0, buf.Length);
+                stream.Close();
 
-                r = ManagementData.GetFromXml(Encoding.UTF8.GetString(buf));
+                snapshots = ManagementData.GetFromXml(Encoding.UTF8.GetString(buf));
             }
             else if (f.Extension.Equals(".bin"))
             {
                 // Load the local binary file
-                FileStream f2 = null;
-                try { f2 = new FileStream(this.openFileDialog.FileName, FileMode.Open); }
+                FileStream stream = null;
+                try { stream = new FileStream(this.openFileDialog.FileName, FileMode.Open); }
                 catch (Exception ex) { Utils.FileErrorMessageBox(this, ex); return; }
 
-                byte[] buf = new byte[f2.Length];
-                f2.Read(buf, 0, buf.Length);
-                f2.Close();
+                byte[] buf = new byte[stream.Length];
+                stream.Read(buf, 0, buf.Length);
+                stream.Close();
 
-                r = ManagementData.GetFromBinary(buf);
+                snapshots = ManagementData.GetFromBinary(buf);
             }
 
-            if (r != null)
+            if (snapshots != null)
             {
-                offLineCache = r;
+                offLineCache = snapshots;
                 local = false;
                 // A loaded file switches the form to offline mode, so selections read from the
                 // cache instead of the link.
@@ -367,7 +367,7 @@ namespace ManageabilityControls
             // Outpost Tools Guardpost
             if (AF_ProvidersQueries.Count > 0)
             {
-                ArrayList temp2 = new ArrayList();
+                ArrayList providerItems = new ArrayList();
 
                 // Go thru all the providers and build the possible query list, only add the "Get*" ones
                 foreach (string providerKey in AF_ProvidersQueries.Keys)
@@ -377,18 +377,18 @@ namespace ManageabilityControls
                     {
                         // Handle 1 marks a provider query, and its tag is the provider name used
                         // as the SOLQuery target.
-                        if (query.StartsWith("Get")) temp2.Add(new Utils.DropDownItem(query, 1, providerKey));
+                        if (query.StartsWith("Get")) providerItems.Add(new Utils.DropDownItem(query, 1, providerKey));
                     }
                 }
 
                 customRequestComboBox.Items.Clear();
-                customRequestComboBox.Items.AddRange((Utils.DropDownItem[])temp2.ToArray(typeof(Utils.DropDownItem)));
+                customRequestComboBox.Items.AddRange((Utils.DropDownItem[])providerItems.ToArray(typeof(Utils.DropDownItem)));
                 customRequestComboBox.Enabled = customRequestComboBox.Items.Count > 0;
                 return;
             }
 
             // Generic WMI
-            ArrayList temp = new ArrayList();
+            ArrayList snapshotItems = new ArrayList();
             if (this.offLineCache != null)
             {
                 foreach (ManagementData md in offLineCache)
@@ -397,16 +397,16 @@ namespace ManageabilityControls
                     {
                         // Handle 0 marks a cached snapshot, and its tag is the ManagementData
                         // itself.
-                        temp.Add(new Utils.DropDownItem(md.WmiQuery, 0, md));
+                        snapshotItems.Add(new Utils.DropDownItem(md.WmiQuery, 0, md));
                     }
                     else
                     {
-                        temp.Add(new Utils.DropDownItem(md.QueryDetail, 0, md));
+                        snapshotItems.Add(new Utils.DropDownItem(md.QueryDetail, 0, md));
                     }
                 }
             }
             customRequestComboBox.Items.Clear();
-            customRequestComboBox.Items.AddRange((Utils.DropDownItem[])temp.ToArray(typeof(Utils.DropDownItem)));
+            customRequestComboBox.Items.AddRange((Utils.DropDownItem[])snapshotItems.ToArray(typeof(Utils.DropDownItem)));
             customRequestComboBox.Enabled = customRequestComboBox.Items.Count > 0;
             // Setting the index raises SelectedIndexChanged, so the first snapshot is shown at
             // once. The provider branch above does not auto-select.
@@ -450,10 +450,10 @@ namespace ManageabilityControls
                         PendingRequests++; UpdateStatusLabel();
 
                         // Create the SOL command using the provider and the query
-                        SOLQuery x = new SOLQuery((string)wmiquery.Tag, wmiquery.Text, null);
+                        SOLQuery query = new SOLQuery((string)wmiquery.Tag, wmiquery.Text, null);
         
                         // Send the command directly, the response will display it
-                        serial.WriteDataBlock("DIAG", x.Serialize());
+                        serial.WriteDataBlock("DIAG", query.Serialize());
                         return;
                     }
                 }
@@ -508,24 +508,24 @@ namespace ManageabilityControls
             if (f.Extension.Equals(".xml"))
             {
                 // Save as XML
-                FileStream f2 = null;
-                try { f2 = new FileStream(this.saveFileDialog.FileName, FileMode.Create); }
+                FileStream stream = null;
+                try { stream = new FileStream(this.saveFileDialog.FileName, FileMode.Create); }
                 catch (Exception ex) { Utils.FileErrorMessageBox(this, ex); return; }
 
                 byte[] b = Encoding.UTF8.GetBytes(ManagementData.ToXml(offLineCache));
-                f2.Write(b, 0, b.Length);
-                f2.Close();
+                stream.Write(b, 0, b.Length);
+                stream.Close();
             }
             else if (f.Extension.Equals(".bin"))
             {
                 // Save as binary
-                FileStream f2 = null;
-                try { f2 = new FileStream(this.saveFileDialog.FileName, FileMode.Create); }
+                FileStream stream = null;
+                try { stream = new FileStream(this.saveFileDialog.FileName, FileMode.Create); }
                 catch (Exception ex) { Utils.FileErrorMessageBox(this, ex); return; }
 
                 byte[] b = ManagementData.ToBinary(offLineCache);
-                f2.Write(b, 0, b.Length);
-                f2.Close();
+                stream.Write(b, 0, b.Length);
+                stream.Close();
             }
         }
 
@@ -558,9 +558,9 @@ namespace ManageabilityControls
         {
             if (serial != null)
             {
-                SOLQuery x = new SOLQuery("IntelDP.Win32ServiceInfo", "Get All Win32 Service Information", null);
+                SOLQuery query = new SOLQuery("IntelDP.Win32ServiceInfo", "Get All Win32 Service Information", null);
                 PendingRequests++; UpdateStatusLabel();
-                serial.WriteDataBlock("DIAG", x.Serialize());
+                serial.WriteDataBlock("DIAG", query.Serialize());
             }
         }
     }
