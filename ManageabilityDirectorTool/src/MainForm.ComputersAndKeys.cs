@@ -20,8 +20,8 @@ namespace ManageabilityDirectorTool
             if (!discovery.IsRunning)
             {
                 if (!updateDiscoveryInfo()) return;
-                if (!IPAddress.TryParse(discoveryStartAddrTextBox.Text, out a1)) return;
-                if (!IPAddress.TryParse(discoveryEndAddrTextBox.Text, out a2)) return;
+                if (!IPAddress.TryParse(discoveryStartAddrTextBox.Text, out discoveryStartAddr)) return;
+                if (!IPAddress.TryParse(discoveryEndAddrTextBox.Text, out discoveryEndAddr)) return;
 
                 // Maximum is set to 2 and Value to 0 when discovery starts; the range is not tied
                 // to the number of addresses.
@@ -32,7 +32,7 @@ namespace ManageabilityDirectorTool
                 {
                     discoveryListView.Items.Clear();
                 }
-                discovery.Start(a1, a2);
+                discovery.Start(discoveryStartAddr, discoveryEndAddr);
                 startDiscoveryButton.Text = Resources.Discovery_Stop;
             }
             else

@@ -70,7 +70,7 @@ namespace ManageabilityDirectorTool
             {
                 case AmtDiscovery.AmtDiscoveryEvent.NewScan:
                     discoveryProgressBar.Value = 0;
-                    discoveryProgressBar.Maximum = (int)AmtDiscovery.GetAddressDiff(a1, a2) + 1;
+                    discoveryProgressBar.Maximum = (int)AmtDiscovery.GetAddressDiff(discoveryStartAddr, discoveryEndAddr) + 1;
                     break;
                 case AmtDiscovery.AmtDiscoveryEvent.Started:
                     discoveryProgressBar.Visible = true;

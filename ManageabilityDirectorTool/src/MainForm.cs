@@ -56,11 +56,11 @@ namespace ManageabilityDirectorTool
 		string RemoteConfigNoProfileLabel = "";
 
 		/// <summary>
-		/// HelloRequestHandler, a1, a2 and HelloRequestPendingList are only declared here.
+		/// HelloRequestHandler, discoveryStartAddr, discoveryEndAddr and HelloRequestPendingList are only declared here.
 		/// </summary>
 		private Thread HelloRequestHandler;
-		private IPAddress a1;
-		private IPAddress a2;
+		private IPAddress discoveryStartAddr;
+		private IPAddress discoveryEndAddr;
 
 		/// <summary>
 		/// This list is serialized to the registry under "HelloMessages" on close. Its elements
