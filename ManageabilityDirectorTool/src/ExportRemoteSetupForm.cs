@@ -20,7 +20,7 @@ namespace ManageabilityDirectorTool
         {
             InitializeComponent();
             this.form = form;
-            template = form.GetSecurityTemplates(form.ZtcProfileName);
+            template = form.GetSecurityTemplate(form.ZtcProfileName);
             profileLabel.Text = template == null ? "None" : template.Name;
             foreach (X509Certificate2 cert in form.CheckedSetupCertificates)
             {

@@ -212,7 +212,7 @@ namespace ManageabilityDirectorTool
         private void addSecurityTemplateButton_Click(object sender, EventArgs e)
         {
             string name = "New Template";
-            for (int i = 2; GetSecurityTemplates(name) != null; i++) name = "New Template " + i;
+            for (int i = 2; GetSecurityTemplate(name) != null; i++) name = "New Template " + i;
             TreeNode node = AddTemplateNode(new SecurityTemplate(name));
             securityTemplatesNode.Expand();
             SaveProfiles();

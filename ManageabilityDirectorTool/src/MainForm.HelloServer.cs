@@ -105,7 +105,7 @@ namespace ManageabilityDirectorTool
                 return;
             }
             AddProvisioningServerLog(string.Format("Set up {0} with the key {1} ({2})", address, key.ConfigurationProfile, key.Pid));
-            SecurityTemplate template = (SecurityTemplate)Invoke(new Func<string, SecurityTemplate>(GetSecurityTemplates), key.SecurityTemplate);
+            SecurityTemplate template = (SecurityTemplate)Invoke(new Func<string, SecurityTemplate>(GetSecurityTemplate), key.SecurityTemplate);
             if (template != null) QueueTemplate(system, template);
             else if (key.SecurityTemplate != null) AddProvisioningServerLog(string.Format("The security template {0} of the key is missing", key.SecurityTemplate));
             SafeAddComputer(system);

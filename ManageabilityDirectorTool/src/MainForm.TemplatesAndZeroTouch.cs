@@ -202,7 +202,7 @@ namespace ManageabilityDirectorTool
         }
 
         // Return the requested security tempate
-        public SecurityTemplate GetSecurityTemplates(String name)
+        public SecurityTemplate GetSecurityTemplate(String name)
         {
             SecurityTemplate[] templates = GetAllSecurityTemplates();
             foreach (SecurityTemplate template in templates)

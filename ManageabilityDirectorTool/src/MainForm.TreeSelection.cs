@@ -184,7 +184,7 @@ namespace ManageabilityDirectorTool
                 exportRemoteConfigButton.Enabled = (remoteConfigCertListItems > 0) && (adminPasswordMaskedTextBox.Text.Length > 0);
                 remoteConfigCertListView.EndUpdate();
                 // LightCoral flags the profile button when no usable profile is set.
-                if (ztcProfileLabel.Equals(RemoteConfigNoProfileLabel) || GetSecurityTemplates(ztcProfileLabel.Text) == null)
+                if (ztcProfileLabel.Equals(RemoteConfigNoProfileLabel) || GetSecurityTemplate(ztcProfileLabel.Text) == null)
                 {
                     setZtcProfileButton.BackColor = System.Drawing.Color.LightCoral;
                 }

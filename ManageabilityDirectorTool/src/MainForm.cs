@@ -523,7 +523,7 @@ namespace ManageabilityDirectorTool
 			this.LoadTemplates();
 			// A null result means the remembered profile name, or the placeholder label text,
 			// matches no loaded template, and the button is highlighted.
-			if (this.GetSecurityTemplates(this.ztcProfileLabel.Text) == null)
+			if (this.GetSecurityTemplate(this.ztcProfileLabel.Text) == null)
 			{
 				this.setZtcProfileButton.BackColor = System.Drawing.Color.LightCoral;
 			}

@@ -26,7 +26,7 @@ namespace ManageabilityDirectorTool
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            SelectedTemplate = form.GetSecurityTemplates((string)templatesListBox.SelectedItem);
+            SelectedTemplate = form.GetSecurityTemplate((string)templatesListBox.SelectedItem);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace ManageabilityDirectorTool
             MainForm form = Owner as MainForm;
             if (ProfileName.Length == 0)
                 MessageBox.Show(this, "Type a name for the template.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            else if (ProfileName != original && form != null && form.GetSecurityTemplates(ProfileName) != null)
+            else if (ProfileName != original && form != null && form.GetSecurityTemplate(ProfileName) != null)
                 MessageBox.Show(this, "A template named " + ProfileName + " already exists.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else
                 DialogResult = DialogResult.OK;
