@@ -79,9 +79,9 @@ namespace ManageabilityDirectorTool
             // Every node directly under rootNode must carry an AmtSystem Tag, or the cast below
             // throws.
             ArrayList list = new ArrayList();
-            foreach (TreeNode mofAssociateNode in rootNode.Nodes)
+            foreach (TreeNode computerNode in rootNode.Nodes)
             {
-                AmtSystem amtSystem = (AmtSystem)mofAssociateNode.Tag;
+                AmtSystem amtSystem = (AmtSystem)computerNode.Tag;
                 list.Add(new AmtSerialSystemSettings(amtSystem));
             }
 
@@ -248,13 +248,13 @@ namespace ManageabilityDirectorTool
                 // preventing duplicate profile nodes.
                 if (comNode.Nodes.Count == 0)
                 {
-                    TreeNode sub1Node = new TreeNode(Resources.TreeNode_Sec_Prof, 4, 5);
-                    sub1Node.Tag = computer.SecurityAdmin.GetSecurityProfile();
-                    comNode.Nodes.Add(sub1Node);
+                    TreeNode profileNode = new TreeNode(Resources.TreeNode_Sec_Prof, 4, 5);
+                    profileNode.Tag = computer.SecurityAdmin.GetSecurityProfile();
+                    comNode.Nodes.Add(profileNode);
                     if (computer.SecurityAdmin.ZeroTouchSupport() == true)
                     {
-                        TreeNode sub2Node = new TreeNode(Resources.Zero_Touch_Setting, 4, 5);
-                        comNode.Nodes.Add(sub2Node);
+                        TreeNode zeroTouchSettingsNode = new TreeNode(Resources.Zero_Touch_Setting, 4, 5);
+                        comNode.Nodes.Add(zeroTouchSettingsNode);
                     }
                 }
                 // The stored username must match the admin ACL entry exactly (ordinal CompareTo
@@ -441,11 +441,11 @@ namespace ManageabilityDirectorTool
             setProfileToolStripMenuItem.Tag = (node.Tag != null && node.Tag.GetType() == typeof(SecurityTemplate));
             refreshToolStripMenuItem.Tag = (node.Tag != null && node.Tag.GetType() == typeof(AmtSecuritySettings));
            
-            bool flg = false;
-            if (node == rootNode) flg = true; //Connected System Entries
-            if (node.Tag != null && node.Tag.GetType() == typeof(AmtSystem)) flg = true; //Connected Systems
+            bool canCopy = false;
+            if (node == rootNode) canCopy = true; //Connected System Entries
+            if (node.Tag != null && node.Tag.GetType() == typeof(AmtSystem)) canCopy = true; //Connected Systems
 
-            if (flg == true) //if the node is a root or a connected system, accept copy
+            if (canCopy == true) //if the node is a root or a connected system, accept copy
                 copyToolStripMenuItem.Tag = true;
             else
                 copyToolStripMenuItem.Tag = false;

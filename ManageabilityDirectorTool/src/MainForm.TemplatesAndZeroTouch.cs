@@ -35,12 +35,12 @@ namespace ManageabilityDirectorTool
                 // Apply the pending security template changes
                 while ((system.State == AmtSystemObjState.SecurityAdmin) && (system.Tag != null))
                 {
-                    ArrayList a = (ArrayList)system.Tag;
-                    SecurityTemplateChange c = (SecurityTemplateChange)(a[0]);
-                    a.RemoveAt(0);
-                    if (a.Count == 0) system.Tag = null;
-                    AmtCallStatus ret = c.PerformAction(this, system);
-                    if (c.GetType() == typeof(SecurityTemplateReset))
+                    ArrayList changes = (ArrayList)system.Tag;
+                    SecurityTemplateChange change = (SecurityTemplateChange)(changes[0]);
+                    changes.RemoveAt(0);
+                    if (changes.Count == 0) system.Tag = null;
+                    AmtCallStatus ret = change.PerformAction(this, system);
+                    if (change.GetType() == typeof(SecurityTemplateReset))
                     {
                         if (ret == AmtCallStatus.AMT_SUCCESS)
                         {
@@ -447,9 +447,9 @@ namespace ManageabilityDirectorTool
         private void exportKeysButton_Click(object sender, EventArgs e)
         {
             if (provisioningKeysListView.SelectedItems.Count == 0) return;
-            ArrayList a = new ArrayList();
-            foreach (ListViewItem i in provisioningKeysListView.SelectedItems) { a.Add((AmtProvisioningKey)i.Tag); }
-            AmtProvisioningKey[] keys = (AmtProvisioningKey[])a.ToArray(typeof(AmtProvisioningKey));
+            ArrayList list = new ArrayList();
+            foreach (ListViewItem item in provisioningKeysListView.SelectedItems) { list.Add((AmtProvisioningKey)item.Tag); }
+            AmtProvisioningKey[] keys = (AmtProvisioningKey[])list.ToArray(typeof(AmtProvisioningKey));
             ExportSetupKeysForm dialog = new ExportSetupKeysForm(keys);
             dialog.ShowDialog(this);
         }
@@ -505,9 +505,9 @@ namespace ManageabilityDirectorTool
                 AmtSystem system = (AmtSystem)mainTreeView.SelectedNode.Tag;
                 if (system.State == AmtSystemObjState.SecurityAdmin)
                 {
-                    AmtSecurityAdmin.EnabledInterfaces e2 = system.SecurityAdmin.GetEnabledInterfaces();
-                    e2.WebUI = !e2.WebUI;
-                    system.SecurityAdmin.SetEnabledInterfaces(e2);
+                    AmtSecurityAdmin.EnabledInterfaces interfaces = system.SecurityAdmin.GetEnabledInterfaces();
+                    interfaces.WebUI = !interfaces.WebUI;
+                    system.SecurityAdmin.SetEnabledInterfaces(interfaces);
                 }
                 if (mainTreeView.SelectedNode == node) mainTreeView_AfterSelect(this, null);
             }
@@ -521,13 +521,13 @@ namespace ManageabilityDirectorTool
             saveFileDialog.Filter = ManageabilityDirectorTool.Properties.Resources.XmlFileFilter;
             if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                ArrayList a = new ArrayList();
-                foreach (TreeNode i in rootNode.Nodes)
+                ArrayList list = new ArrayList();
+                foreach (TreeNode computerNode in rootNode.Nodes)
                 {
-                    if (i.Tag.GetType() == typeof(AmtSystem))
-                        a.Add(new AmtSerialSystemSettings((AmtSystem)i.Tag));
+                    if (computerNode.Tag.GetType() == typeof(AmtSystem))
+                        list.Add(new AmtSerialSystemSettings((AmtSystem)computerNode.Tag));
                 }
-                AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])a.ToArray(typeof(AmtSerialSystemSettings));
+                AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])list.ToArray(typeof(AmtSerialSystemSettings));
                 using (FileStream fs = new FileStream(saveFileDialog.FileName, FileMode.Create))
                 {
                     byte[] xml = System.Text.Encoding.UTF8.GetBytes(Utils.Serialize(computers, typeof(AmtSerialSystemSettings[])));
@@ -581,13 +581,13 @@ namespace ManageabilityDirectorTool
                 AmtSerialSystemSettings s = new AmtSerialSystemSettings(system);
                 Utils.SerializeToClipboard(s, typeof(AmtSerialSystemSettings));
             } else if (node == rootNode) {
-                ArrayList a = new ArrayList();
-                foreach (TreeNode i in rootNode.Nodes)
+                ArrayList list = new ArrayList();
+                foreach (TreeNode computerNode in rootNode.Nodes)
                 {
-                    if (i.Tag.GetType() == typeof(AmtSystem))
-                        a.Add(new AmtSerialSystemSettings((AmtSystem)i.Tag));
+                    if (computerNode.Tag.GetType() == typeof(AmtSystem))
+                        list.Add(new AmtSerialSystemSettings((AmtSystem)computerNode.Tag));
                 }
-                AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])a.ToArray(typeof(AmtSerialSystemSettings));
+                AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])list.ToArray(typeof(AmtSerialSystemSettings));
                 Utils.SerializeToClipboard(computers, typeof(AmtSerialSystemSettings[]));
             }
         }
@@ -599,19 +599,19 @@ namespace ManageabilityDirectorTool
 
             if (node == rootNode)
             {
-                AmtSerialSystemSettings s = (AmtSerialSystemSettings)Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings));
-                if (s != null) 
+                AmtSerialSystemSettings computer = (AmtSerialSystemSettings)Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings));
+                if (computer != null) 
                 {
-                    new TreeNode(s.Hostname + ManageabilityDirectorTool.Properties.Resources.SlashSeperator + s.Username, 12, 12);
-                    AddComputer(s.GetSystem());
+                    new TreeNode(computer.Hostname + ManageabilityDirectorTool.Properties.Resources.SlashSeperator + computer.Username, 12, 12);
+                    AddComputer(computer.GetSystem());
                     return;
                 }
-                AmtSerialSystemSettings[] ss = (AmtSerialSystemSettings[])Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings[]));
-                if (ss != null)
+                AmtSerialSystemSettings[] computers = (AmtSerialSystemSettings[])Utils.UnSerializeFromClipboard(typeof(AmtSerialSystemSettings[]));
+                if (computers != null)
                 {
-                    foreach (AmtSerialSystemSettings t in ss) {
-                        new TreeNode(t.Hostname + ManageabilityDirectorTool.Properties.Resources.SlashSeperator + t.Username, 12, 12);
-                        AddComputer(t.GetSystem());
+                    foreach (AmtSerialSystemSettings system in computers) {
+                        new TreeNode(system.Hostname + ManageabilityDirectorTool.Properties.Resources.SlashSeperator + system.Username, 12, 12);
+                        AddComputer(system.GetSystem());
                     }
                 }
             }

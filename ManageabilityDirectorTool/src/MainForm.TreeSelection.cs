@@ -201,17 +201,17 @@ namespace ManageabilityDirectorTool
             {
                 RightView(ListViewPanels.SecurityProfile);
 
-                SecurityTemplate tbl = (SecurityTemplate)mainTreeView.SelectedNode.Tag;
+                SecurityTemplate template = (SecurityTemplate)mainTreeView.SelectedNode.Tag;
 
                 // Basic Settings
-                securityTemplateNameLabel.Text = tbl.Name;
+                securityTemplateNameLabel.Text = template.Name;
 
                 string trustedFqdnList = "";
-                if (tbl.TrustedFqdnCN != null && tbl.TrustedFqdnCN.Length > 0)
+                if (template.TrustedFqdnCN != null && template.TrustedFqdnCN.Length > 0)
                 {
                     // Each entry is prefixed with ", " and the first two characters are then
                     // dropped. For example, a and b build ", a, b", which becomes "a, b".
-                    foreach (String fqdn in tbl.TrustedFqdnCN) trustedFqdnList += ", " + fqdn;
+                    foreach (String fqdn in template.TrustedFqdnCN) trustedFqdnList += ", " + fqdn;
                     if (trustedFqdnList.Length > 2) trustedFqdnList = trustedFqdnList.Substring(2);
                     trustedFqdnTemplateLabel.Text = trustedFqdnList;
                     trustedFqdnEditButton.BackColor = enabledInterfacesEditButton.BackColor;
@@ -223,13 +223,13 @@ namespace ManageabilityDirectorTool
                 }
 
                 // Enabled Interfaces Settings
-                if ((tbl.EnabledInterfaces != null) && (tbl.EnabledInterfaces.IdeRedirection || tbl.EnabledInterfaces.SerialOverLAN || tbl.EnabledInterfaces.WebUI))
+                if ((template.EnabledInterfaces != null) && (template.EnabledInterfaces.IdeRedirection || template.EnabledInterfaces.SerialOverLAN || template.EnabledInterfaces.WebUI))
                 {
                     string enabledInterfaceText = "";
-                    if (tbl.EnabledInterfaces.WebUI) { enabledInterfaceText += ", " + Resources.WebInterface; }
-                    if (tbl.RedirectionPort) { enabledInterfaceText += ", " + Resources.RedirectPort; }
-                    if (tbl.EnabledInterfaces.SerialOverLAN) { enabledInterfaceText += ", " + Resources.SOL; }
-                    if (tbl.EnabledInterfaces.IdeRedirection) { enabledInterfaceText += ", " + Resources.IDER; }
+                    if (template.EnabledInterfaces.WebUI) { enabledInterfaceText += ", " + Resources.WebInterface; }
+                    if (template.RedirectionPort) { enabledInterfaceText += ", " + Resources.RedirectPort; }
+                    if (template.EnabledInterfaces.SerialOverLAN) { enabledInterfaceText += ", " + Resources.SOL; }
+                    if (template.EnabledInterfaces.IdeRedirection) { enabledInterfaceText += ", " + Resources.IDER; }
                     enabledInterfacesTemplateLabel.Text = enabledInterfaceText.Substring(2);
                 }
                 else
@@ -241,11 +241,11 @@ namespace ManageabilityDirectorTool
                 int secMode = 0;
                 // secMode 0 is password only and 1 is mutual TLS both ways. 2 covers the mixed
                 // combinations that need both a TLS certificate and trusted roots.
-                if (tbl.TlsAthenticationLocal == TlsAthenticationType.None) { tlsAuthTemplateLabel.Text = Resources.PasswordSecurity; }
-                if ((tbl.TlsAthenticationLocal == TlsAthenticationType.Mutual) && (tbl.TlsAthenticationRemote == TlsAthenticationType.Mutual)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurity; secMode = 1; }
-                if ((tbl.TlsAthenticationLocal == TlsAthenticationType.Mutual) && (tbl.TlsAthenticationRemote == TlsAthenticationType.ConsoleAuthenticatesAgent)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityConsoleAuthentication; secMode = 2; }
-                if ((tbl.TlsAthenticationLocal == TlsAthenticationType.ClientAuthenticatesConsole) && (tbl.TlsAthenticationRemote == TlsAthenticationType.Mutual)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityAgentAuthentication; secMode = 2; }
-                if ((tbl.TlsAthenticationLocal == TlsAthenticationType.ClientAuthenticatesConsole) && (tbl.TlsAthenticationRemote == TlsAthenticationType.ConsoleAuthenticatesAgent)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityConsoleAgentAuthentication; secMode = 2; }
+                if (template.TlsAthenticationLocal == TlsAthenticationType.None) { tlsAuthTemplateLabel.Text = Resources.PasswordSecurity; }
+                if ((template.TlsAthenticationLocal == TlsAthenticationType.Mutual) && (template.TlsAthenticationRemote == TlsAthenticationType.Mutual)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurity; secMode = 1; }
+                if ((template.TlsAthenticationLocal == TlsAthenticationType.Mutual) && (template.TlsAthenticationRemote == TlsAthenticationType.ConsoleAuthenticatesAgent)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityConsoleAuthentication; secMode = 2; }
+                if ((template.TlsAthenticationLocal == TlsAthenticationType.ClientAuthenticatesConsole) && (template.TlsAthenticationRemote == TlsAthenticationType.Mutual)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityAgentAuthentication; secMode = 2; }
+                if ((template.TlsAthenticationLocal == TlsAthenticationType.ClientAuthenticatesConsole) && (template.TlsAthenticationRemote == TlsAthenticationType.ConsoleAuthenticatesAgent)) { tlsAuthTemplateLabel.Text = Resources.TLSSecurityConsoleAgentAuthentication; secMode = 2; }
                 // The row height is taken from the spacing between two label rows. If rows are 25
                 // px apart, mode 0 shrinks the box by 75 px, mode 1 by 50 px, and mode 2 keeps the
                 // full stored height.
@@ -282,14 +282,14 @@ namespace ManageabilityDirectorTool
 
                 // There are two failure cases: no issuer thumbprint at all, or a thumbprint that
                 // no longer matches a local certificate. Both are highlighted.
-                if (tbl.TLSCertificateIssuerTP == null)
+                if (template.TLSCertificateIssuerTP == null)
                 {
                     certTemplateLabel.Text = Properties.Resources.No_Cert_Issued;
                     certEditButton.BackColor = System.Drawing.Color.LightCoral;
                 }
                 else
                 {
-                    X509Certificate2 cert = this.GetCertFromThumpprint(tbl.TLSCertificateIssuerTP);
+                    X509Certificate2 cert = this.GetCertFromThumpprint(template.TLSCertificateIssuerTP);
                     if (cert == null)
                     {
                         certTemplateLabel.Text = Properties.Resources.Temp_Invalid;
@@ -302,7 +302,7 @@ namespace ManageabilityDirectorTool
                     }
                 }
 
-                if (tbl.TrustedRootCertificatesTP == null || tbl.TrustedRootCertificatesTP.Length == 0)
+                if (template.TrustedRootCertificatesTP == null || template.TrustedRootCertificatesTP.Length == 0)
                 {
                     trustedCertTemplateLabel.Text = Properties.Resources.Label_NONE;
                     trustedRootsEditButton.BackColor = System.Drawing.Color.LightCoral;
@@ -310,25 +310,25 @@ namespace ManageabilityDirectorTool
                 else
                 {
                     // The number of trusted roots is shown as a count prefix on the resource text.
-                    trustedCertTemplateLabel.Text = tbl.TrustedRootCertificatesTP.Length.ToString() + Properties.Resources.Trust_Cer_Count;
+                    trustedCertTemplateLabel.Text = template.TrustedRootCertificatesTP.Length.ToString() + Properties.Resources.Trust_Cer_Count;
                     trustedRootsEditButton.BackColor = enabledInterfacesEditButton.BackColor;
                 }
 
                 // Admin Password Setting
-                if (tbl.AdminAclPassword == null)
+                if (template.AdminAclPassword == null)
                     adminNameProfileLabel.Text = Properties.Resources.AdminProfileLabel_Text_Unch;
                 else
-                    adminNameProfileLabel.Text = Resources.AdminProfileLabel_Text_Name + tbl.AdminAclEntry;
+                    adminNameProfileLabel.Text = Resources.AdminProfileLabel_Text_Name + template.AdminAclEntry;
 
                 // User ACL Setting
                 string accountsStr = "";
                 // The wording is chosen for zero (including null), one, or many accounts.
-                if (tbl.UserAclEntries == null || tbl.UserAclEntries.Length == 0)
+                if (template.UserAclEntries == null || template.UserAclEntries.Length == 0)
                     accountsStr = Properties.Resources.Account_None;
-                else if (tbl.UserAclEntries.Length == 1)
+                else if (template.UserAclEntries.Length == 1)
                     accountsStr = Properties.Resources.Account_One;
                 else
-                    accountsStr = tbl.UserAclEntries.Length.ToString() + Properties.Resources.Account_Multiple;
+                    accountsStr = template.UserAclEntries.Length.ToString() + Properties.Resources.Account_Multiple;
                 userAccountsProfileLabel.Text = accountsStr;
 
                 return;
@@ -587,7 +587,7 @@ namespace ManageabilityDirectorTool
                 enabledInterfaces = "";
                 // These unit strings are appended to each capability value. The list variable is
                 // reused here for key lengths.
-                String sKilo = Properties.Resources.Label_bytes;
+                String sBytes = Properties.Resources.Label_bytes;
                 String sInstances = Properties.Resources.Label_instances;
                 if (settings.PkiCapabilities != null)
                 {
@@ -595,11 +595,11 @@ namespace ManageabilityDirectorTool
                     // 2048" plus the unit text.
                     foreach (uint l in settings.PkiCapabilities.SupportedKeyLengths) enabledInterfaces += ", " + l;
                     if (enabledInterfaces.Length > 2) enabledInterfaces = enabledInterfaces.Substring(2);
-                    spSupportedKeyLengthsLabel.Text = enabledInterfaces + sKilo;
-                    spCertChainMaxSizeLabel.Text = ((uint)(settings.PkiCapabilities.CertChainMaxSize)) + sKilo;
-                    spRootCertMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.RootCertMaxInstances)) + sInstances + ", " + settings.PkiCapabilities.RootCertMaxSize + sKilo;
-                    spFqdnSuffixMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.FqdnSuffixMaxEntries)) + sInstances + ", " + settings.PkiCapabilities.FqdnSuffixMaxEntryLength + sKilo;
-                    spCrlStoreSizeLabel.Text = ((uint)(settings.PkiCapabilities.CrlStoreSize)) + sKilo;
+                    spSupportedKeyLengthsLabel.Text = enabledInterfaces + sBytes;
+                    spCertChainMaxSizeLabel.Text = ((uint)(settings.PkiCapabilities.CertChainMaxSize)) + sBytes;
+                    spRootCertMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.RootCertMaxInstances)) + sInstances + ", " + settings.PkiCapabilities.RootCertMaxSize + sBytes;
+                    spFqdnSuffixMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.FqdnSuffixMaxEntries)) + sInstances + ", " + settings.PkiCapabilities.FqdnSuffixMaxEntryLength + sBytes;
+                    spCrlStoreSizeLabel.Text = ((uint)(settings.PkiCapabilities.CrlStoreSize)) + sBytes;
 
                 }
                 else

@@ -510,7 +510,7 @@ namespace ManageabilityDirectorTool
 				// The server log is stored as a serialized ArrayList of ListViewItem objects, the
 				// same shape MainForm_FormClosing writes.
 				ArrayList serverLog = (ArrayList)Utils.UnserializeBinary(serverLogBin);
-				foreach (ListViewItem log1 in serverLog) provisioningServerListView.Items.Add(log1);
+				foreach (ListViewItem log in serverLog) provisioningServerListView.Items.Add(log);
 			}
 			// The clear button is enabled only when restored log entries exist.
 			clearServerLogButton.Enabled = provisioningServerListView.Items.Count > 0;
