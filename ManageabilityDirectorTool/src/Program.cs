@@ -11,7 +11,7 @@ namespace ManageabilityDirectorTool
 {
     static class Program
     {
-        static Mutex            g_mux = null;
+        static Mutex            instanceMutex = null;
 
         [STAThread]
         static void Main(string[] args)
@@ -96,19 +96,19 @@ namespace ManageabilityDirectorTool
             // existing Mutex ?
             try
             {
-                // If no mutex of this name exists, OpenExisting throws and g_mux stays null, which
+                // If no mutex of this name exists, OpenExisting throws and instanceMutex stays null, which
                 // means no other copy is running.
-                g_mux = Mutex.OpenExisting(Application.ProductName);
+                instanceMutex = Mutex.OpenExisting(Application.ProductName);
             }
             catch (WaitHandleCannotBeOpenedException)
             {
             }
 
-            if (null == g_mux)
+            if (null == instanceMutex)
             {
-                // Owning the named mutex marks this instance; g_mux is held in a static field for
+                // Owning the named mutex marks this instance; instanceMutex is held in a static field for
                 // the life of the process, so the name stays taken until exit.
-                g_mux = new Mutex(true, Application.ProductName);
+                instanceMutex = new Mutex(true, Application.ProductName);
                 return true;
             }
             return false;
