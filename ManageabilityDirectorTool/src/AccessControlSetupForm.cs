@@ -23,12 +23,12 @@ namespace ManageabilityDirectorTool
             foreach (object access in Enum.GetValues(typeof(AmtSecurityAdmin.AmtUserAcl.AclAccess))) accessComboBox.Items.Add(access);
             accessComboBox.SelectedIndex = 0;
             foreach (object realm in Enum.GetValues(typeof(AmtSecurityAdmin.AmtUserAcl.AclRealms))) realmsCheckedListBox.Items.Add(realm);
-            if (acl != null) foreach (AmtSecurityAdmin.AmtUserAcl a in acl) ShowAccount(a);
+            if (acl != null) foreach (AmtSecurityAdmin.AmtUserAcl account in acl) ShowAccount(account);
         }
 
         private void ShowAccount(AmtSecurityAdmin.AmtUserAcl acl)
         {
-            foreach (ListViewItem i in usersListView.Items) if (i.Text == acl.Username) i.Remove();
+            foreach (ListViewItem item in usersListView.Items) if (item.Text == acl.Username) item.Remove();
             usersListView.Items.Add(new ListViewItem(new string[] { acl.Username, acl.Access.ToString(), acl.Realms.ToString() }) { Tag = acl });
         }
 
@@ -63,13 +63,13 @@ namespace ManageabilityDirectorTool
 
         private void removeButton_Click(object sender, EventArgs e)
         {
-            foreach (ListViewItem i in usersListView.SelectedItems) i.Remove();
+            foreach (ListViewItem item in usersListView.SelectedItems) item.Remove();
         }
 
         private void okButton_Click(object sender, EventArgs e)
         {
             List<AmtSecurityAdmin.AmtUserAcl> acl = new List<AmtSecurityAdmin.AmtUserAcl>();
-            foreach (ListViewItem i in usersListView.Items) acl.Add((AmtSecurityAdmin.AmtUserAcl)i.Tag);
+            foreach (ListViewItem item in usersListView.Items) acl.Add((AmtSecurityAdmin.AmtUserAcl)item.Tag);
             aclArray = acl.ToArray();
         }
     }

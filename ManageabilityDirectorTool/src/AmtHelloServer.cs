@@ -54,9 +54,9 @@ namespace ManageabilityDirectorTool
                 Version = (buf.Length > 2) ? buf[2] : 0;
                 if (buf.Length == 32)
                 {
-                    byte[] p = new byte[8];
-                    Array.Copy(buf, 24, p, 0, 8);
-                    Pid = Encoding.UTF8.GetString(p);
+                    byte[] pidBytes = new byte[8];
+                    Array.Copy(buf, 24, pidBytes, 0, 8);
+                    Pid = Encoding.UTF8.GetString(pidBytes);
                     if (Pid.Length == 8) Pid = Pid.Substring(0, 4) + '-' + Pid.Substring(4, 4);
                 }
                 if (Version == 3 && buf.Length > 24)
@@ -92,9 +92,9 @@ namespace ManageabilityDirectorTool
             public Guid GetGuid()
             {
                 if (Data.Length < 24) return Guid.Empty;
-                byte[] g = new byte[16];
-                Array.Copy(Data, 8, g, 0, 16);
-                return new Guid(g);
+                byte[] guidBytes = new byte[16];
+                Array.Copy(Data, 8, guidBytes, 0, 16);
+                return new Guid(guidBytes);
             }
 
             public float GetVersion()
@@ -232,17 +232,17 @@ namespace ManageabilityDirectorTool
             // Add the data we just read to the HELLO buffer
             if (!tcpHelloList.ContainsKey(client))
             {
-                byte[] d = new byte[readByteCount];
-                Array.Copy(buf, d, readByteCount);
-                tcpHelloList[client] = d;
+                byte[] data = new byte[readByteCount];
+                Array.Copy(buf, data, readByteCount);
+                tcpHelloList[client] = data;
             }
             else
             {
-                byte[] v = (byte[])tcpHelloList[client];
-                byte[] d = new byte[v.Length + readByteCount];
-                Array.Copy(v, d, v.Length);
-                Array.Copy(buf, 0, d, v.Length, readByteCount);
-                tcpHelloList[client] = d;
+                byte[] stored = (byte[])tcpHelloList[client];
+                byte[] data = new byte[stored.Length + readByteCount];
+                Array.Copy(stored, data, stored.Length);
+                Array.Copy(buf, 0, data, stored.Length, readByteCount);
+                tcpHelloList[client] = data;
             }
 
             // Start to read for the next buffer of data

@@ -25,15 +25,15 @@ namespace ManageabilityDirectorTool
 		public void Refresh()
 		{
 			Keys.Clear();
-			AmtProvisioningKey[] kr = GetKeysFromReg();
-			if (kr != null) foreach (AmtProvisioningKey key in kr) Keys.Add(key.Pid, key);
+			AmtProvisioningKey[] storedKeys = GetKeysFromReg();
+			if (storedKeys != null) foreach (AmtProvisioningKey key in storedKeys) Keys.Add(key.Pid, key);
 		}
 
 		public void Flush()
 		{
-			ArrayList l = new ArrayList();
-			foreach (AmtProvisioningKey key in Keys.Values) l.Add(key);
-			SetKeysInReg((AmtProvisioningKey[])l.ToArray(typeof(AmtProvisioningKey)));
+			ArrayList list = new ArrayList();
+			foreach (AmtProvisioningKey key in Keys.Values) list.Add(key);
+			SetKeysInReg((AmtProvisioningKey[])list.ToArray(typeof(AmtProvisioningKey)));
 		}
 
 		public AmtProvisioningKey GetNewKey()
@@ -117,10 +117,10 @@ namespace ManageabilityDirectorTool
 
 		private static string GenerateRandomPid()
 		{
-			string p = "";
-			for (int i = 0; i < 7; i++) p += alphabet[NextRandom(alphabet.Length)];
-			p += ComputeChecksum(p);
-			return p.Substring(0, 4) + '-' + p.Substring(4, 4);
+			string pid = "";
+			for (int i = 0; i < 7; i++) pid += alphabet[NextRandom(alphabet.Length)];
+			pid += ComputeChecksum(pid);
+			return pid.Substring(0, 4) + '-' + pid.Substring(4, 4);
 		}
 
 		private static string GenerateUserPid(string userPid)
@@ -154,45 +154,45 @@ namespace ManageabilityDirectorTool
 
 		private static string GetNextPid(RegistryKey reg)
 		{
-			string p = (string)reg.GetValue("NextKeyPid", "0000-0000");
-			if (p == null) p = "0000-0000";
+			string pid = (string)reg.GetValue("NextKeyPid", "0000-0000");
+			if (pid == null) pid = "0000-0000";
 
-			p = GenerateNextPid(p);
-			if (p == null) p = GenerateNextPid("0000-0000");
+			pid = GenerateNextPid(pid);
+			if (pid == null) pid = GenerateNextPid("0000-0000");
 
-			reg.SetValue("NextKeyPid", p);
-			return p;
+			reg.SetValue("NextKeyPid", pid);
+			return pid;
 		}
 
 		private static string GenerateRandomPps()
 		{
-			string s = "";
-			string b;
+			string pps = "";
+			string group;
 			for (int i = 0; i < 8; i++)
 			{
-				b = "";
-				for (int j = 0; j < 3; j++) b += alphabet[NextRandom(alphabet.Length)];
-				b += ComputeChecksum(b);
-				s += b;
-				if (i < 7) s += '-';
+				group = "";
+				for (int j = 0; j < 3; j++) group += alphabet[NextRandom(alphabet.Length)];
+				group += ComputeChecksum(group);
+				pps += group;
+				if (i < 7) pps += '-';
 			}
-			return s;
+			return pps;
 		}
 
 		private static string GenerateUserPps(string userPps)
 		{
 			if (userPps.Length != 24) return null;
 
-			string s = "";
-			string b;
+			string pps = "";
+			string group;
 			for (int i = 0; i < 8; i++)
 			{
-				b = userPps.Substring(i * 3, 3);
-				b += ComputeChecksum(b);
-				s += b;
-				if (i < 7) s += '-';
+				group = userPps.Substring(i * 3, 3);
+				group += ComputeChecksum(group);
+				pps += group;
+				if (i < 7) pps += '-';
 			}
-			return s;
+			return pps;
 		}
 
 		public static AmtProvisioningKey GetNextKey(RegistryKey reg)

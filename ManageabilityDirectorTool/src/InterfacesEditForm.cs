@@ -15,11 +15,11 @@ namespace ManageabilityDirectorTool
         {
             InitializeComponent();
             this.template = template;
-            AmtSecurityAdmin.EnabledInterfaces e = template.EnabledInterfaces ?? new AmtSecurityAdmin.EnabledInterfaces();
-            webUiCheckBox.Checked = e.WebUI;
+            AmtSecurityAdmin.EnabledInterfaces interfaces = template.EnabledInterfaces ?? new AmtSecurityAdmin.EnabledInterfaces();
+            webUiCheckBox.Checked = interfaces.WebUI;
             redirectionPortCheckBox.Checked = template.RedirectionPort;
-            solCheckBox.Checked = e.SerialOverLAN;
-            iderCheckBox.Checked = e.IdeRedirection;
+            solCheckBox.Checked = interfaces.SerialOverLAN;
+            iderCheckBox.Checked = interfaces.IdeRedirection;
         }
 
         private void okButton_Click(object sender, EventArgs e)

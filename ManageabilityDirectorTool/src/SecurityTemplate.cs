@@ -107,13 +107,13 @@ namespace ManageabilityDirectorTool
             }
             else
             {
-                String dnsName_ = system.GetDnsName();
+                String dnsName = system.GetDnsName();
                 System.Collections.ArrayList names = new System.Collections.ArrayList();
 
                 // Without a DNS name the certificate names fall back to the known IP, then the
                 // display name read as an address, then its first resolved address, then a
                 // placeholder.
-                if (dnsName_ == null)
+                if (dnsName == null)
                 {
                     if (system.IPAddress != null)
                     {
@@ -141,14 +141,14 @@ namespace ManageabilityDirectorTool
                 }
                 else
                 {
-                    names.Add(dnsName_);
-                    String shortName = dnsName_;
+                    names.Add(dnsName);
+                    String shortName = dnsName;
                     // For "pc1.corp.local" the names become "pc1.corp.local", "pc1" and "pc1$iME";
                     // a name with no dot gives just itself and "pc1$iME".
-                    int t = dnsName_.IndexOf(".");
-                    if (t >= 0)
+                    int dot = dnsName.IndexOf(".");
+                    if (dot >= 0)
                     {
-                        shortName = shortName.Substring(0, t);
+                        shortName = shortName.Substring(0, dot);
                         names.Add(shortName);
                     }
                     names.Add(shortName + "$iME");
@@ -190,9 +190,9 @@ namespace ManageabilityDirectorTool
                     newCertChain.Build(newCert);
 
                     System.Collections.ArrayList newChain = new System.Collections.ArrayList();
-                    foreach (System.Security.Cryptography.X509Certificates.X509ChainElement x in newCertChain.ChainElements)
+                    foreach (System.Security.Cryptography.X509Certificates.X509ChainElement element in newCertChain.ChainElements)
                     {
-                        newChain.Add(x.Certificate);
+                        newChain.Add(element.Certificate);
                     }
 
                     System.Security.Cryptography.X509Certificates.X509Certificate2[] newCertChainArray = (System.Security.Cryptography.X509Certificates.X509Certificate2[])newChain.ToArray(typeof(System.Security.Cryptography.X509Certificates.X509Certificate2));
