@@ -596,10 +596,10 @@ namespace ManageabilityDirectorTool
                     foreach (uint l in settings.PkiCapabilities.SupportedKeyLengths) enabledInterfaces += ", " + l;
                     if (enabledInterfaces.Length > 2) enabledInterfaces = enabledInterfaces.Substring(2);
                     spSupportedKeyLengthsLabel.Text = enabledInterfaces + sBytes;
-                    spCertChainMaxSizeLabel.Text = ((uint)(settings.PkiCapabilities.CertChainMaxSize)) + sBytes;
-                    spRootCertMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.RootCertMaxInstances)) + sInstances + ", " + settings.PkiCapabilities.RootCertMaxSize + sBytes;
-                    spFqdnSuffixMaxLabel.Text = "" + ((uint)(settings.PkiCapabilities.FqdnSuffixMaxEntries)) + sInstances + ", " + settings.PkiCapabilities.FqdnSuffixMaxEntryLength + sBytes;
-                    spCrlStoreSizeLabel.Text = ((uint)(settings.PkiCapabilities.CrlStoreSize)) + sBytes;
+                    spCertChainMaxSizeLabel.Text = settings.PkiCapabilities.CertChainMaxSize + sBytes;
+                    spRootCertMaxLabel.Text = "" + settings.PkiCapabilities.RootCertMaxInstances + sInstances + ", " + settings.PkiCapabilities.RootCertMaxSize + sBytes;
+                    spFqdnSuffixMaxLabel.Text = "" + settings.PkiCapabilities.FqdnSuffixMaxEntries + sInstances + ", " + settings.PkiCapabilities.FqdnSuffixMaxEntryLength + sBytes;
+                    spCrlStoreSizeLabel.Text = settings.PkiCapabilities.CrlStoreSize + sBytes;
 
                 }
                 else
