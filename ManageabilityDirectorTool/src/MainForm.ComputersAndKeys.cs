@@ -87,8 +87,7 @@ namespace ManageabilityDirectorTool
 
             // The whole list is rewritten on every call, so the stored value always mirrors the
             // current tree.
-            byte[] array = Utils.SerializeBinary(list);
-            Application.UserAppDataRegistry.SetValue("SystemsSettings2", array);
+            Application.UserAppDataRegistry.SetValue("SystemsSettings2", Utils.SerializeBinary(list));
         }
 
         void RightView(ListViewPanels v)
@@ -224,8 +223,7 @@ namespace ManageabilityDirectorTool
             // Same guard as FetchHandler: a state change raised while the form is closing is
             // ignored instead of being marshalled.
             if (disposing) return;
-            AmtSystem.ObjectStateHandler h = new AmtSystem.ObjectStateHandler(SystemStateChangedHandlerEx);
-            Invoke(h, new object[1] { system });
+            Invoke(new AmtSystem.ObjectStateHandler(SystemStateChangedHandlerEx), new object[1] { system });
         }
 
         private void SystemStateChangedHandlerEx(AmtSystem computer)

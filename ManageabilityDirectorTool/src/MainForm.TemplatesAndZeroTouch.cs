@@ -578,8 +578,7 @@ namespace ManageabilityDirectorTool
             TreeNode node = mainTreeView.SelectedNode;
             if (node.Tag != null && node.Tag.GetType() == typeof(AmtSystem)) {
                 AmtSystem system = (AmtSystem)mainTreeView.SelectedNode.Tag;
-                AmtSerialSystemSettings s = new AmtSerialSystemSettings(system);
-                Utils.SerializeToClipboard(s, typeof(AmtSerialSystemSettings));
+                Utils.SerializeToClipboard(new AmtSerialSystemSettings(system), typeof(AmtSerialSystemSettings));
             } else if (node == rootNode) {
                 ArrayList list = new ArrayList();
                 foreach (TreeNode computerNode in rootNode.Nodes)

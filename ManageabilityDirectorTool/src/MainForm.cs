@@ -583,8 +583,7 @@ namespace ManageabilityDirectorTool
 		/// </summary>
 		private void SafeAddComputer(AmtSystem computer)
 		{
-			object[] parameters = { computer };
-			this.Invoke(new SafeAddComputerHandler(AddComputer), parameters);
+			this.Invoke(new SafeAddComputerHandler(AddComputer), new object[] { computer });
 		}
 
 		private void AddComputer(AmtSystem computer)
