@@ -44,7 +44,7 @@ namespace ManageabilityDirectorTool
             if (system.AmtRev == 1)
                 return (ManageabilityStack.AmtCallStatus)0xfffe;
 
-            ManageabilityStack.AmtCallStatus status = 0;
+            ManageabilityStack.AmtCallStatus status = ManageabilityStack.AmtCallStatus.Ok;
 
             form.AddProvisioningServerLog(string.Format(Resources.Config_With_Profile, system.HostNameIdentity.DisplayName, Name));
             system.SecurityAdmin.SetTrustedFqdnCN(TrustedFqdnCN);

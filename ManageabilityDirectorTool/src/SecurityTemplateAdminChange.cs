@@ -20,7 +20,7 @@ namespace ManageabilityDirectorTool {
 
         public ManageabilityStack.AmtCallStatus PerformAction(MainForm form, ManageabilityStack.AmtSystem system)
         {
-            ManageabilityStack.AmtCallStatus status = 0;
+            ManageabilityStack.AmtCallStatus status = ManageabilityStack.AmtCallStatus.Ok;
             form.AddProvisioningServerLog(string.Format(Resources.Config_With_Account, system.HostNameIdentity.DisplayName));
 
             // Admin ACL Entry
