@@ -8,6 +8,7 @@ using Microsoft.Win32;
 using ManageabilityControls;
 using ManageabilityStack;
 using System.Security.Principal;
+using System.ServiceProcess;
 
 namespace ManageabilityOutpostServiceControlPanelTool
 {
@@ -61,7 +62,7 @@ namespace ManageabilityOutpostServiceControlPanelTool
             this.Text = Utils.FilterStrEx(this.Text);
 
             // Auto Start is set within the Service path; read before ChangeUIStatus(Installed) checks the box.
-            int rk = ((int)RegistryCtlClass.GetServiceKey().GetValue("Start", 3 /* MANUAL */)).CompareTo(2 /* AUTOMATIC */);
+            int rk = ((int)RegistryCtlClass.GetServiceKey().GetValue("Start", (int)ServiceStartMode.Manual)).CompareTo((int)ServiceStartMode.Automatic);
 
             // Get the current service install status and update the UI accordingly.
             ServiceCtlClass.ServiceCtlStatus status = ServiceCtlClass.GetServiceStatus();
@@ -310,11 +311,11 @@ namespace ManageabilityOutpostServiceControlPanelTool
             {
                 if (autoLaunchServiceCheckBox.Checked)
                 {
-                    RegistryCtlClass.GetServiceKey().SetValue("Start", 2 /* AUTOMATIC */, RegistryValueKind.DWord);
+                    RegistryCtlClass.GetServiceKey().SetValue("Start", (int)ServiceStartMode.Automatic, RegistryValueKind.DWord);
                 }
                 else
                 {
-                    RegistryCtlClass.GetServiceKey().SetValue("Start", 3 /* MANUAL */, RegistryValueKind.DWord);
+                    RegistryCtlClass.GetServiceKey().SetValue("Start", (int)ServiceStartMode.Manual, RegistryValueKind.DWord);
                 }
             }
         }
