@@ -125,16 +125,16 @@ namespace ManageabilityOutpostTool
         /// </summary>
         public static int cmdHWRescan()
         {
-            IntPtr deviceInfoSet;
-            deviceInfoSet = System.IntPtr.Zero;
+            IntPtr devNode;
+            devNode = System.IntPtr.Zero;
             int retVal = -1;
-            if (CM_Locate_DevNode_Ex(ref deviceInfoSet, null, 0, IntPtr.Zero) != 0)
+            if (CM_Locate_DevNode_Ex(ref devNode, null, 0, IntPtr.Zero) != 0)
             {
                 return retVal;
             }
             // The devnode handle is a 32-bit DEVINST value carried in the IntPtr, which is why
             // ToInt32 is used here.
-            if (CM_Reenumerate_DevNode_Ex(deviceInfoSet.ToInt32(), 0, IntPtr.Zero) != 0)
+            if (CM_Reenumerate_DevNode_Ex(devNode.ToInt32(), 0, IntPtr.Zero) != 0)
             {
                 return retVal;
             }
