@@ -397,7 +397,7 @@ namespace ManageabilityOutpostTool
             if (deviceInfoSet == INVALID_HANDLE_VALUE) return false;
             SP_DEVINFO_DATA DeviceInfoData = new SP_DEVINFO_DATA();
             DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
-            if(!SetupDiEnumDeviceInfo(deviceInfoSet, (Int32)DeviceIndex, 
+            if(!SetupDiEnumDeviceInfo(deviceInfoSet, DeviceIndex, 
                                       ref DeviceInfoData)
               ) { SetupDiDestroyDeviceInfoList(deviceInfoSet); return false; }
 
@@ -478,7 +478,7 @@ namespace ManageabilityOutpostTool
             if (deviceInfoSet == INVALID_HANDLE_VALUE) return false;
             SP_DEVINFO_DATA DeviceInfoData = new SP_DEVINFO_DATA();
             DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
-            if (!SetupDiEnumDeviceInfo(deviceInfoSet, (Int32)DeviceIndex, 
+            if (!SetupDiEnumDeviceInfo(deviceInfoSet, DeviceIndex, 
                                        ref DeviceInfoData)
                 ) { SetupDiDestroyDeviceInfoList(deviceInfoSet); return false; }
             SP_REMOVEDEVICE_PARAMS remove = new SP_REMOVEDEVICE_PARAMS();
@@ -494,7 +494,7 @@ namespace ManageabilityOutpostTool
  
             // The device ID is read only to confirm that the devnode still resolves. If it does
             // not, removal is skipped and the method still returns true.
-            uint ret       = CM_Get_Device_ID_Ex( (int)DeviceInfoData.DevInst, pDevID, nDevChars, 0, detailData.RemoteMachineHandle );
+            uint ret       = CM_Get_Device_ID_Ex( DeviceInfoData.DevInst, pDevID, nDevChars, 0, detailData.RemoteMachineHandle );
  
             if ( ret != 0 )
             {
@@ -548,26 +548,18 @@ namespace ManageabilityOutpostTool
             for (enumIdx = 0; enumIdx < DeviceInfoStatusListSize; enumIdx++)
             {
                 if (DeviceInfoStatusList[enumIdx].DeviceName.Contains("SOL")) {
-                    var sepStrD = DeviceInfoStatusList[enumIdx].DeviceName;
-                    char sepD = '(';
-                    var tmpStrsD = sepStrD.Split(sepD);
+                    var pieces = DeviceInfoStatusList[enumIdx].DeviceName.Split('(');
                     // The name itself can contain "(R)", so only the text after the last '(' is
                     // used. For example, "Intel(R) Active Management Technology - SOL (COM3)"
                     // splits to a last piece of "COM3)", and cutting at ')' leaves "COM3".
-                    var tmpStrD = tmpStrsD[tmpStrsD.Length - 1];
-                    char sep2D = ')';
-                    var fString = tmpStrD.Split(sep2D);
-                    return fString[0];
+                    var lastPiece = pieces[pieces.Length - 1];
+                    return lastPiece.Split(')')[0];
                 }
                 else if (DeviceInfoStatusList[enumIdx].DeviceName.Contains("Intel(R) Active Management Technology"))
                 {
-                    var sepStrD = DeviceInfoStatusList[enumIdx].DeviceName;
-                    char sepD = '(';
-                    var tmpStrsD = sepStrD.Split(sepD);
-                    var tmpStrD = tmpStrsD[tmpStrsD.Length - 1];
-                    char sep2D = ')';
-                    var fString = tmpStrD.Split(sep2D);
-                    return fString[0];
+                    var pieces = DeviceInfoStatusList[enumIdx].DeviceName.Split('(');
+                    var lastPiece = pieces[pieces.Length - 1];
+                    return lastPiece.Split(')')[0];
                 }
             }
             return null;
